@@ -124,7 +124,7 @@ namespace IxvoLin {
         /// CSV reader for the simulation is null until a file is opened. The record count and pause
         /// flag go with it.
         /// </summary>
-        private TextReader DVLCSVfile = null;
+        private System.IO.TextReader DVLCSVfile = null;
         private int DVLCSVRecordCount = 0;
         private bool DVLCSVPaused = false;
         private Button RefreshSettingButton;

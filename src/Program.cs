@@ -12,9 +12,18 @@ using System.Web.Script.Serialization;
 
 namespace IxvoLin
 {
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new TrackerWindow());
+        }
+    }
+
     public partial class TrackerWindow : Form
     {
-        public class Variance
+        public partial class Variance
         {
             public enum VarianceType
             {

@@ -338,17 +338,5 @@ namespace IxvoLin
                 return 0;
             }
         }
-
-        /// <summary>
-        /// An algorithm-agnostic method to track and manipulate variance (measurement errors) from a series of measurements over time.
-        /// </summary>
-        public partial class Variance
-        {
-            private readonly List<double> storage;
-            /// <summary>
-            /// The type of variance that should be output.
-            /// </summary>
-            private readonly VarianceType Kind;
-        }
     }
 }

@@ -204,7 +204,7 @@ namespace IxvoLin
                 {
                     if (DVLPresent == true)
                     {
-                        OutputGPHDTCheckbox.BackColor = TrackerWindow.ColorOK;
+                        OutputGPHDTCheckbox.BackColor = ColorOK;
                         string sendmessage = AssembleGPHDT(DVLPresent, DVLHeading);
                         if (EthernetOutSpecificRadioButton.Checked == true) SendOutputViaEthernet(sendmessage);
                         EtherOutStatusLabel.Text = sendmessage;
@@ -212,7 +212,7 @@ namespace IxvoLin
                     }
                     else
                     {
-                        OutputGPHDTCheckbox.BackColor = TrackerWindow.ColorWarning;
+                        OutputGPHDTCheckbox.BackColor = ColorWarning;
                     }
                 }
                 else OutputGPHDTCheckbox.BackColor = DefaultBackColor;
@@ -245,7 +245,7 @@ namespace IxvoLin
             if (OutOctet1Textbox.Text == "" || OutOctet2Textbox.Text == "" || OutOctet3Textbox.Text == "" || OutOctet4Textbox.Text == "")
             {
                 OutputOutcomeTextbox.Text = "Output attempt outcome:\r\nIP address for Ethernet is not valid. Each of the four octets must be between 0 and 255 inclusive, and none of them may be blank. The port value must be non-blank and between 0 and 65535 inclusive. Port zero usually doesn't work.";
-                OutputOutcomeTextbox.BackColor = TrackerWindow.ColorError;
+                OutputOutcomeTextbox.BackColor = ColorError;
             }
             else
             {
@@ -264,7 +264,7 @@ namespace IxvoLin
                     DataSocket.EnableBroadcast = true;
                     DataSocket.SendTo(buffer, serverEndPoint);
                     OutputOutcomeTextbox.Text += message;
-                    OutputOutcomeTextbox.BackColor = TrackerWindow.ColorOK;
+                    OutputOutcomeTextbox.BackColor = ColorOK;
                 }
                 catch (Exception e)
                 {
@@ -273,12 +273,12 @@ namespace IxvoLin
                     if (e.ToString().ToLower().Contains("unreachable network"))
                     {
                         OutputOutcomeTextbox.Text = "Output attempt outcome:\r\nEthernet transmit attempt failed. You have specified a network address that the PC thinks can't be reached. You need to figure out the address of the device you are trying to send to, and make sure it is on the same network this PC is on.";
-                        OutputOutcomeTextbox.BackColor = TrackerWindow.ColorError;
+                        OutputOutcomeTextbox.BackColor = ColorError;
                     }
                     else
                     {
                         OutputOutcomeTextbox.Text = "Output attempt outcome:\r\nEthernet transmit attempt failed. The error reported is " + e.ToString();
-                        OutputOutcomeTextbox.BackColor = TrackerWindow.ColorError;
+                        OutputOutcomeTextbox.BackColor = ColorError;
                     }
                 }
             }

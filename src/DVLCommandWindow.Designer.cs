@@ -1,0 +1,9 @@
+namespace IxvoLin
+{
+    partial class DVLCommandWindow
+    {
+        private void InitializeComponent()
+        {
+        }
+    }
+}

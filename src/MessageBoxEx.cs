@@ -1,0 +1,27 @@
+using System.Windows.Forms;
+
+namespace IxvoLin
+{
+    public static class MessageBoxEx
+    {
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(text, caption, buttons);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption)
+        {
+            return MessageBox.Show(owner, text, caption);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(owner, text, caption, buttons);
+        }
+    }
+}

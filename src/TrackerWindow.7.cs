@@ -1,0 +1,13 @@
+namespace IxvoLin
+{
+    public partial class TrackerWindow
+    {
+        private void LoadSimFile()
+        {
+        }
+
+        private void ShowNextStep()
+        {
+        }
+    }
+}

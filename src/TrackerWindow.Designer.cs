@@ -1,0 +1,21 @@
+namespace IxvoLin
+{
+    partial class TrackerWindow
+    {
+        private void InitializeComponent()
+        {
+        }
+
+        private void MakeTrackerDownloadInvisible()
+        {
+        }
+
+        public void MakeTrackerDownloadVisible()
+        {
+        }
+
+        private void SimulationControlsVisible(bool visible)
+        {
+        }
+    }
+}
