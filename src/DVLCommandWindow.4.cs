@@ -1,3 +1,5 @@
+using System;
+
 namespace IxvoLin
 {
     public partial class DVLCommandWindow
@@ -42,6 +44,14 @@ namespace IxvoLin
         }
 
         public void TriggerFirmwareLoad()
+        {
+        }
+
+        private void CheckFirmwareButton_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void BrickedRecoveryButton_Click(object sender, EventArgs e)
         {
         }
     }
