@@ -20,9 +20,9 @@ namespace IxvoLin
         public bool RepoContacted = false;
         bool GitDirectoryDecoded = false;
         public readonly HttpClient httpClient = new HttpClient();
-        const string RepoPrefix = @"https://api.github.com/repos/SymeMex/AutoFirmware/";
-        const string RepoRawPrefix = @"https://raw.githubusercontent.com/SymeMex/AutoFirmware/master/";
-        public const string RepoName = @"https://api.github.com/repos/SymeMex/AutoFirmware/contents";
+        static readonly string RepoPrefix = Environment.GetEnvironmentVariable("IXVOLIN_FIRMWARE_API_PREFIX") ?? @"https://api.github.com/repos/SymeMex/AutoFirmware/";
+        static readonly string RepoRawPrefix = Environment.GetEnvironmentVariable("IXVOLIN_FIRMWARE_RAW_PREFIX") ?? @"https://raw.githubusercontent.com/SymeMex/AutoFirmware/master/";
+        public static readonly string RepoName = RepoPrefix + "contents";
         const string UnknownVersion = "(Unknown)";
         TextReader readme;
         private List<GITCLASS> git_directory;

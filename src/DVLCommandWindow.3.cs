@@ -127,7 +127,7 @@ namespace IxvoLin
 			// so the first free name is used. If all 100 names are taken, nothing is saved and no
 			// message is shown.
 			for (int num = 0; num < 100; num++) {
-				string filename = StorePath + @"\" + nameis + num.ToString("00#") + ".bin";
+				string filename = parent.StorePath + @"\" + nameis + num.ToString("00#") + ".bin";
 				Console.WriteLine(filename);
 				try {
 					var fs = new FileStream(filename, FileMode.CreateNew);

@@ -67,7 +67,7 @@ namespace IxvoLin
         {
             InitializeComponent(); 
             // Commands are broadcast to port 60003; reports are expected on 60002 from any sender.
-            SendingEndpoint = new IPEndPoint(IPAddress.Broadcast, 60003);
+            SendingEndpoint = new IPEndPoint(TrackerWindow.BroadcastAddress, 60003);
             ListeningEndpoint = new IPEndPoint(IPAddress.Any, 60002);
 
             SendingSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);

@@ -121,9 +121,9 @@ namespace IxvoLin
                 // This is the Jacobian of diff/r with respect to the ROV position, (r·I −
                 // diff·diffᵀ/r)/r², which equals (I − u·uᵀ)/r.
                 Matrix<double> H_UV_Position = (D - diff.OuterProduct(gRL)) / (r * r);
-                // This term enters the rows used for topside-position partials. Its sign follows
-                // from diff.OuterProduct(gRL_bar), which is the negated outer product.
-                Matrix<double> H_RL_Position = (D + diff.OuterProduct(gRL_bar)) / (r * r);
+                // This term enters the rows used for topside-position partials. diff falls as the
+                // topside moves, so it is the negative of H_UV_Position, −(I − u·uᵀ)/r.
+                Matrix<double> H_RL_Position = -(D + diff.OuterProduct(gRL_bar)) / (r * r);
                 for (int i = 0; i < 3; i++)
                 {
                     for (int j = 0; j < 3; j++)

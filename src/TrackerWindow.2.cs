@@ -314,6 +314,8 @@ namespace IxvoLin
                                     // removed.
                                     if (IsOnScreen(new Point(int.Parse(nums[0]), int.Parse(nums[1])), Size))
                                     {
+                                        // Manual placement, else showing the main window moves it to a default place.
+                                        StartPosition = FormStartPosition.Manual;
                                         Location = new Point(int.Parse(nums[0]), int.Parse(nums[1]));
                                     }
                                 }

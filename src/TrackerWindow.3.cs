@@ -133,6 +133,10 @@ namespace IxvoLin
 		/// indexes into this array by position.
 		/// </summary>
 		object[] baudlist = new object[] { "4800", "9600", "38400", "115200", "921600" };
+		/// <summary>
+		/// Where broadcasts go (DVL discovery, map datums, motor controller): IXVOLIN_BROADCAST_ADDRESS, read once.
+		/// </summary>
+		public static readonly IPAddress BroadcastAddress = IPAddress.Parse(Environment.GetEnvironmentVariable("IXVOLIN_BROADCAST_ADDRESS") ?? "255.255.255.255");
 		List<string> RequestedPorts = new List<string>();
 
 		// Ports for the devices selected for connection (will be "---" if none selected or search selected)
@@ -640,6 +644,10 @@ namespace IxvoLin
 			autoFirmwareWindow.CheckForFirmwareUpdates();
 			autoFirmwareWindow.Close();
 			autoFirmwareWindow = null;
+
+			// The helper windows exist now, so the saved settings can be applied; saving starts here.
+			LoadPersistence();
+			settingsloaded = true;
 		}
 
 		private void Form1_FormClosing(object sender, FormClosingEventArgs e)

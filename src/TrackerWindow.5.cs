@@ -145,9 +145,8 @@ namespace IxvoLin
                         PointLL converted_point = new PointLL(DVLGPSpos);
                         OutputOutcomeTextbox.BackColor = ColorOK;
                         p1 = converted_point;
-                        // DVLSpeed is divided by metres-per-second per knot, because $GPRMC
-                        // carries speed in knots.
-                        speed = DVLSpeed / mps_per_knot;
+                        // DVLSpeed is already in knots, the unit $GPRMC carries.
+                        speed = DVLSpeed;
                         heading = DVLHeading;
                     }
                 }
@@ -532,12 +531,12 @@ namespace IxvoLin
                 if (!TryParseDiscoveredEndpoint(arguments, out IPAddress dvlAddress, out int dvlPort)) return;
                 DVLDiscovered = true;
                 InvokeLabel(DVLTabMainLabel, "DVL-75");
-                dvlcmdWindow.ReconfigureForDevice("DVL-75");
                 InvokeLabel(DVLConnectionLabel, arguments[15] + "." + arguments[16] + "." + arguments[17] + "." + arguments[18] + ":" + arguments[22] + " DVL Discovered");
                 DVLIPAddress = dvlAddress;
                 DVLIPPort = dvlPort;
                 dataRemoteTXEndpoint = new IPEndPoint(DVLIPAddress, DVLIPPort);
                 DVLIPAddressLabel.Text = "IP Address = " + dataRemoteTXEndpoint.ToString();
+                dvlcmdWindow.ReconfigureForDevice("DVL-75");
 
                 // Slot 0 may carry '+'-separated flags after the name; slot 1 is compared with "1"
                 // for $GPRMC, slot 2 with "0" for $DVEXT and slot 3 with "0" for freeform output.
@@ -572,12 +571,12 @@ namespace IxvoLin
                 if (!TryParseDiscoveredEndpoint(arguments, out IPAddress dphAddress, out int dphPort)) return;
                 DPHDiscovered = true;
                 InvokeLabel(DVLTabMainLabel, name);
-                dvlcmdWindow.ReconfigureForDevice(name);
                 InvokeLabel(DVLConnectionLabel, arguments[15] + "." + arguments[16] + "." + arguments[17] + "." + arguments[18] + ":" + arguments[22] + " DVL-50/DPH-75 Discovered");
                 DVLIPAddress = dphAddress;
                 DVLIPPort = dphPort;
                 dataRemoteTXEndpoint = new IPEndPoint(DVLIPAddress, DVLIPPort);
                 DVLIPAddressLabel.Text = "IP Address = " + dataRemoteTXEndpoint.ToString();
+                dvlcmdWindow.ReconfigureForDevice(name);
 
                 return;
             }
@@ -631,7 +630,7 @@ namespace IxvoLin
             string s = "MAP-UPDATE," + Tag.ToUpper() + "," + latitude.ToString() + "," + longitude.ToString() + "," + heading.ToString() + "," + color.ToUpper();
             // Broadcast to port 65001 so any map listener on the local subnet gets it, without
             // configuring a map address.
-            IPAddress outAddress = new IPAddress(new byte[] { 255, 255, 255, 255 });
+            IPAddress outAddress = BroadcastAddress;
             EndPoint outgoingEndpoint = new IPEndPoint(outAddress, 65001);
 
             try
@@ -758,7 +757,7 @@ namespace IxvoLin
                 DataSocket.Bind(myDataEndpoint);
 
                 byte[] DVLBuffer = UTF8Encoding.UTF8.GetBytes(whatkind);
-                IPEndPoint temp = new IPEndPoint(IPAddress.Broadcast, 30303);
+                IPEndPoint temp = new IPEndPoint(BroadcastAddress, 30303);
                 EndPoint broadcastDataEndpoint = temp;
 
                 DataSocket.SendTo(DVLBuffer, broadcastDataEndpoint);
@@ -884,9 +883,11 @@ namespace IxvoLin
         {
             if (SimulationInProgress) return;
             // Set before opening the file, so a second drop is refused even while loading. It is
-            // not cleared if the open fails.
+            // cleared again if the open fails.
             SimulationInProgress = true;
 
+            // The live settings are saved first, so ending the replay can load them back.
+            SavePersistence();
             settingsloaded = false;
 
             try
@@ -898,6 +899,8 @@ namespace IxvoLin
             catch (Exception e)
             {
                 MessageBoxEx.Show("Failed opening dropped file: " + e.ToString(), "Can't Open File", MessageBoxButtons.OK);
+                SimulationInProgress = false;
+                settingsloaded = true;
                 return;
             }
 

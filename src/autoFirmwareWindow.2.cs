@@ -18,9 +18,9 @@ namespace IxvoLin
     // ReSharper disable once IdentifierTypo
     public class autoFirmwareWindow : Form
     {
-        private const string RepoPrefix = "https://api.github.com/repos/SymeMex/AutoFirmware/";
-        private const string RepoRawPrefix = "https://raw.githubusercontent.com/SymeMex/AutoFirmware/master/";
-        public const string RepoName = "https://api.github.com/repos/SymeMex/AutoFirmware/contents";
+        private static readonly string RepoPrefix = Environment.GetEnvironmentVariable("IXVOLIN_FIRMWARE_API_PREFIX") ?? "https://api.github.com/repos/SymeMex/AutoFirmware/";
+        private static readonly string RepoRawPrefix = Environment.GetEnvironmentVariable("IXVOLIN_FIRMWARE_RAW_PREFIX") ?? "https://raw.githubusercontent.com/SymeMex/AutoFirmware/master/";
+        public static readonly string RepoName = RepoPrefix + "contents";
 
         private const string UnknownVersion = "(Unknown)";
         public string FirmwareDirectory = "";

@@ -1,0 +1,297 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IxvoLin.Tests
+{
+    // Firmware jobs against the stand-ins in stubs/ (python3): firmware_repo.py, make_firmware.py, stbootloader.py.
+    // Serial tests need the pty shim preloaded into the test host (LD_PRELOAD=.../libptyshim.so).
+    public class FirmwareTests
+    {
+        static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs"));
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        // Starts a stand-in and returns it with the first line it prints (its pty path or address).
+        static Process StartStub(string args, out string firstLine)
+        {
+            var p = Process.Start(new ProcessStartInfo("python3", "-u " + args) { WorkingDirectory = Stubs, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var line = p.StandardOutput.ReadLineAsync();
+            if (!line.Wait(10000)) { p.Kill(); throw new TimeoutException("stand-in did not start: " + args); }
+            firstLine = line.Result;
+            return p;
+        }
+
+        static void Stop(Process p)
+        {
+            try { p.Kill(); p.WaitForExit(3000); } catch (InvalidOperationException) { }
+            p.Dispose();
+        }
+
+        static string MakeFirmware()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ixvolin-fwtest-" + Guid.NewGuid().ToString("N"));
+            using (var p = Process.Start(new ProcessStartInfo("python3", "make_firmware.py " + dir) { WorkingDirectory = Stubs, UseShellExecute = false }))
+                Assert.True(p.WaitForExit(10000) && p.ExitCode == 0);
+            return dir;
+        }
+
+        static bool VerifyDump(string elf, string dump)
+        {
+            using (var p = Process.Start(new ProcessStartInfo("python3", "make_firmware.py --verify " + elf + " " + dump) { WorkingDirectory = Stubs, UseShellExecute = false, RedirectStandardOutput = true }))
+                return p.WaitForExit(10000) && p.ExitCode == 0;
+        }
+
+        // Runs the program's SerialBootloader on the port, as AutoFirmwareWindow does, and returns its log text.
+        static string RunSerialBootloader(SerialPort port, string key, byte[] elf)
+        {
+            using (var log = new TextBox { Multiline = true })
+            using (var label = new Label())
+            using (var bar = new ProgressBar())
+            {
+                Type t = typeof(TrackerWindow).Assembly.GetType("IxvoLin.SerialBootloader");
+                Activator.CreateInstance(t, port, "\nBOOT\n", key, true, log, label, bar, elf);
+                return log.Text;
+            }
+        }
+
+        // Clicks OK (or closes) every dialog that opens while the action runs: modal notices and message boxes.
+        static void DismissingDialogs(Action action, Func<Form, bool> seen = null)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || (seen != null && seen(f))) continue;
+                    var ok = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "OK" || b.Text.StartsWith("Dismiss"));
+                    if (ok != null) ok.PerformClick(); else f.Close();
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Dispose(); }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in AllControls(x)) yield return y;
+            }
+        }
+
+        // Points the firmware window's listing and raw prefixes (read once from the environment) at baseUrl.
+        static string[] PointRepositoryAt(string baseUrl) => SetRepository(baseUrl + "repos/firmware/contents", baseUrl + "raw/");
+
+        static string[] SetRepository(string listing, string rawPrefix)
+        {
+            var name = typeof(AutoFirmwareWindow).GetField("RepoName", Any);
+            var raw = typeof(AutoFirmwareWindow).GetField("RepoRawPrefix", Any);
+            var old = new[] { (string)name.GetValue(null), (string)raw.GetValue(null) };
+            name.SetValue(null, listing);
+            raw.SetValue(null, rawPrefix);
+            return old;
+        }
+
+        static Process StartRepository(string dir, out string baseUrl)
+        {
+            Process p = StartStub("firmware_repo.py --port 0 --dir " + dir, out string line);
+            baseUrl = line.Substring(line.IndexOf("http://"));
+            return p;
+        }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+
+        static bool SetVisible(Control c) => (bool)typeof(Control).GetField("is_visible", Any).GetValue(c);
+
+        static void Click(object o, string handler) => o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { null, EventArgs.Empty });
+
+        [Fact]
+        public void StartUpOffersTheNewerIxvoLinDownloadAndReadme()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ixvolin-repo-" + Guid.NewGuid().ToString("N"));
+            string saved = Path.Combine(Path.GetTempPath(), "ixvolin-download-" + Guid.NewGuid().ToString("N") + ".zip");
+            Process repo = StartRepository(dir, out string url);
+            string[] old = PointRepositoryAt(url);
+            try
+            {
+                using (var tw = new TrackerWindow())
+                {
+                    Assert.True(SetVisible(Field<Button>(tw, "DownloadTrackerButton")));
+                    Assert.True(SetVisible(Field<Button>(tw, "ShowReadmeButton")));
+                    Assert.StartsWith("IxvoLin-", tw.TrackerRevisionName);
+                    DismissingDialogs(() => Click(tw, "DownloadTrackerButton_Click"), f =>
+                    {
+                        var name = AllControls(f).OfType<ComboBox>().FirstOrDefault();
+                        if (name != null) name.Text = saved;
+                        var save = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
+                        if (save != null) save.PerformClick();
+                        return true;
+                    });
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(dir, tw.TrackerRevisionName)), File.ReadAllBytes(saved));
+                    Click(tw, "ShowReadmeButton_Click");
+                    using (var readme = Field<TextReader>(tw, "readme"))
+                        Assert.Contains("What's new", readme.Controls[0].Text);
+                }
+                // No repository reachable: start-up goes on without the panel.
+                PointRepositoryAt("http://127.0.0.1:1/");
+                using (var tw = new TrackerWindow())
+                    Assert.False(SetVisible(Field<Button>(tw, "DownloadTrackerButton")));
+            }
+            finally { SetRepository(old[0], old[1]); Stop(repo); Directory.Delete(dir, true); File.Delete(saved); }
+        }
+
+        // The firmware repository stand-in behind the firmware window, a TrackerWindow and, if rovlArgs is given, the
+        // ROVL stand-in (rovl.py, saving each written flash as <Dump>-main.bin / -coprocessor.bin) open on the ROV port
+        // (the ROV watcher is turned off; the link lies outside /dev, so no port scan of any running program opens it).
+        sealed class Bench : IDisposable
+        {
+            public readonly string Dir = Path.Combine(Path.GetTempPath(), "ixvolin-fw-" + Guid.NewGuid().ToString("N"));
+            public readonly string Dump, Link;
+            public readonly TrackerWindow Tw;
+            readonly Process repo, dev;
+            readonly string[] old;
+
+            public Bench(string rovlArgs)
+            {
+                Dump = Dir + "-flash";
+                Link = Dir + "-rovl";
+                repo = StartRepository(Dir, out string url);
+                old = PointRepositoryAt(url);
+                if (rovlArgs != null) dev = StartStub("rovl.py " + Link + " " + rovlArgs + " --flash-dump " + Dump, out string ready);
+                Tw = new TrackerWindow();
+                if (dev == null) return;
+                // The ROV watcher reads any open ROV port: turn it off (unsaved) and let a pending pass end.
+                Tw.GetType().GetField("settingsloaded", Any).SetValue(Tw, false);
+                Field<RadioButton>(Tw, "ROVNoneRadio").Checked = true;
+                Thread.Sleep(1500);
+                Tw.ROVSerialPort.PortName = Link;
+                Tw.ROVSerialPort.BaudRate = 115200;
+                Tw.ROVSerialPort.Open();
+            }
+
+            public AutoFirmwareWindow Afw => Tw.autoFirmwareWindow;
+            public string Log => Field<TextBox>(Afw, "OutputWindow").Text;
+            public bool Written(string file, string processor) => VerifyDump(Path.Combine(Dir, file), Dump + "-" + processor + ".bin");
+
+            public void Dispose()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is TrackerWindow)).ToList()) f.Dispose();
+                Tw.GetType().GetField("kill_threads", Any).SetValue(Tw, true);
+                Tw.Dispose();
+                SetRepository(old[0], old[1]);
+                if (dev != null) Stop(dev);
+                File.Delete(Link);
+                Stop(repo);
+                Directory.Delete(Dir, true);
+                foreach (string f in Directory.GetFiles(Path.GetDirectoryName(Dump), Path.GetFileName(Dump) + "*")) File.Delete(f);
+            }
+        }
+
+        [Theory]
+        [InlineData(2, "ROVL-RX-MkII-2026-11-20.elf", null)]
+        [InlineData(3, "ROVL-RX-MkIII-2026-11-21.elf", "ROVL-TX-MkIII-2026-11-19.elf")]
+        public void RovlFirmwareFromTheRovCommandWindowWritesTheNewestFiles(int mark, string main, string coprocessor)
+        {
+            using (var b = new Bench("--mark " + mark))
+            {
+                DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "CheckFirmwareButton_Click"));
+                Assert.Contains("Main processor is an ROVL Receiver Subsystem set to Mk " + (mark == 2 ? "II" : "III"), b.Log);
+                Assert.EndsWith(main, Field<Label>(b.Afw, "FirmwareFile1Label").Text);
+                if (coprocessor != null) Assert.EndsWith(coprocessor, Field<Label>(b.Afw, "FirmwareFile2Label").Text);
+                DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
+                Assert.Contains("Device is rebooted", b.Log);
+                Assert.Contains("Process complete", b.Log);
+                Assert.True(b.Written(main, "main"));
+                if (coprocessor != null) Assert.True(b.Written(coprocessor, "coprocessor"));
+            }
+        }
+
+        [Fact]
+        public void BrickedRovlRecoveryWithTheDeviceTypeChosenByHand()
+        {
+            using (var b = new Bench("--mark 2 --bricked"))
+            {
+                DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "BrickedRecoveryButton_Click"));
+                Field<RadioButton>(b.Afw, "ROVLRXRadioButton").Checked = true;
+                Field<RadioButton>(b.Afw, "MkIIRadioButton").Checked = true;
+                DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
+                Assert.Contains("Device is rebooted", b.Log);
+                Assert.Contains("Process complete", b.Log);
+                Assert.True(b.Written("ROVL-RX-MkII-2026-11-20.elf", "main"));
+            }
+        }
+
+        [Fact]
+        public void BrowsedLocalElfIsWrittenAndReadmeShows()
+        {
+            using (var b = new Bench("--mark 2"))
+            {
+                string local = Path.Combine(b.Dump + "-local", "ROVL-RX-MkII-local.elf");
+                Directory.CreateDirectory(Path.GetDirectoryName(local));
+                File.Copy(Path.Combine(b.Dir, "ROVL-RX-MkII-2026-06-02.elf"), local);
+                DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "CheckFirmwareButton_Click"));
+                DismissingDialogs(() => Click(b.Afw, "BrowseFile1Button_Click"), f =>
+                {
+                    var name = AllControls(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+                    if (name != null) name.Text = local;
+                    var open = AllControls(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == "Open");
+                    if (open != null) open.PerformClick();
+                    return true;
+                });
+                Assert.EndsWith(local, Field<Label>(b.Afw, "FirmwareFile1Label").Text);
+                DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
+                Assert.True(VerifyDump(local, b.Dump + "-main.bin"));
+                Click(b.Afw, "ReadmeButton_Click");
+                Assert.Contains("ROVL-RX-MkII-2026-11-20.elf", Field<TextReader>(b.Afw, "readme").Controls[0].Text);
+                Directory.Delete(Path.GetDirectoryName(local), true);
+            }
+        }
+
+        [Fact]
+        public void NackedWriteFailsWithTheWindowsMessageAndTheButtonsComeBack()
+        {
+            using (var b = new Bench("--mark 2 --nack-write"))
+            {
+                DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "CheckFirmwareButton_Click"));
+                var captions = new System.Collections.Generic.List<string>();
+                DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"), f => { captions.Add(f.Text); return false; });
+                Assert.Contains("Download Failed", captions);
+                Assert.DoesNotContain("Firmware was installed successfully!", b.Log);
+                Assert.False(Field<Button>(b.Tw.rovcmdWindow, "CheckFirmwareButton").Enabled);
+                Click(b.Afw, "Cancel_Click");
+                Assert.True(Field<Button>(b.Tw.rovcmdWindow, "CheckFirmwareButton").Enabled);
+                Assert.True(Field<Button>(b.Tw.rovcmdWindow, "BrickedRecoveryButton").Enabled);
+            }
+        }
+
+        [Fact]
+        public void SerialBootloaderWritesTheElfImageAndKeepsTheSettingsBlock()
+        {
+            string dir = MakeFirmware();
+            string elf = Path.Combine(dir, "ROVL-RX-MkII-2026-11-20.elf"), dump = Path.Combine(dir, "flash.bin");
+            Process dev = StartStub("stbootloader.py --dump " + dump, out string pty);
+            try
+            {
+                using (var port = new SerialPort(pty, 115200) { NewLine = "\n" })
+                {
+                    port.Open();
+                    string log = RunSerialBootloader(port, "ROVL-RX", File.ReadAllBytes(elf));
+                    Assert.Contains("Firmware was installed successfully!", log);
+                    port.ReadTimeout = 3000;
+                    Assert.Contains("Application started, firmware Nov 20 2026", port.ReadLine());
+                }
+                Assert.True(VerifyDump(elf, dump));
+                byte[] flash = File.ReadAllBytes(dump);
+                Assert.StartsWith("SETTINGS channel=A", System.Text.Encoding.ASCII.GetString(flash, 0x7F800, 32));
+            }
+            finally { Stop(dev); Directory.Delete(dir, true); }
+        }
+    }
+}
