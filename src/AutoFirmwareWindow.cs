@@ -355,6 +355,7 @@ namespace IxvoLin
             }
             else
             {
+                Thread.Sleep(2200);     // the ROV watcher's last ReadLine (2100 ms time-out) would take the reply
                 comPort.DiscardInBuffer();
                 comPort.Write("?\n");
                 NotificationWindow.ShowWindow("Checking for device ID", "Device Autodetect", 2, this, true);

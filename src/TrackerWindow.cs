@@ -276,19 +276,19 @@ namespace IxvoLin
 				double lat = double.Parse(items[13]);
 				// The same lon/lat pair feeds both the DVL GPS position and the dead-reckoning
 				// position. Which one is meaningful depends on the lock flags checked below.
-				DVLGPSpos = new PointNE(new PointLL(lon, lat));
+				DVLGPSpos = new PointNE(new PointLL(lat, lon));
 				DVLElapsedTime = double.Parse(items[14]);
 				DVLAltitude = double.Parse(items[9]);
-				DVLDeadReckoningPosition = new PointNE(new PointLL(lon, lat));
+				DVLDeadReckoningPosition = new PointNE(new PointLL(lat, lon));
 				// Dead-reckoning points are mapped only while the DVL has bottom lock and no GPS
 				// fix, and GPS points only while it has a fix, so the two map tracks never both
 				// take the same sentence.
 				if (MapDVLDRCheckbox.Checked)
 					if (DVLDVLLocked && !DVLGPSLocked)
-						SendDatumToMap("DVL-DR", lon, lat, DVLHeading, MapColorDVLLock);
+						SendDatumToMap("DVL-DR", lat, lon, DVLHeading, MapColorDVLLock);
 				if (MapDVLGPSCheckbox.Checked)
 					if (DVLGPSLocked)
-						SendDatumToMap("DVL-GPS", lon, lat, DVLHeading, MapColorDVLNoLock);
+						SendDatumToMap("DVL-GPS", lat, lon, DVLHeading, MapColorDVLNoLock);
 
 				if (DVLGPSPresent)
 				{

@@ -9,7 +9,9 @@ Commands (one per line), answered with $DVTXT reply lines:
   PAUSE / RESUME     stop / restart the output;   ?  the settings as a $DVNVM line
   SEND-<X> ON|OFF, SET-<X> <value>  stored when $DVNVM reports it;   HEARTBEAT  no answer
   REBOOT             "master processor boot complete" after a second;   anything else  "<command>: OK"
+  <LF>BOOT<LF>        the ST ROM bootloader (stbootloader.py) takes the port until its Go
 Usage: dvl_serial.py [LINK=/dev/ttyUSB92] [--baud 115200] [--dvext-off] [--nolock] [--gps A|V|N]
+                     [--bricked] [--nack-write] [--flash-dump PREFIX]
 `kill -USR1 <pid>` switches bottom lock off and on; `kill -USR2 <pid>` steps the GPS status A -> V -> N -> A."""
 import argparse
 import signal
@@ -39,6 +41,7 @@ def main():
     p.add_argument("--dvext-off", action="store_true")
     p.add_argument("--nolock", action="store_true")
     p.add_argument("--gps", default="A", choices=("A", "V", "N"))
+    serialdev.add_boot_args(p)
     a = p.parse_args()
     st = {"lock": not a.nolock, "gps": a.gps, "paused": False, "dive_until": 0.0, "reboot_at": 0.0}
     nvm = dict(kv.split("=", 1) for kv in SETTINGS)
@@ -60,6 +63,8 @@ def main():
 
     def reply(text):
         dev.send(serialdev.nmea("DVTXT," + text))
+    dev.boot_options(a)     # G: after the bootloader's Go the master boots (2 s) and says so
+    dev.on_boot = lambda which: st.update(reboot_at=time.time() + 2)
 
     def tick(now):
         if st["reboot_at"] and now >= st["reboot_at"]:

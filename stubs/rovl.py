@@ -6,7 +6,7 @@ Commands (one per line):
   ?                  identification line (Mk II receiver, or Mk III transceiver with --mark 3)
   ---  /  +++        Mk III: talk to / leave the coprocessor ("?" then identifies the coprocessor)
   D                  distance sync: the last-sync field starts again from 0
-  YON / YOFF         start / stop $USIMU at 100 Hz from a simulated IMU with a known gyro bias, magnetometer
+  YON / YOFF         start / stop $USIMU at 100 Hz (--imu-hz) from a simulated IMU with a known gyro bias, magnetometer
                      offset and accelerometer bias (raw sensor values, as the calibrator needs them)
   YGYR / YMAG / YACC x, y, z   store a calibration offset; the reply gives the bias left after the offset
   SIM STILL | SIM TUMBLE | SIM SIXPOS   how the simulated hand holds the unit: still, tumbling in all
@@ -14,7 +14,7 @@ Commands (one per line):
   anything else      answered with "Command received: <text>"
   <LF>BOOT<LF>        the ST ROM bootloader (stbootloader.py) takes the port until its Go; Mk III: through the
                      tunnel, BOOTD then === loads the coprocessor the same way
-Usage: rovl.py [LINK=/dev/ttyUSB91] [--baud 115200] [--mark 2|3] [--imu CIMU|<digits>] [--channel A|B]
+Usage: rovl.py [LINK=/dev/ttyUSB91] [--baud 115200] [--mark 2|3] [--imu CIMU|<digits>] [--channel A|B] [--imu-hz 100]
                [--bricked] [--nack-write] [--flash-dump PREFIX]
 `kill -USR1 <pid>` switches the transmitter ping off and on (no ping: empty range/bearing fields)."""
 import argparse
@@ -156,6 +156,7 @@ def main():
     p.add_argument("--mark", type=int, default=2, choices=(2, 3))
     p.add_argument("--imu", default="CIMU")
     p.add_argument("--channel", default="A")
+    p.add_argument("--imu-hz", type=float, default=100.0)
     serialdev.add_boot_args(p)
     a = p.parse_args()
     st = {"ping": True, "imu_on": False, "coprocessor": False, "next_usrth": 0.0,
@@ -213,7 +214,7 @@ def main():
             dev.send("Simulated motion " + imu.motion)
         else:
             dev.send("Command received: " + line)
-    dev.run(0.01, tick, on_line)
+    dev.run(1.0 / a.imu_hz, tick, on_line)
 
 
 if __name__ == "__main__":

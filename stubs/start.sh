@@ -29,6 +29,8 @@ ip link set v0 up
 ip link set v1 up
 mount -t sysfs sysfs /sys       # so Mono sees this namespace's interfaces (it reads /sys/class/net)
 export IXVOLIN_BROADCAST_ADDRESS=${IXVOLIN_BROADCAST_ADDRESS:-10.77.0.255}
+export IXVOLIN_FIRMWARE_API_PREFIX=${IXVOLIN_FIRMWARE_API_PREFIX:-http://127.0.0.1:8765/repos/firmware/}
+export IXVOLIN_FIRMWARE_RAW_PREFIX=${IXVOLIN_FIRMWARE_RAW_PREFIX:-http://127.0.0.1:8765/raw/}
 mkdir -p "$HOME/Desktop"        # the program's default folder for logs
 
 pids=()
@@ -37,11 +39,12 @@ start() { "$@" & pids+=($!); echo "started ${2##*/} as pid $!"; }
 
 # --- start stand-ins (one line each) ---
 start python3 "$STUBS/gps.py" /dev/ttyUSB90                # kill -USR1 <pid>: fix / no fix
-start python3 "$STUBS/rovl.py" /dev/ttyUSB91               # kill -USR1 <pid>: transmitter ping off / on
-start python3 "$STUBS/dvl_serial.py" /dev/ttyUSB92         # kill -USR1: bottom lock, -USR2: GPS status A/V/N
+start python3 "$STUBS/rovl.py" /dev/ttyUSB91 ${IXVOLIN_ROVL_ARGS:-}  # kill -USR1 <pid>: transmitter ping off / on
+start python3 "$STUBS/dvl_serial.py" /dev/ttyUSB92 ${IXVOLIN_DVL_SERIAL_ARGS:-}  # kill -USR1: bottom lock, -USR2: GPS status A/V/N
 start python3 "$STUBS/dvl_ether.py" --ip 10.77.0.2         # DVL on UDP 30303; kill -USR1: unplug/replug, -USR2: next model
 start python3 "$STUBS/mavlink_rest.py"                     # MAVlink REST server on :6040 (the DVL reports 10.77.0.1:6040)
 start python3 "$STUBS/motor.py"                            # slide motor controller on UDP 60003 (type SERVO)
+start python3 "$STUBS/firmware_repo.py" --port 8765        # firmware web repository; its files are made at start
 # --- end of stand-ins ---
 sleep 1
 

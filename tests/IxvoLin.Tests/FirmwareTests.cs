@@ -77,6 +77,16 @@ namespace IxvoLin.Tests
             try { action(); } finally { timer.Dispose(); }
         }
 
+        // Types the path into a file dialog's name box and clicks its button; other dialogs are left to the OK click.
+        static Func<Form, bool> FileDialogAnswer(string path, string button) => f =>
+        {
+            var name = AllControls(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (name == null) return false;
+            name.Text = path;
+            AllControls(f).OfType<Button>().First(b => b.Text == button).PerformClick();
+            return true;
+        };
+
         static System.Collections.Generic.IEnumerable<Control> AllControls(Control c)
         {
             foreach (Control x in c.Controls)
@@ -126,14 +136,7 @@ namespace IxvoLin.Tests
                     Assert.True(SetVisible(Field<Button>(tw, "DownloadTrackerButton")));
                     Assert.True(SetVisible(Field<Button>(tw, "ShowReadmeButton")));
                     Assert.StartsWith("IxvoLin-", tw.TrackerRevisionName);
-                    DismissingDialogs(() => Click(tw, "DownloadTrackerButton_Click"), f =>
-                    {
-                        var name = AllControls(f).OfType<ComboBox>().FirstOrDefault();
-                        if (name != null) name.Text = saved;
-                        var save = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
-                        if (save != null) save.PerformClick();
-                        return true;
-                    });
+                    DismissingDialogs(() => Click(tw, "DownloadTrackerButton_Click"), FileDialogAnswer(saved, "Save"));
                     Assert.Equal(File.ReadAllBytes(Path.Combine(dir, tw.TrackerRevisionName)), File.ReadAllBytes(saved));
                     Click(tw, "ShowReadmeButton_Click");
                     using (var readme = Field<TextReader>(tw, "readme"))
@@ -147,33 +150,47 @@ namespace IxvoLin.Tests
             finally { SetRepository(old[0], old[1]); Stop(repo); Directory.Delete(dir, true); File.Delete(saved); }
         }
 
-        // The firmware repository stand-in behind the firmware window, a TrackerWindow and, if rovlArgs is given, the
-        // ROVL stand-in (rovl.py, saving each written flash as <Dump>-main.bin / -coprocessor.bin) open on the ROV port
-        // (the ROV watcher is turned off; the link lies outside /dev, so no port scan of any running program opens it).
+        // The firmware repository stand-in behind the firmware window, a TrackerWindow and, if a device is given, its
+        // stand-in (rovl.py or dvl_serial.py, saving each written flash as <Dump>-main.bin / -coprocessor.bin) open on
+        // the ROV or DVL port (that watcher turned off; the link lies outside /dev, so no port scan opens it).
         sealed class Bench : IDisposable
         {
             public readonly string Dir = Path.Combine(Path.GetTempPath(), "ixvolin-fw-" + Guid.NewGuid().ToString("N"));
             public readonly string Dump, Link;
             public readonly TrackerWindow Tw;
+            public readonly SerialPort Port;
             readonly Process repo, dev;
             readonly string[] old;
 
-            public Bench(string rovlArgs)
+            public Bench(string device, string args = "")
             {
                 Dump = Dir + "-flash";
                 Link = Dir + "-rovl";
                 repo = StartRepository(Dir, out string url);
                 old = PointRepositoryAt(url);
-                if (rovlArgs != null) dev = StartStub("rovl.py " + Link + " " + rovlArgs + " --flash-dump " + Dump, out string ready);
+                if (device != null) dev = StartStub(device + " " + Link + " " + args + " --flash-dump " + Dump, out string ready);
                 Tw = new TrackerWindow();
                 if (dev == null) return;
-                // The ROV watcher reads any open ROV port: turn it off (unsaved) and let a pending pass end.
-                Tw.GetType().GetField("settingsloaded", Any).SetValue(Tw, false);
-                Field<RadioButton>(Tw, "ROVNoneRadio").Checked = true;
+                bool rovl = device == "rovl.py";
+                Port = rovl ? Tw.ROVSerialPort : Tw.DVLSerialPort;
+                Tw.GetType().GetField("settingsloaded", Any).SetValue(Tw, false);   // the user's settings stay as they are
+                if (rovl && !args.Contains("--bricked"))
+                {   // a talking ROVL is joined as the user does: its port and baud chosen, "Use this port and baud"
+                    var port = Field<ComboBox>(Tw, "ROVPortCombo");
+                    port.Items.Add(Link);
+                    port.SelectedItem = Link;
+                    Field<ComboBox>(Tw, "ROVBaudCombo").SelectedItem = "115200";
+                    Field<RadioButton>(Tw, "ROVUseSpecificRadio").Checked = true;
+                    for (int i = 0; i < 100 && !(Port.IsOpen && Field<bool>(Tw, "ROVPresent")); i++) { Thread.Sleep(100); Application.DoEvents(); }
+                    Assert.True(Port.IsOpen);
+                    return;
+                }
+                // Otherwise the watcher is turned off (a pending pass allowed to end) and the port opened here.
+                Field<RadioButton>(Tw, rovl ? "ROVNoneRadio" : "DVLNoneRadio").Checked = true;
                 Thread.Sleep(1500);
-                Tw.ROVSerialPort.PortName = Link;
-                Tw.ROVSerialPort.BaudRate = 115200;
-                Tw.ROVSerialPort.Open();
+                Port.PortName = Link;
+                Port.BaudRate = 115200;
+                Port.Open();
             }
 
             public AutoFirmwareWindow Afw => Tw.autoFirmwareWindow;
@@ -199,7 +216,7 @@ namespace IxvoLin.Tests
         [InlineData(3, "ROVL-RX-MkIII-2026-11-21.elf", "ROVL-TX-MkIII-2026-11-19.elf")]
         public void RovlFirmwareFromTheRovCommandWindowWritesTheNewestFiles(int mark, string main, string coprocessor)
         {
-            using (var b = new Bench("--mark " + mark))
+            using (var b = new Bench("rovl.py", "--mark " + mark))
             {
                 DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "CheckFirmwareButton_Click"));
                 Assert.Contains("Main processor is an ROVL Receiver Subsystem set to Mk " + (mark == 2 ? "II" : "III"), b.Log);
@@ -216,7 +233,7 @@ namespace IxvoLin.Tests
         [Fact]
         public void BrickedRovlRecoveryWithTheDeviceTypeChosenByHand()
         {
-            using (var b = new Bench("--mark 2 --bricked"))
+            using (var b = new Bench("rovl.py", "--mark 2 --bricked"))
             {
                 DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "BrickedRecoveryButton_Click"));
                 Field<RadioButton>(b.Afw, "ROVLRXRadioButton").Checked = true;
@@ -231,20 +248,13 @@ namespace IxvoLin.Tests
         [Fact]
         public void BrowsedLocalElfIsWrittenAndReadmeShows()
         {
-            using (var b = new Bench("--mark 2"))
+            using (var b = new Bench("rovl.py", "--mark 2"))
             {
                 string local = Path.Combine(b.Dump + "-local", "ROVL-RX-MkII-local.elf");
                 Directory.CreateDirectory(Path.GetDirectoryName(local));
                 File.Copy(Path.Combine(b.Dir, "ROVL-RX-MkII-2026-06-02.elf"), local);
                 DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "CheckFirmwareButton_Click"));
-                DismissingDialogs(() => Click(b.Afw, "BrowseFile1Button_Click"), f =>
-                {
-                    var name = AllControls(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
-                    if (name != null) name.Text = local;
-                    var open = AllControls(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == "Open");
-                    if (open != null) open.PerformClick();
-                    return true;
-                });
+                DismissingDialogs(() => Click(b.Afw, "BrowseFile1Button_Click"), FileDialogAnswer(local, "Open"));
                 Assert.EndsWith(local, Field<Label>(b.Afw, "FirmwareFile1Label").Text);
                 DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
                 Assert.True(VerifyDump(local, b.Dump + "-main.bin"));
@@ -257,7 +267,7 @@ namespace IxvoLin.Tests
         [Fact]
         public void NackedWriteFailsWithTheWindowsMessageAndTheButtonsComeBack()
         {
-            using (var b = new Bench("--mark 2 --nack-write"))
+            using (var b = new Bench("rovl.py", "--mark 2 --nack-write"))
             {
                 DismissingDialogs(() => Click(b.Tw.rovcmdWindow, "CheckFirmwareButton_Click"));
                 var captions = new System.Collections.Generic.List<string>();
@@ -268,6 +278,35 @@ namespace IxvoLin.Tests
                 Click(b.Afw, "Cancel_Click");
                 Assert.True(Field<Button>(b.Tw.rovcmdWindow, "CheckFirmwareButton").Enabled);
                 Assert.True(Field<Button>(b.Tw.rovcmdWindow, "BrickedRecoveryButton").Enabled);
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Dvl75FirmwareFromTheDvlCommandWindowGoesToTheDvlWindow(bool bricked)
+        {
+            using (var b = new Bench("dvl_serial.py", bricked ? "--bricked" : ""))
+            {
+                string master = "DVL-Master-2026-11-25.elf", channel = "DVL-Channel-2026-11-25.elf";
+                b.Tw.dvlcmdWindow.ModelLabel.Text = "Model is DVL-75";
+                DismissingDialogs(() => Click(b.Tw.dvlcmdWindow, bricked ? "BrickedRecoveryButton_Click" : "CheckFirmwareButton_Click"));
+                if (bricked) Field<RadioButton>(b.Afw, "DVL75RadioButton").Checked = true;
+                Assert.EndsWith(master, Field<Label>(b.Afw, "FirmwareFile1Label").Text);
+                Assert.EndsWith(channel, Field<Label>(b.Afw, "FirmwareFile2Label").Text);
+                b.Port.DiscardInBuffer();
+                DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, channel)), b.Tw.dvlcmdWindow.channel_firmware);
+                if (bricked)
+                {
+                    Assert.Contains("Device is rebooted", b.Log);
+                    Assert.True(b.Written(master, "main"));
+                }
+                else Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, master)), b.Tw.dvlcmdWindow.master_firmware);
+                // The DVL window announces the first image to the device, which answers it.
+                Thread.Sleep(500);
+                string first = bricked ? channel : master;
+                Assert.Contains("DOWNLINK-FIRMWARE " + (bricked ? "CHANNEL " : "MASTER ") + new FileInfo(Path.Combine(b.Dir, first)).Length, b.Port.ReadExisting());
             }
         }
 

@@ -48,6 +48,14 @@ namespace IxvoLin.Tests
             if (w != null)
             {
                 if (w.CIMUCalibratorWindow != null) w.CIMUCalibratorWindow.Close();
+                // Threads stopped and every window let go, so no later test meets them (or their garbage).
+                TW.Set(w, "kill_threads", true);
+                foreach (string t in new[] { "GPSSerialWatcherThread", "ROVSerialWatcherThread", "DVLSerialWatcherThread", "ScanComPortsThread" })
+                    TW.Get<Thread>(w, t).Join(5000);
+                foreach (string f in new[] { "rovcmdWindow", "dvlcmdWindow", "dvkfabWindow", "dvextWindow", "dvpdlWindow", "gprmcWindow", "outputReflectionWindow", "usrthWindow" })
+                    TW.Get<Form>(w, f).Dispose();
+                foreach (string port in new[] { "GPSSerialPort", "ROVSerialPort", "DVLSerialPort" })
+                    TW.Get<System.IO.Ports.SerialPort>(w, port).Close();
                 TW.Close(w);
             }
             foreach (Process p in devices)
@@ -276,27 +284,37 @@ namespace IxvoLin.Tests
         [Fact]
         public void ImuCalibrationCommitsOffsetsThatCancelTheBias()
         {
-            Device("rovl.py", RovlPort);
+            Device("rovl.py", RovlPort, "--imu-hz 50");
             Open();
             UseSpecific("ROV", RovlPort, "115200");
             Assert.True(Until(() => w.rovcmdWindow.CIMUCalibratorButton.Enabled, 10));
             TW.Call(w.rovcmdWindow, "CIMUCalibratorButton_Click", null, EventArgs.Empty);
             CIMUCalibrator cal = w.CIMUCalibratorWindow;
             Func<string, string> left = word => { lock (said) return said.LastOrDefault(l => l.StartsWith(word + " offset stored, bias left ")); };
-            Action<string, string, string, Func<bool>, int, double> run = (motion, calc, commit, done, seconds, tolerance) =>
+            Action<string, string, string, string, Func<bool>, double> run = (motion, calc, commit, watched, done, tolerance) =>
             {
+                // The calibrator draws every sample after a full GC, slower than the samples come in a test host with a
+                // big heap; once a run is done the stream stops (or at the latest after 90 s), so the backlog drains.
+                EventHandler stop = (s, e) => { if (done()) w.ROVWriteLine("YOFF"); };
+                Control c = TW.Get<Control>(cal, watched);
+                c.TextChanged += stop;
+                c.EnabledChanged += stop;
                 w.ROVWriteLine("SIM " + motion);
+                w.ROVWriteLine("YON");
                 TW.Call(cal, calc, null, EventArgs.Empty);
-                Assert.True(Until(done, seconds), calc);
+                using (new System.Threading.Timer(o => w.ROVWriteLine("YOFF"), null, 90000, Timeout.Infinite))
+                    Assert.True(Until(done, 90), calc);
+                c.TextChanged -= stop;
+                c.EnabledChanged -= stop;
                 TW.Call(cal, commit, null, EventArgs.Empty);
                 string word = "Y" + commit.Substring(6, 3).ToUpper();
                 Assert.True(Until(() => left(word) != null, 5), word);
                 foreach (string v in left(word).Split(new[] { "bias left " }, StringSplitOptions.None)[1].Split(','))
                     Assert.InRange(double.Parse(v), -tolerance, tolerance);
             };
-            run("STILL", "CalGyroButton_Click", "CommitGyroButton_Click", () => T(cal, "GyrCalInfoLabel").StartsWith("Gyro cal calculated"), 15, 0.001);
-            run("TUMBLE", "CalcMagCalButton_Click", "CommitMagButton_Click", () => T(cal, "MagCalInfoLabel").StartsWith("Mag Cal Calc Completed"), 60, 3);
-            run("SIXPOS", "CalcAccelButton_Click", "CommitAccelButton_Click", () => TW.Get<Button>(cal, "CommitAccelButton").Enabled, 30, 3);
+            run("STILL", "CalGyroButton_Click", "CommitGyroButton_Click", "GyrCalInfoLabel", () => T(cal, "GyrCalInfoLabel").StartsWith("Gyro cal calculated"), 0.001);
+            run("TUMBLE", "CalcMagCalButton_Click", "CommitMagButton_Click", "MagCalInfoLabel", () => T(cal, "MagCalInfoLabel").StartsWith("Mag Cal Calc Completed"), 3);
+            run("SIXPOS", "CalcAccelButton_Click", "CommitAccelButton_Click", "CommitAccelButton", () => TW.Get<Button>(cal, "CommitAccelButton").Enabled, 3);
         }
     }
 }

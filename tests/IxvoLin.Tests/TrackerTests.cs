@@ -32,6 +32,10 @@ namespace IxvoLin.Tests
             FieldInfo broadcast = typeof(TrackerWindow).GetField("BroadcastAddress");
             if (IPAddress.Broadcast.Equals(broadcast.GetValue(null)))
                 broadcast.SetValue(null, IPAddress.Loopback);
+            // The start-up update check asks a closed loopback port instead of the web repository.
+            FieldInfo repo = typeof(AutoFirmwareWindow).GetField("RepoName", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+            if (((string)repo.GetValue(null)).StartsWith("https:"))
+                repo.SetValue(null, "http://127.0.0.1:1/contents");
         }
 
         public static object Get(object o, string name) { return o.GetType().GetField(name, All).GetValue(o); }
@@ -194,7 +198,7 @@ namespace IxvoLin.Tests
             using (var dvl = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
             try
             {
-                w.StorePath = Path.Combine(TW.Temp, "logs");
+                w.StorePath = Directory.CreateDirectory(Path.Combine(TW.Temp, "logs")).FullName;
                 TW.Get<CheckBox>(w, "LoggingCheckbox").Checked = true;
                 var box = TW.Get<TextBox>(w, "LogMarkerTextbox");
                 box.Text = "net in water";
