@@ -51,16 +51,7 @@ namespace IxvoLin.Tests
 
         public void Dispose()
         {
-            if (tw != null)
-            {
-                Set(tw, "kill_threads", true);
-                foreach (string t in new[] { "GPSSerialWatcherThread", "ROVSerialWatcherThread", "DVLSerialWatcherThread", "ScanComPortsThread" })
-                    ((Thread)Get(tw, t)).Join(4000);
-                ((Socket)Get(tw, "DataSocket")).Close();
-                foreach (string w in new[] { "dvlcmdWindow", "dvextWindow", "dvpdlWindow", "dvkfabWindow" })
-                    ((Form)Get(tw, w)).Dispose();
-                tw.Dispose();
-            }
+            if (tw != null) TW.Close(tw);
             answerer.Dispose();
             foreach (Process p in stands)
             {
@@ -123,7 +114,7 @@ namespace IxvoLin.Tests
         void Discovered(string model)
         {
             dvl = Stand("dvl_ether.py", "--model", model, "--ip", "10.77.0.2");
-            tw = new TrackerWindow();
+            tw = TW.Open();
             cw = tw.dvlcmdWindow;
             tw.StorePath = store;
             tw.DVLSearchEtherRadio.Checked = true;
@@ -288,7 +279,7 @@ namespace IxvoLin.Tests
         public void MotorControllerMovesTheSlideHomesStopsAndPingPongs()
         {
             Stand("motor.py");
-            tw = new TrackerWindow();
+            tw = TW.Open();
             cw = tw.dvlcmdWindow;
             Type("servo");
             MotorController m = F<MotorController>(cw, "m");

@@ -131,7 +131,8 @@ namespace IxvoLin.Tests
             string[] old = PointRepositoryAt(url);
             try
             {
-                using (var tw = new TrackerWindow())
+                var tw = TW.Open();
+                try
                 {
                     Assert.True(SetVisible(Field<Button>(tw, "DownloadTrackerButton")));
                     Assert.True(SetVisible(Field<Button>(tw, "ShowReadmeButton")));
@@ -142,10 +143,12 @@ namespace IxvoLin.Tests
                     using (var readme = Field<TextReader>(tw, "readme"))
                         Assert.Contains("What's new", readme.Controls[0].Text);
                 }
+                finally { TW.Close(tw); }
                 // No repository reachable: start-up goes on without the panel.
                 PointRepositoryAt("http://127.0.0.1:1/");
-                using (var tw = new TrackerWindow())
-                    Assert.False(SetVisible(Field<Button>(tw, "DownloadTrackerButton")));
+                tw = TW.Open();
+                try { Assert.False(SetVisible(Field<Button>(tw, "DownloadTrackerButton"))); }
+                finally { TW.Close(tw); }
             }
             finally { SetRepository(old[0], old[1]); Stop(repo); Directory.Delete(dir, true); File.Delete(saved); }
         }
@@ -169,7 +172,7 @@ namespace IxvoLin.Tests
                 repo = StartRepository(Dir, out string url);
                 old = PointRepositoryAt(url);
                 if (device != null) dev = StartStub(device + " " + Link + " " + args + " --flash-dump " + Dump, out string ready);
-                Tw = new TrackerWindow();
+                Tw = TW.Open();
                 if (dev == null) return;
                 bool rovl = device == "rovl.py";
                 Port = rovl ? Tw.ROVSerialPort : Tw.DVLSerialPort;
@@ -200,8 +203,7 @@ namespace IxvoLin.Tests
             public void Dispose()
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is TrackerWindow)).ToList()) f.Dispose();
-                Tw.GetType().GetField("kill_threads", Any).SetValue(Tw, true);
-                Tw.Dispose();
+                TW.Close(Tw);
                 SetRepository(old[0], old[1]);
                 if (dev != null) Stop(dev);
                 File.Delete(Link);

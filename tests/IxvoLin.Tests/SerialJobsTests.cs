@@ -47,15 +47,6 @@ namespace IxvoLin.Tests
             okayer.Dispose();
             if (w != null)
             {
-                if (w.CIMUCalibratorWindow != null) w.CIMUCalibratorWindow.Close();
-                // Threads stopped and every window let go, so no later test meets them (or their garbage).
-                TW.Set(w, "kill_threads", true);
-                foreach (string t in new[] { "GPSSerialWatcherThread", "ROVSerialWatcherThread", "DVLSerialWatcherThread", "ScanComPortsThread" })
-                    TW.Get<Thread>(w, t).Join(5000);
-                foreach (string f in new[] { "rovcmdWindow", "dvlcmdWindow", "dvkfabWindow", "dvextWindow", "dvpdlWindow", "gprmcWindow", "outputReflectionWindow", "usrthWindow" })
-                    TW.Get<Form>(w, f).Dispose();
-                foreach (string port in new[] { "GPSSerialPort", "ROVSerialPort", "DVLSerialPort" })
-                    TW.Get<System.IO.Ports.SerialPort>(w, port).Close();
                 TW.Close(w);
             }
             foreach (Process p in devices)

@@ -11,7 +11,8 @@ namespace IxvoLin.Tests
         [Fact]
         public void MainWindowHasItsTabsAndBuildDateInTitle()
         {
-            using (var window = new TrackerWindow())
+            var window = TW.Open();
+            try
             {
                 var tabs = (TabControl)typeof(TrackerWindow).GetField("TabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Assert.Equal(new[] { "Dashboard", "TopsideGPS", "ROVLRx", "DVL", "Output", "Simulation" },
@@ -20,6 +21,7 @@ namespace IxvoLin.Tests
                 DateTime built = new DateTime(2000, 1, 1).AddDays(v.Build);
                 Assert.EndsWith(" " + built.ToString("yyyy-MM-dd"), window.Text);
             }
+            finally { TW.Close(window); }
         }
     }
 }

@@ -49,10 +49,18 @@ namespace IxvoLin.Tests
             return new TrackerWindow();
         }
 
+        /// <summary>
+        /// Closes a window the way the program does (its FormClosing handler), then waits for its threads
+        /// and lets go of its socket and helper windows, so no later test meets them.
+        /// </summary>
         public static void Close(TrackerWindow w)
         {
-            Set(w, "kill_threads", true);
+            Call(w, "Form1_FormClosing", w, new FormClosingEventArgs(CloseReason.UserClosing, false));
+            foreach (string t in new[] { "GPSSerialWatcherThread", "ROVSerialWatcherThread", "DVLSerialWatcherThread", "ScanComPortsThread" })
+                Get<System.Threading.Thread>(w, t)?.Join(5000);
             Get<Socket>(w, "DataSocket").Close();
+            foreach (string f in new[] { "rovcmdWindow", "dvlcmdWindow", "dvkfabWindow", "dvextWindow", "dvpdlWindow", "gprmcWindow", "outputReflectionWindow", "usrthWindow" })
+                Get<Form>(w, f).Dispose();
             w.Dispose();
         }
 
