@@ -1579,7 +1579,7 @@ namespace IxvoLin
             // 
             // DVLIPAddressLabel
             // 
-            this.DVLIPAddressLabel.AutoSize = true;
+            this.DVLIPAddressLabel.AutoSize = false;
             this.DVLIPAddressLabel.Location = new System.Drawing.Point(200, 12);
             this.DVLIPAddressLabel.Name = "DVLIPAddressLabel";
             this.DVLIPAddressLabel.Size = new System.Drawing.Size(300, 13);
