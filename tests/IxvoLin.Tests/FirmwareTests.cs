@@ -288,28 +288,64 @@ namespace IxvoLin.Tests
         [InlineData(true)]
         public void Dvl75FirmwareFromTheDvlCommandWindowGoesToTheDvlWindow(bool bricked)
         {
-            using (var b = new Bench("dvl_serial.py", bricked ? "--bricked" : ""))
+            // The normal case talks to the DVL-75 on Ethernet (dvl_ether.py in the tests' namespace), bricked recovery over serial.
+            string ether = Path.GetTempFileName();
+            Process dvl = bricked ? null : StartStub("dvl_ether.py --ip 10.77.0.2 --log " + ether, out string up);
+            try
             {
-                string master = "DVL-Master-2026-11-25.elf", channel = "DVL-Channel-2026-11-25.elf";
-                b.Tw.dvlcmdWindow.ModelLabel.Text = "Model is DVL-75";
-                DismissingDialogs(() => Click(b.Tw.dvlcmdWindow, bricked ? "BrickedRecoveryButton_Click" : "CheckFirmwareButton_Click"));
-                if (bricked) Field<RadioButton>(b.Afw, "DVL75RadioButton").Checked = true;
-                Assert.EndsWith(master, Field<Label>(b.Afw, "FirmwareFile1Label").Text);
-                Assert.EndsWith(channel, Field<Label>(b.Afw, "FirmwareFile2Label").Text);
-                b.Port.DiscardInBuffer();
-                DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
-                Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, channel)), b.Tw.dvlcmdWindow.channel_firmware);
-                if (bricked)
+                using (var b = new Bench(bricked ? "dvl_serial.py" : null, bricked ? "--bricked" : ""))
                 {
-                    Assert.Contains("Device is rebooted", b.Log);
-                    Assert.True(b.Written(master, "main"));
+                    string master = "DVL-Master-2026-11-25.elf", channel = "DVL-Channel-2026-11-25.elf";
+                    if (bricked) b.Tw.dvlcmdWindow.ModelLabel.Text = "Model is DVL-75";
+                    else DismissingDialogs(() => { b.Tw.DVLSearchEtherRadio.Checked = true; Until(() => File.ReadAllText(ether).Contains("<- SEND-FREEFORM ON"), 15000); });
+                    DismissingDialogs(() => Click(b.Tw.dvlcmdWindow, bricked ? "BrickedRecoveryButton_Click" : "CheckFirmwareButton_Click"));
+                    if (bricked) Field<RadioButton>(b.Afw, "DVL75RadioButton").Checked = true;
+                    Assert.EndsWith(master, Field<Label>(b.Afw, "FirmwareFile1Label").Text);
+                    Assert.EndsWith(channel, Field<Label>(b.Afw, "FirmwareFile2Label").Text);
+                    b.Port?.DiscardInBuffer();
+                    DismissingDialogs(() => Click(b.Afw, "BeginButton_Click"));
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, channel)), b.Tw.dvlcmdWindow.channel_firmware);
+                    if (bricked)
+                    {
+                        Assert.Contains("Device is rebooted", b.Log);
+                        Assert.True(b.Written(master, "main"));
+                        // The DVL window announces the channel image to the device, which answers it.
+                        Thread.Sleep(500);
+                        Assert.Contains("DOWNLINK-FIRMWARE CHANNEL " + new FileInfo(Path.Combine(b.Dir, channel)).Length, b.Port.ReadExisting());
+                        return;
+                    }
+                    // The DVL window sends both images to the stand-in, which reports them complete, and its buttons come back.
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, master)), b.Tw.dvlcmdWindow.master_firmware);
+                    Assert.True(Until(() => Field<Button>(b.Tw.dvlcmdWindow, "CheckFirmwareButton").Enabled, 30000));
+                    Assert.True(Field<Button>(b.Tw.dvlcmdWindow, "BrickedRecoveryButton").Enabled);
+                    string log = File.ReadAllText(ether);
+                    foreach (string f in new[] { master, channel })
+                    {
+                        byte[] image = File.ReadAllBytes(Path.Combine(b.Dir, f));
+                        Assert.Contains("Downlink complete: " + image.Length + " of " + image.Length + " bytes, CRC32 " + Crc32(image), log);
+                    }
+                    Assert.Contains("Master processor boot complete", log);
+                    Assert.Contains("Channel processor firmware complete", log);
                 }
-                else Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, master)), b.Tw.dvlcmdWindow.master_firmware);
-                // The DVL window announces the first image to the device, which answers it.
-                Thread.Sleep(500);
-                string first = bricked ? channel : master;
-                Assert.Contains("DOWNLINK-FIRMWARE " + (bricked ? "CHANNEL " : "MASTER ") + new FileInfo(Path.Combine(b.Dir, first)).Length, b.Port.ReadExisting());
             }
+            finally { if (dvl != null) Stop(dvl); File.Delete(ether); }
+        }
+
+        static bool Until(Func<bool> done, int ms)
+        {
+            for (var sw = Stopwatch.StartNew(); !done() && sw.ElapsedMilliseconds < ms; Thread.Sleep(20)) Application.DoEvents();
+            return done();
+        }
+
+        static string Crc32(byte[] data)
+        {
+            uint c = 0xFFFFFFFF;
+            foreach (byte x in data)
+            {
+                c ^= x;
+                for (int k = 0; k < 8; k++) c = (c >> 1) ^ (0xEDB88320 & (uint)-(int)(c & 1));
+            }
+            return (~c).ToString("X8");
         }
 
         [Fact]
