@@ -903,8 +903,8 @@ namespace IxvoLin
             MagCalEnabled = false;
             MagCalCollecting = false;
             AccCalEnabled = true;
-            // Both lists are cleared, but the satisfied and axis_aligned flags in stablePositions
-            // are not reset here.
+            // Both lists are cleared and every stable position starts unsatisfied again.
+            foreach (var s in stablePositions) { s.satisfied = false; s.axis_aligned = false; }
             AccSphere.Clear();
             AccBoxcar.Clear();
             AccelCalCommitted = false;

@@ -829,7 +829,7 @@ namespace IxvoLin
             foreach (string pname in comports)
             {
                 ForceDVEXTSerialPort.PortName = pname;
-                if (ForceDVEXTSerialPort.IsOpen)
+                if (ForceDVEXTSerialPort.IsOpen || pname == GPSComPortTaken || pname == ROVComPortTaken || pname == DVLComPortTaken)
                     continue;
                 try
                 {

@@ -72,12 +72,12 @@ namespace IxvoLin
         private void OpenLogFile()
         {
             DateTime now = DateTime.Now;
-            // Names go down to the minute with FileMode.Create, so reopening within the same
-            // minute overwrites that file.
+            // Names go down to the minute with FileMode.Append, so reopening within the same
+            // minute adds to that file.
             string filename = StorePath + "\\Tracker-log " + now.Year.ToString() + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00") + " " + now.Hour.ToString("00") + "-" + now.Minute.ToString("00") + ".csv";
             try
             {
-                FileStream fs = new FileStream(filename, FileMode.Create);
+                FileStream fs = new FileStream(filename, FileMode.Append);
                 file = new StreamWriter(fs);
                 LoggingPath.Text = filename;
                 MainWinToolTips.SetToolTip(LoggingPath, filename);

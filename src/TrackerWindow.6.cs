@@ -24,9 +24,9 @@ namespace IxvoLin
             try
             {
                 // The raw sentence is forwarded before any parsing, so it is sent even when it
-                // later fails to parse. The CRLF is added back because Split has removed nothing
-                // from s, but the line arrives without its terminator.
-                if (GPSEthernetOutSpecificRadio.Checked) SendGPSViaEthernet(s + "\r\n");
+                // later fails to parse. A serial line still holds its "\r" and a replayed one
+                // does not, so the sentence is sent with exactly one CRLF.
+                if (GPSEthernetOutSpecificRadio.Checked) SendGPSViaEthernet(s.TrimEnd('\r') + "\r\n");
 
                 bool can_use = false;
                 string[] x = s.Split(new char[] { ',', '*' });

@@ -1580,7 +1580,7 @@ namespace IxvoLin
             // DVLIPAddressLabel
             // 
             this.DVLIPAddressLabel.AutoSize = false;
-            this.DVLIPAddressLabel.Location = new System.Drawing.Point(200, 12);
+            this.DVLIPAddressLabel.Location = new System.Drawing.Point(320, 12);
             this.DVLIPAddressLabel.Name = "DVLIPAddressLabel";
             this.DVLIPAddressLabel.Size = new System.Drawing.Size(300, 13);
             this.DVLIPAddressLabel.TabIndex = 27;
@@ -2384,6 +2384,7 @@ namespace IxvoLin
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.TrackerWindow_DragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.TrackerWindow_DragEnter);
+            this.LocationChanged += new System.EventHandler(this.PersistedControl_Changed);
             this.Resize += new System.EventHandler(this.TrackerWindow_Resize);
             this.groupBox14.ResumeLayout(false);
             this.groupBox14.PerformLayout();

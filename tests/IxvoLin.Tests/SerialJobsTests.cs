@@ -160,8 +160,12 @@ namespace IxvoLin.Tests
         [Fact]
         public void ForceDvextStartsTheDvlThenQuickLooksFollowLockAndGps()
         {
+            Device("gps.py", GpsPort);
             Process dvl = Device("dvl_serial.py", DvlPort, "--dvext-off");
-            Open("DVLSearchSerialRadio");
+            Open();
+            UseSpecific("GPS", GpsPort, "9600");
+            Assert.True(Until(() => T("GPSStat3Label") == "The GPS has a good fix", 20));
+            TW.Get<RadioButton>(w, "DVLSearchSerialRadio").Checked = true;
             Assert.True(Shown("ForceDVEXTButton"));
             TW.Call(w, "ForceDVEXTButton_Click", null, EventArgs.Empty);
             Assert.True(Until(() => T("DVLConnectionLabel") == DvlPort + " / 115200 Open (Connected)" && T("DVLBottomLockQuickLookTextbox") == "Bottom Locked", 60), T("DVLConnectionLabel"));
@@ -170,6 +174,9 @@ namespace IxvoLin.Tests
             Assert.Equal(altitude > 2 ? w.ColorOK : altitude > 1 ? w.ColorWarning : w.ColorError, C("DVLBottomLockQuickLookTextbox").BackColor);
             Assert.Equal("DVL GPS has fix", T("DVLGPSStatusQuicklookLabel"));
             Assert.Equal("T (locked)", T(w.dvextWindow, "BottomLockLabel"));
+            // The sweep left the GPS port, which the GPS watcher holds, at its 9600 baud.
+            string last = T("GPSLastDataLabel");
+            Assert.True(Until(() => T("GPSLastDataLabel") != last && T("GPSLastDataLabel").StartsWith("$G"), 5), T("GPSLastDataLabel"));
 
             Signal(dvl, "USR1");
             Signal(dvl, "USR2");
@@ -230,6 +237,7 @@ namespace IxvoLin.Tests
                 UseSpecific("GPS", GpsPort, "9600");
                 var got = new List<string>();
                 Assert.True(Until(() => { Drain(u, got); return got.Any(s => s.StartsWith("$GPRMC,") && s.EndsWith("\r\n")) && got.Any(s => s.StartsWith("$GPGGA,")); }, 10));
+                Assert.All(got, s => Assert.Equal(s.Length - 2, s.IndexOf('\r')));
             }
         }
 
@@ -255,6 +263,7 @@ namespace IxvoLin.Tests
         {
             Device("rovl.py", RovlPort, "--mark 3");
             Open();
+            Until(() => DateTime.Now.Second < 40, 20);      // the file name goes to the minute; the test stays within one
             TW.Get<CheckBox>(w, "LoggingCheckbox").Checked = true;
             UseSpecific("ROV", RovlPort, "115200");
             Func<string[]> lines = () =>
@@ -265,6 +274,15 @@ namespace IxvoLin.Tests
             Assert.True(Until(() => File.Exists(T("LoggingPath")) && lines().Any(l => l.Contains("(ROVL)$USRTH")), 10), T("LoggingPath"));
             Assert.StartsWith(dir, Path.GetFullPath(T("LoggingPath").Replace('\\', '/')));
             Assert.Matches("^\"\\d{4}/\\d\\d/\\d\\d\",\"\\d\\d:\\d\\d:\\d\\d\\.\\d{3}\",,\\(ROVL\\)\\$USRTH,", lines().First(l => l.Contains("(ROVL)$USRTH")));
+
+            // Unticking and reticking within the minute reopens the same file and adds to it.
+            string path = T("LoggingPath"), first = lines()[0];
+            TW.Get<CheckBox>(w, "LoggingCheckbox").Checked = false;
+            Assert.True(Until(() => T("LoggingPath") == "(not logging)", 5));
+            int written = File.ReadAllLines(path).Length;
+            TW.Get<CheckBox>(w, "LoggingCheckbox").Checked = true;
+            Assert.True(Until(() => T("LoggingPath") == path && lines().Length > written, 10));
+            Assert.Equal(first, lines()[0]);
 
             TW.Get<CheckBox>(w, "SpecialLoggingCheckbox").Checked = true;
             int before = lines().Length;
@@ -297,14 +315,17 @@ namespace IxvoLin.Tests
                     Assert.True(Until(done, 90), calc);
                 c.TextChanged -= stop;
                 c.EnabledChanged -= stop;
-                TW.Call(cal, commit, null, EventArgs.Empty);
                 string word = "Y" + commit.Substring(6, 3).ToUpper();
+                lock (said) said.RemoveAll(l => l.StartsWith(word + " offset stored"));
+                TW.Call(cal, commit, null, EventArgs.Empty);
                 Assert.True(Until(() => left(word) != null, 5), word);
                 foreach (string v in left(word).Split(new[] { "bias left " }, StringSplitOptions.None)[1].Split(','))
                     Assert.InRange(double.Parse(v), -tolerance, tolerance);
             };
             run("STILL", "CalGyroButton_Click", "CommitGyroButton_Click", "GyrCalInfoLabel", () => T(cal, "GyrCalInfoLabel").StartsWith("Gyro cal calculated"), 0.001);
             run("TUMBLE", "CalcMagCalButton_Click", "CommitMagButton_Click", "MagCalInfoLabel", () => T(cal, "MagCalInfoLabel").StartsWith("Mag Cal Calc Completed"), 3);
+            run("SIXPOS", "CalcAccelButton_Click", "CommitAccelButton_Click", "CommitAccelButton", () => TW.Get<Button>(cal, "CommitAccelButton").Enabled, 3);
+            // A second accel calculation collects the six positions again.
             run("SIXPOS", "CalcAccelButton_Click", "CommitAccelButton_Click", "CommitAccelButton", () => TW.Get<Button>(cal, "CommitAccelButton").Enabled, 3);
         }
     }

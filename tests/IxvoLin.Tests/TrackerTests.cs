@@ -110,6 +110,7 @@ namespace IxvoLin.Tests
                 TW.Get<TextBox>(w, "DVLSubnetTextbox").Text = "10.77.0";
                 TW.Get<Form>(w, "dvpdlWindow").Location = new Point(123, 77);
                 TW.Get<TextBox>(w, "OutOctet1Textbox").Text = "127";
+                w.Location = new Point(140, 90);
             }
             finally { TW.Close(w); }
             // Mono without MONO_IOMAP keeps the backslashes in the name: <data home>\SymeMex\IxvoLinSettings.
@@ -123,6 +124,7 @@ namespace IxvoLin.Tests
                 Assert.Equal("10.77.0", TW.Get<TextBox>(w, "DVLSubnetTextbox").Text);
                 Assert.Equal(new Point(123, 77), TW.Get<Form>(w, "dvpdlWindow").Location);
                 Assert.Equal("127", TW.Get<TextBox>(w, "OutOctet1Textbox").Text);
+                Assert.Equal(new Point(140, 90), w.Location);
             }
             finally { TW.Close(w); }
         }
