@@ -21,19 +21,19 @@ GRAB-IMU-CAL; DIVE; PAUSE; RESUME; HEARTBEAT; MANUAL-MODE a,b,c,d,e; $DVKFC,... 
 answered with DVLSIM-HANDSHAKE); SEND-DATASET [FLOAT|UINT16|INT16] (BINARY BEGIN DATASET ... BINARY-END);
 DOWNLINK-BINARY n / DOWNLINK-FIRMWARE MASTER|CHANNEL n, BINARY-CHUNK offset,count:<bytes>, DOWNLINK-END
 (answered with BINARY-HANDSHAKE received; firmware ends with "Master processor boot complete" after a
-reboot, or "Channel processor firmware complete").  Anything else: "Unknown command: ...".
+reboot, or "Channel processor firmware complete"; shared with dvl_serial.py in dvl_transfer.py).  Anything else: "Unknown command: ...".
 """
 import argparse
 import ipaddress
 import math
 import os
-import re
 import signal
 import socket
 import struct
 import sys
 import time
-import zlib
+
+import dvl_transfer
 
 MODELS = ["DVL-75", "DVL-50", "DPH-75"]
 MAC = "00-80-E1-29-05-22"
@@ -44,12 +44,6 @@ def nmea(body):
     for c in body.encode():
         cs ^= c
     return "$%s*%02X\r\n" % (body, cs)
-
-
-def fw_version(image):
-    """The "FWDATE:Mmm dd yyyy" stamp of an image (stubs/make_firmware.py builds it in), else its CRC."""
-    m = re.search(rb"FWDATE:([A-Za-z]{3}\s+\d{1,2}\s+\d{4})", bytes(image))
-    return m.group(1).decode() if m else "CRC %08X" % zlib.crc32(bytes(image))
 
 
 def parse_position(text):
@@ -140,7 +134,7 @@ class DVL:
         self.seq = 0
         self.boot_at = 0
         self.last_fast = self.last_slow = self.last_text = 0.0
-        self.downlink = None
+        self.transfers = dvl_transfer.Transfers(self.send, self.reply, self.firmware)
         signal.signal(signal.SIGUSR1, self.toggle_plug)
         signal.signal(signal.SIGUSR2, self.next_model)
 
@@ -237,7 +231,7 @@ class DVL:
         text = data.decode("utf-8", "replace")
         cmd = text.strip()
         if data.startswith(b"BINARY-CHUNK "):
-            self.downlink_chunk(data)
+            self.transfers.chunk(data)
             return
         if cmd.startswith("Discover"):
             self.log("<- %s from %s" % (cmd, addr[0]))
@@ -339,80 +333,20 @@ class DVL:
             self.reply("$DVSIM record %d: %s" % (self.sim_records, ",".join(x for x in f[3:8])))
             time.sleep(0.05)
             self.reply("DVLSIM-HANDSHAKE")
-        elif self.binary_command(word, arg, cmd):
+        elif self.transfers.command(word, arg, self.dive.state(time.time())["altitude"], self.log):
             pass
         else:
             self.reply("Unknown command: " + cmd)
 
-    # ---- binary transfers (formats from src/DVLCommandWindow.4.cs) --------------------------
-    def binary_command(self, word, arg, cmd):
-        if word == "SEND-DATASET":
-            self.send_dataset(arg or "FLOAT")
-        elif word in ("DOWNLINK-BINARY", "DOWNLINK-FIRMWARE"):
-            kind, _, size = arg.rpartition(" ")
-            try:
-                size = int(size)
-            except ValueError:
-                self.reply("ERROR: %s needs a byte count" % word)
-                return True
-            self.downlink = dict(kind=kind or "BINARY", size=size, data=bytearray(size))
-            self.received = 0
-            self.reply("BINARY-HANDSHAKE 0")
-        elif word == "DOWNLINK-END":
-            d = self.downlink
-            self.downlink = None
-            if d is None:
-                self.reply("ERROR: no downlink in progress")
-                return True
-            ok = "complete" if self.received == d["size"] else "INCOMPLETE"
-            self.reply("Downlink %s: %d of %d bytes, CRC32 %08X" % (ok, self.received, d["size"], zlib.crc32(bytes(d["data"]))))
-            if d["kind"] == "MASTER" and ok == "complete":
-                self.nvm["Firmware"] = fw_version(d["data"])
-                self.reply(nmea("DVTXT,Master processor firmware received, rebooting"))
-                self.boot_at = time.time() + 2
-            elif d["kind"] == "CHANNEL" and ok == "complete":
-                self.nvm["DVL Channel" if self.model == "DVL-75" else "Channel"] = fw_version(d["data"])
-                self.reply(nmea("DVTXT,Channel processor firmware complete"))
+    def firmware(self, kind, version):
+        """A complete image from the downlink (dvl_transfer.py): the master reboots, the channel is done."""
+        if kind == "MASTER":
+            self.nvm["Firmware"] = version
+            self.reply(nmea("DVTXT,Master processor firmware received, rebooting"))
+            self.boot_at = time.time() + 2
         else:
-            return False
-        return True
-
-    def downlink_chunk(self, data):
-        """BINARY-CHUNK offset,count:<count raw bytes>, answered with BINARY-HANDSHAKE <received>."""
-        d = self.downlink
-        colon = data.index(b":")
-        offset, count = [int(x) for x in data[len(b"BINARY-CHUNK "):colon].split(b",")]
-        payload = data[colon + 1:colon + 1 + count]
-        if d is None or offset + len(payload) > d["size"] or len(payload) != count:
-            self.reply("ERROR: bad chunk at %d" % offset)
-            return
-        d["data"][offset:offset + count] = payload
-        self.received = max(self.received, offset + count)
-        self.send("BINARY-HANDSHAKE %d" % self.received)
-
-    def send_dataset(self, typeis):
-        """An echo-amplitude record of the three beams, 200 range bins each, column-major."""
-        fmt = {"FLOAT": "<f", "UINT16": "<H", "INT16": "<h"}.get(typeis)
-        if fmt is None:
-            self.reply("ERROR: SEND-DATASET type is FLOAT, UINT16 or INT16")
-            return
-        st = self.dive.state(time.time())
-        values = []
-        for beam in range(3):
-            peak = st["altitude"] * (1.0 + 0.03 * beam) / 0.25
-            for i in range(200):
-                v = 1000.0 * math.exp(-((i - peak) / 4.0) ** 2) + 200.0 * math.exp(-i / 10.0) + 5 * beam
-                values.append(v if typeis == "FLOAT" else int(v) if typeis == "UINT16" else int(v) - 500)
-        blob = b"".join(struct.pack(fmt, v) for v in values)
-        self.send("BINARY BEGIN DATASET,ECHO%s,%s,3,%d" % (typeis, typeis, len(blob)))
-        self.send("BINARY Y-AXIS,Amplitude")
-        self.send("BINARY SERIES NAMES,Beam1,Beam2,Beam3")
-        for off in range(0, len(blob), 1024):
-            part = blob[off:off + 1024]
-            self.send(b"BINARY DATA,%d,%d:" % (off, len(part)) + part)
-            time.sleep(0.005)
-        self.send("BINARY-END")
-        self.log("-> dataset %s, %d bytes" % (typeis, len(blob)))
+            self.nvm["DVL Channel" if self.model == "DVL-75" else "Channel"] = version
+            self.reply(nmea("DVTXT,Channel processor firmware complete"))
 
     # ---- output ---------------------------------------------------------------------------
     def on(self, key):

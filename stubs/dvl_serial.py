@@ -9,6 +9,10 @@ Commands (one per line), answered with $DVTXT reply lines:
   PAUSE / RESUME     stop / restart the output;   ?  the settings as a $DVNVM line
   SEND-<X> ON|OFF, SET-<X> <value>  stored when $DVNVM reports it;   HEARTBEAT  no answer
   REBOOT             "master processor boot complete" after a second;   anything else  "<command>: OK"
+  DOWNLINK-BINARY n, DOWNLINK-FIRMWARE MASTER|CHANNEL n, BINARY-CHUNK offset,count:<raw bytes>, DOWNLINK-END
+                     downlinks, each chunk answered with BINARY-HANDSHAKE; a master image reboots the DVL ("master
+                     processor boot complete"), a channel image ends with "channel processor firmware complete"
+  SEND-DATASET [FLOAT|UINT16|INT16]  a dataset uplink with the data as Intel HEX records (dvl_transfer.py)
   <LF>BOOT<LF>        the ST ROM bootloader (stbootloader.py) takes the port until its Go
 Usage: dvl_serial.py [LINK=/dev/ttyUSB92] [--baud 115200] [--dvext-off] [--nolock] [--gps A|V|N]
                      [--bricked] [--nack-write] [--flash-dump PREFIX]
@@ -17,6 +21,7 @@ import argparse
 import signal
 import time
 
+import dvl_transfer
 import serialdev
 
 SETTINGS = ["Model=DVL-75", "Firmware=Jan 10 2024", "DVL Channel=Jan 10 2024", "GPRMC messages=OFF",
@@ -66,6 +71,16 @@ def main():
     dev.boot_options(a)     # G: after the bootloader's Go the master boots (2 s) and says so
     dev.on_boot = lambda which: st.update(reboot_at=time.time() + 2)
 
+    def firmware(kind, version):
+        nvm["Firmware" if kind == "MASTER" else "DVL Channel"] = version
+        if kind == "MASTER":
+            reply("Master processor firmware received, rebooting")
+            st["reboot_at"] = time.time() + 2
+        else:
+            reply("Channel processor firmware complete")
+    transfers = dvl_transfer.Transfers(dev.send, reply, firmware, intel_hex=True)
+    dev.on_chunk = transfers.chunk
+
     def tick(now):
         if st["reboot_at"] and now >= st["reboot_at"]:
             st["reboot_at"] = 0.0
@@ -90,6 +105,8 @@ def main():
         elif cmd == "REBOOT":
             st["reboot_at"] = time.time() + 1
             reply("Rebooting")
+        elif transfers.command(cmd, " ".join(words[1:]).upper(), serialdev.rov(time.time())[6]):
+            pass
         else:
             key = cmd[5:] + " messages" if cmd.startswith("SEND-") else cmd[4:].replace("-", " ").capitalize()
             if key in nvm and len(words) > 1:

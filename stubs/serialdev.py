@@ -1,6 +1,6 @@
 """Shared part of the serial device stand-ins (gps.py, rovl.py, dvl_serial.py) used to run IxvoLin here; not a
 real device. Makes a pseudo-terminal, links it as e.g. /dev/ttyUSB90 (removed again on exit), sends and receives
-lines on it, and holds the scripted track that the stand-ins compute their output from.
+lines on it (and the raw bytes of a downlink chunk), and holds the scripted track that the stand-ins compute their output from.
 Mono opens the pty only with the LD_PRELOAD shim of ptyshim.c. The stand-in keeps its own descriptor of the pty's
 device side open, so it can read the speed the program set: lines sent or received at another baud rate than the
 device's come out as garbage, as on a real line, and "search serial" finds the right rate."""
@@ -70,6 +70,7 @@ class Device:
         self.inbuf = b""
         self.boot = None                 # a RomBootloader while the device is in its ROM bootloader
         self.boot_opts, self.flash, self.firmware, self.on_boot = {}, {}, {}, lambda which: None   # G: boot_options
+        self.on_chunk = None             # takes "BINARY-CHUNK offset,count:" and its count raw bytes, if set
         for s in (signal.SIGTERM, signal.SIGHUP, signal.SIGINT):
             signal.signal(s, lambda *a: sys.exit(0))
         print("ready %s -> %s" % (link, os.ttyname(self.slave)), flush=True)
@@ -136,6 +137,17 @@ class Device:
             data = self.leave_boot()
         self.inbuf += data
         while True:
+            if self.on_chunk and self.inbuf.startswith(b"BINARY-CHUNK "):
+                colon = self.inbuf.find(b":")
+                if colon < 0:
+                    return
+                end = colon + 1 + int(self.inbuf[13:colon].split(b",")[1])
+                if len(self.inbuf) < end:
+                    return
+                chunk, self.inbuf = self.inbuf[:end], self.inbuf[end:]
+                if self.baud_ok():
+                    self.on_chunk(chunk)
+                continue
             cuts = [i for i in (self.inbuf.find(b"\n"), self.inbuf.find(b"\r")) if i >= 0]
             if not cuts:
                 return

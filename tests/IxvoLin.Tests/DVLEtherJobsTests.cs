@@ -228,7 +228,7 @@ namespace IxvoLin.Tests
             Assert.StartsWith("$DVKFB,", L(tw.dvkfabWindow, "BinaryHeaderLabel"));
         }
 
-        static uint Crc32(byte[] b)
+        internal static uint Crc32(byte[] b)
         {
             uint c = 0xFFFFFFFF;
             foreach (byte x in b)

@@ -177,14 +177,15 @@ namespace IxvoLin.Tests
                 bool rovl = device == "rovl.py";
                 Port = rovl ? Tw.ROVSerialPort : Tw.DVLSerialPort;
                 Tw.GetType().GetField("settingsloaded", Any).SetValue(Tw, false);   // the user's settings stay as they are
-                if (rovl && !args.Contains("--bricked"))
-                {   // a talking ROVL is joined as the user does: its port and baud chosen, "Use this port and baud"
-                    var port = Field<ComboBox>(Tw, "ROVPortCombo");
+                if (!rovl || !args.Contains("--bricked"))
+                {   // a talking ROVL, or the DVL, is joined as the user does: its port and baud chosen, "Use this port and baud"
+                    string d = rovl ? "ROV" : "DVL";
+                    var port = Field<ComboBox>(Tw, d + "PortCombo");
                     port.Items.Add(Link);
                     port.SelectedItem = Link;
-                    Field<ComboBox>(Tw, "ROVBaudCombo").SelectedItem = "115200";
-                    Field<RadioButton>(Tw, "ROVUseSpecificRadio").Checked = true;
-                    for (int i = 0; i < 100 && !(Port.IsOpen && Field<bool>(Tw, "ROVPresent")); i++) { Thread.Sleep(100); Application.DoEvents(); }
+                    Field<ComboBox>(Tw, d + "BaudCombo").SelectedItem = "115200";
+                    Field<RadioButton>(Tw, d + "UseSpecificRadio").Checked = true;
+                    for (int i = 0; i < 100 && !(Port.IsOpen && (!rovl || Field<bool>(Tw, "ROVPresent"))); i++) { Thread.Sleep(100); Application.DoEvents(); }
                     Assert.True(Port.IsOpen);
                     return;
                 }
@@ -309,15 +310,19 @@ namespace IxvoLin.Tests
                     {
                         Assert.Contains("Device is rebooted", b.Log);
                         Assert.True(b.Written(master, "main"));
-                        // The DVL window announces the channel image to the device, which answers it.
-                        Thread.Sleep(500);
-                        Assert.Contains("DOWNLINK-FIRMWARE CHANNEL " + new FileInfo(Path.Combine(b.Dir, channel)).Length, b.Port.ReadExisting());
-                        return;
                     }
-                    // The DVL window sends both images to the stand-in, which reports them complete, and its buttons come back.
-                    Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, master)), b.Tw.dvlcmdWindow.master_firmware);
+                    else Assert.Equal(File.ReadAllBytes(Path.Combine(b.Dir, master)), b.Tw.dvlcmdWindow.master_firmware);
+                    // The DVL window sends the images to the stand-in, which reports them complete, and its buttons come back.
                     Assert.True(Until(() => Field<Button>(b.Tw.dvlcmdWindow, "CheckFirmwareButton").Enabled, 30000));
                     Assert.True(Field<Button>(b.Tw.dvlcmdWindow, "BrickedRecoveryButton").Enabled);
+                    if (bricked)
+                    {
+                        byte[] image = File.ReadAllBytes(Path.Combine(b.Dir, channel));
+                        string output = Field<TextBox>(b.Tw.dvlcmdWindow, "OutputWindow").Text;
+                        Assert.Contains("Downlink complete: " + image.Length + " of " + image.Length + " bytes, CRC32 " + Crc32(image), output);
+                        Assert.Contains("Channel processor firmware complete", output);
+                        return;
+                    }
                     string log = File.ReadAllText(ether);
                     foreach (string f in new[] { master, channel })
                     {

@@ -291,6 +291,40 @@ namespace IxvoLin.Tests
         }
 
         [Fact]
+        public void DvlOnSerialTakesADroppedBinAndUplinksDatasetsAsIntelHex()
+        {
+            Device("dvl_serial.py", DvlPort);
+            Open("DVLSearchSerialRadio");
+            Assert.True(Until(() => T("DVLConnectionLabel") == DvlPort + " / 115200 Open (Connected)" && T("DVLLastDataLabel").StartsWith("$DVEXT"), 60), T("DVLConnectionLabel"));
+            DVLCommandWindow cw = w.dvlcmdWindow;
+            byte[] image = new byte[3000];
+            new Random(7).NextBytes(image);
+            string bin = Path.Combine(dir, "image.bin");
+            File.WriteAllBytes(bin, image);
+            TW.Call(cw, "DVL_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { bin }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Assert.True(Until(() => T(cw, "OutputWindow").Contains("Downlink complete: 3000 of 3000 bytes, CRC32 " + DVLEtherJobsTests.Crc32(image).ToString("X8")), 10), T(cw, "OutputWindow"));
+
+            Func<string, string> uplink = type =>
+            {
+                TW.Get<TextBox>(cw, "InputWindow").Text = "SEND-DATASET " + type;
+                TW.Call(cw, "InputWindow_KeyDown", null, new KeyEventArgs(Keys.Return));
+                string sent = null;
+                Assert.True(Until(() => { lock (said) sent = said.LastOrDefault(l => l.StartsWith("-> dataset " + type + ",")); return sent != null && T(cw, "OutputWindow").Contains("Dataset ECHO" + type + ":"); }, 10), T(cw, "OutputWindow"));
+                return sent;
+            };
+            TW.Get<CheckBox>(cw, "ChartCheckbox").Checked = true;
+            Assert.StartsWith("-> dataset FLOAT, 2400 bytes", uplink("FLOAT"));
+            Assert.Single(TW.Get<List<ChartDVL>>(cw, "chart_list"));
+            Assert.Equal("Uplink 2400 of 2400", T(cw, "UploadCount"));
+            TW.Call(cw, "ChartKillButton_Click", null, EventArgs.Empty);
+            TW.Get<CheckBox>(cw, "ChartCheckbox").Checked = false;
+            TW.Get<CheckBox>(cw, "FileCheckbox").Checked = true;
+            string uint16 = uplink("UINT16");
+            byte[] saved = File.ReadAllBytes(Assert.Single(Directory.GetFiles(dir, "ECHOUINT16*.bin")));
+            Assert.Equal("-> dataset UINT16, 1200 bytes, CRC32 " + DVLEtherJobsTests.Crc32(saved).ToString("X8"), uint16);
+        }
+
+        [Fact]
         public void ImuCalibrationCommitsOffsetsThatCancelTheBias()
         {
             Device("rovl.py", RovlPort, "--imu-hz 50");
