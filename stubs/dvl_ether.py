@@ -21,7 +21,8 @@ GRAB-IMU-CAL; DIVE; PAUSE; RESUME; HEARTBEAT; MANUAL-MODE a,b,c,d,e; $DVKFC,... 
 answered with DVLSIM-HANDSHAKE); SEND-DATASET [FLOAT|UINT16|INT16] (BINARY BEGIN DATASET ... BINARY-END);
 DOWNLINK-BINARY n / DOWNLINK-FIRMWARE MASTER|CHANNEL n, BINARY-CHUNK offset,count:<bytes>, DOWNLINK-END
 (answered with BINARY-HANDSHAKE received; firmware ends with "Master processor boot complete" after a
-reboot, or "Channel processor firmware complete"; shared with dvl_serial.py in dvl_transfer.py).  Anything else: "Unknown command: ...".
+reboot, or "Channel processor firmware complete"; shared with dvl_serial.py in
+dvl_transfer.py).  Anything else: "Unknown command: ...".
 """
 import argparse
 import ipaddress
@@ -134,7 +135,8 @@ class DVL:
         self.seq = 0
         self.boot_at = 0
         self.last_fast = self.last_slow = self.last_text = 0.0
-        self.transfers = dvl_transfer.Transfers(self.send, self.reply, self.firmware)
+        self.transfers = dvl_transfer.Transfers(self.send, self.reply, self.firmware,
+                                                lambda: self.dive.state(time.time())["altitude"])
         signal.signal(signal.SIGUSR1, self.toggle_plug)
         signal.signal(signal.SIGUSR2, self.next_model)
 
@@ -333,7 +335,7 @@ class DVL:
             self.reply("$DVSIM record %d: %s" % (self.sim_records, ",".join(x for x in f[3:8])))
             time.sleep(0.05)
             self.reply("DVLSIM-HANDSHAKE")
-        elif self.transfers.command(word, arg, self.dive.state(time.time())["altitude"], self.log):
+        elif self.transfers.command(word, arg, self.log):
             pass
         else:
             self.reply("Unknown command: " + cmd)

@@ -78,7 +78,7 @@ def main():
             st["reboot_at"] = time.time() + 2
         else:
             reply("Channel processor firmware complete")
-    transfers = dvl_transfer.Transfers(dev.send, reply, firmware, intel_hex=True)
+    transfers = dvl_transfer.Transfers(dev.send, reply, firmware, lambda: serialdev.rov(time.time())[6], intel_hex=True)
     dev.on_chunk = transfers.chunk
 
     def tick(now):
@@ -105,7 +105,7 @@ def main():
         elif cmd == "REBOOT":
             st["reboot_at"] = time.time() + 1
             reply("Rebooting")
-        elif transfers.command(cmd, " ".join(words[1:]).upper(), serialdev.rov(time.time())[6]):
+        elif transfers.command(cmd, " ".join(words[1:]).upper()):
             pass
         else:
             key = cmd[5:] + " messages" if cmd.startswith("SEND-") else cmd[4:].replace("-", " ").capitalize()

@@ -39,17 +39,18 @@ def intel_hex(blob, base=0x08000000, width=16):
 
 class Transfers:
     """The transfers of one stand-in. send(data) puts one datagram or line (str or bytes) to the program, reply(text)
-    one answer, firmware(kind, version) takes a complete MASTER or CHANNEL image; intel_hex: the serial data form."""
+    one answer, firmware(kind, version) takes a complete MASTER or CHANNEL image, altitude() gives the metres above
+    the bottom that a dataset shows; intel_hex: the serial data form."""
 
-    def __init__(self, send, reply, firmware, intel_hex=False):
-        self.send, self.reply, self.firmware, self.intel_hex = send, reply, firmware, intel_hex
+    def __init__(self, send, reply, firmware, altitude, intel_hex=False):
+        self.send, self.reply, self.firmware, self.altitude, self.intel_hex = send, reply, firmware, altitude, intel_hex
         self.downlink = None
         self.received = 0
 
-    def command(self, word, arg, altitude, log=lambda text: print(text, flush=True)):
+    def command(self, word, arg, log=lambda text: print(text, flush=True)):
         """SEND-DATASET, DOWNLINK-BINARY, DOWNLINK-FIRMWARE, DOWNLINK-END; False for any other word."""
         if word == "SEND-DATASET":
-            blob = self.send_dataset(arg or "FLOAT", altitude)
+            blob = self.send_dataset(arg or "FLOAT", self.altitude())
             if blob is not None:
                 log("-> dataset %s, %d bytes, CRC32 %08X" % (arg or "FLOAT", len(blob), zlib.crc32(blob)))
         elif word in ("DOWNLINK-BINARY", "DOWNLINK-FIRMWARE"):
@@ -69,7 +70,8 @@ class Transfers:
                 self.reply("ERROR: no downlink in progress")
                 return True
             ok = "complete" if self.received == d["size"] else "INCOMPLETE"
-            self.reply("Downlink %s: %d of %d bytes, CRC32 %08X" % (ok, self.received, d["size"], zlib.crc32(bytes(d["data"]))))
+            self.reply("Downlink %s: %d of %d bytes, CRC32 %08X" % (ok, self.received, d["size"],
+                                                                   zlib.crc32(bytes(d["data"]))))
             if d["kind"] in ("MASTER", "CHANNEL") and ok == "complete":
                 self.firmware(d["kind"], fw_version(d["data"]))
         else:

@@ -1,6 +1,7 @@
 """Shared part of the serial device stand-ins (gps.py, rovl.py, dvl_serial.py) used to run IxvoLin here; not a
 real device. Makes a pseudo-terminal, links it as e.g. /dev/ttyUSB90 (removed again on exit), sends and receives
-lines on it (and the raw bytes of a downlink chunk), and holds the scripted track that the stand-ins compute their output from.
+lines on it (and the raw bytes of a downlink chunk), and holds the scripted track that the stand-ins compute their
+output from.
 Mono opens the pty only with the LD_PRELOAD shim of ptyshim.c. The stand-in keeps its own descriptor of the pty's
 device side open, so it can read the speed the program set: lines sent or received at another baud rate than the
 device's come out as garbage, as on a real line, and "search serial" finds the right rate."""
@@ -141,7 +142,7 @@ class Device:
                 colon = self.inbuf.find(b":")
                 if colon < 0:
                     return
-                end = colon + 1 + int(self.inbuf[13:colon].split(b",")[1])
+                end = colon + 1 + int(self.inbuf[len(b"BINARY-CHUNK "):colon].split(b",")[1])
                 if len(self.inbuf) < end:
                     return
                 chunk, self.inbuf = self.inbuf[:end], self.inbuf[end:]

@@ -342,16 +342,7 @@ namespace IxvoLin.Tests
             return done();
         }
 
-        static string Crc32(byte[] data)
-        {
-            uint c = 0xFFFFFFFF;
-            foreach (byte x in data)
-            {
-                c ^= x;
-                for (int k = 0; k < 8; k++) c = (c >> 1) ^ (0xEDB88320 & (uint)-(int)(c & 1));
-            }
-            return (~c).ToString("X8");
-        }
+        static string Crc32(byte[] data) => DVLEtherJobsTests.Crc32(data).ToString("X8");
 
         [Fact]
         public void SerialBootloaderWritesTheElfImageAndKeepsTheSettingsBlock()
