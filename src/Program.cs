@@ -74,7 +74,7 @@ namespace IxvoLin
                 {
                     double square = storage[i] * storage[i];
 
-                    sum += square * square;
+                    sum += square;
                 }
 
                 return sum / storage.Count();

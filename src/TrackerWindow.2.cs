@@ -806,24 +806,23 @@ namespace IxvoLin
                 s.WriteLine("OutputSourceROVL=" + (OutputSourceROVLCheckbox.Checked ? "true" : "false"));
                 s.WriteLine("GPSSearchSerial=" + (GPSSearchSerialRadio.Checked ? "true" : "false"));
                 s.WriteLine("GPSNone=" + (GPSNoneRadio.Checked ? "true" : "false"));
-                // SelectedIndex of -1 throws here. The catch then drops this line and every line
-                // after it.
-                s.WriteLine("GPSBaudRate=" + GPSBaudCombo.Items[GPSBaudCombo.SelectedIndex].ToString());
+                // With no item selected (SelectedIndex -1) the value is written empty.
+                s.WriteLine("GPSBaudRate=" + GPSBaudCombo.SelectedItem);
                 // Each UseSpecific line is written before its Port line. The reader needs this
                 // order to know whether the port was requested.
                 s.WriteLine("GPSUseSpecific=" + (GPSUseSpecificRadio.Checked ? "true" : "false"));
-                s.WriteLine("GPSPort=" + GPSPortCombo.Items[GPSPortCombo.SelectedIndex].ToString());
+                s.WriteLine("GPSPort=" + GPSPortCombo.SelectedItem);
                 s.WriteLine("ROVSearchSerial=" + (ROVSearchSerialRadio.Checked ? "true" : "false"));
                 s.WriteLine("ROVNone=" + (ROVNoneRadio.Checked ? "true" : "false"));
-                s.WriteLine("ROVBaudRate=" + ROVBaudCombo.Items[ROVBaudCombo.SelectedIndex].ToString());
+                s.WriteLine("ROVBaudRate=" + ROVBaudCombo.SelectedItem);
                 s.WriteLine("ROVUseSpecific=" + (ROVUseSpecificRadio.Checked ? "true" : "false"));
-                s.WriteLine("ROVPort=" + ROVPortCombo.Items[ROVPortCombo.SelectedIndex].ToString());
+                s.WriteLine("ROVPort=" + ROVPortCombo.SelectedItem);
                 s.WriteLine("DVLSearchEther=" + (DVLSearchEtherRadio.Checked ? "true" : "false"));
                 s.WriteLine("DVLSearchSerial=" + (DVLSearchSerialRadio.Checked ? "true" : "false"));
                 s.WriteLine("DVLNone=" + (DVLNoneRadio.Checked ? "true" : "false"));
-                s.WriteLine("DVLBaudRate=" + DVLBaudCombo.Items[DVLBaudCombo.SelectedIndex].ToString());
+                s.WriteLine("DVLBaudRate=" + DVLBaudCombo.SelectedItem);
                 s.WriteLine("DVLUseSpecific=" + (DVLUseSpecificRadio.Checked ? "true" : "false"));
-                s.WriteLine("DVLPort=" + DVLPortCombo.Items[DVLPortCombo.SelectedIndex].ToString());
+                s.WriteLine("DVLPort=" + DVLPortCombo.SelectedItem);
                 s.WriteLine("DVLOn192_168_2Only=" + (DVLSubnetCheckbox.Checked ? "true" : "false"));
                 s.WriteLine("DVLSubnet=" + DVLSubnetTextbox.Text);
                 s.WriteLine("EthernetOutNone=" + (EthernetOutNoneRadioButton.Checked ? "true" : "false"));

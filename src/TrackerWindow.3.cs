@@ -306,9 +306,9 @@ namespace IxvoLin
 			{
 				MessageBoxEx.Show("Error binding to socket, is there another instance of " + "IxvoLin" + " or DVLConsole running?");
 				e.ToString();
-				// Application.Exit does not return from this constructor. The rest of the setup
-				// below still runs.
-				Application.Exit();
+				// The message loop has not started yet, so Application.Exit would not end the
+				// program here.
+				Environment.Exit(1);
 			}
 
 			// Default store path if not filled in. Store path points to the directory on this computer where

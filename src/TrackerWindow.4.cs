@@ -515,7 +515,7 @@ namespace IxvoLin
                                 // After a GPS match, the loop keeps reading until the 2 s window
                                 // ends; "found" then stops trying further baud rates for this
                                 // port. ROV and DVL matches leave the read loop at once.
-                                string[] ss = { "$GNRMC", "$GPGGA", "GNGGA", "$IIRMC"};
+                                string[] ss = { "$GNRMC", "$GPGGA", "$GNGGA", "$IIRMC"};
                                 foreach (string s2 in ss)
                                 {
                                     if (linebuf.StartsWith(s2))
@@ -538,9 +538,7 @@ namespace IxvoLin
                                     DVLBaudRateOffered = baud;
                                     DVLComPortOffered = portname;
                                     found = true;
-                                    // This control is changed directly from the scan thread, not
-                                    // through InvokeButton.
-                                    ForceDVEXTButton.Visible = false;
+                                    InvokeButton(ForceDVEXTButton, false);
                                     break; /* One offer will do */
                                 }
                             }
@@ -815,7 +813,7 @@ namespace IxvoLin
             if (r != System.Windows.Forms.DialogResult.OK)
                 return;
             string[] comports = System.IO.Ports.SerialPort.GetPortNames();
-            UseWaitCursor = true;
+            UIThreadSynchronizationContext.Post(o => UseWaitCursor = true, null);
             // This waits with no timeout and holds the probing semaphore for the whole sweep, so
             // neither ScanComPorts nor TryToOpen can open a port meanwhile.
             port_probing_semaphore.WaitOne();
@@ -856,8 +854,8 @@ namespace IxvoLin
                 }
             }
             port_probing_semaphore.Release();
-            // Both UseWaitCursor assignments run on this worker thread, not the UI thread.
-            UseWaitCursor = false;
+            // Both UseWaitCursor assignments are posted to the UI thread.
+            UIThreadSynchronizationContext.Post(o => UseWaitCursor = false, null);
         }
 
         /// <summary>
@@ -901,7 +899,7 @@ namespace IxvoLin
                     DVLSerialPort.WriteLine(s);
                     return "OK/Serial: " + s;
                 }
-                catch (ArgumentNullException)
+                catch (InvalidOperationException)
                 {
                     return "Port Not Open";
                 }

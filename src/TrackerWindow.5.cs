@@ -16,6 +16,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Web.Script.Serialization;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Globalization;
 
 namespace IxvoLin
 {
@@ -326,8 +327,8 @@ namespace IxvoLin
                            + "," + FormatLatLong(longitude, "W", "E", ",", "") + ",";
             }
             else message += "V,,,,,";
-            if (speed_valid == true) message += speed.ToString("0.0") + ","; else message += ",";
-            if (track_valid == true) message += track.ToString("0.0") + ","; else message += ",";
+            if (speed_valid == true) message += speed.ToString("0.0", CultureInfo.InvariantCulture) + ","; else message += ",";
+            if (track_valid == true) message += track.ToString("0.0", CultureInfo.InvariantCulture) + ","; else message += ",";
 
             // Year minus 2000 with "00" gives a two-digit year, for example 2031 becomes "31".
             message += now.Day.ToString("00") + now.Month.ToString("00") + (now.Year - 2000).ToString("00") + ",";
@@ -355,7 +356,7 @@ namespace IxvoLin
             // 3.28084 turns metres into feet and 0.546807 metres into fathoms, so 10 m gives
             // "32.8,f,10.0,M,5.5,F". The "#.0" format drops the leading zero, so 0.5 m becomes
             // ".5".
-            if (depthvalid == true) s = "$GPDBT," + (depthmeters * 3.28084).ToString("#.0") + ",f," + depthmeters.ToString("#.0") + ",M," + (depthmeters * 0.546807).ToString("#.0") + ",F";
+            if (depthvalid == true) s = "$GPDBT," + (depthmeters * 3.28084).ToString("#.0", CultureInfo.InvariantCulture) + ",f," + depthmeters.ToString("#.0", CultureInfo.InvariantCulture) + ",M," + (depthmeters * 0.546807).ToString("#.0", CultureInfo.InvariantCulture) + ",F";
             else s = "$GPDBT,,f,,M,,F";
             s = NMEAChecksum(s);
             return s;
@@ -364,7 +365,7 @@ namespace IxvoLin
         private string AssembleGPHDT(bool headingvalid, double heading)
         {
             string s;
-            if (headingvalid == true) s = "$GPHDT," + heading.ToString("#.0") + ",T";
+            if (headingvalid == true) s = "$GPHDT," + heading.ToString("#.0", CultureInfo.InvariantCulture) + ",T";
             else s = "$GPHDT,,";
             s = NMEAChecksum(s);
             return s;
@@ -625,9 +626,9 @@ namespace IxvoLin
 
         private void SendDatumToMap(string Tag, double latitude, double longitude, double heading, string color)
         {
-            // Values use the current culture's ToString, so a comma decimal separator would add
-            // extra comma-separated fields.
-            string s = "MAP-UPDATE," + Tag.ToUpper() + "," + latitude.ToString() + "," + longitude.ToString() + "," + heading.ToString() + "," + color.ToUpper();
+            // Values are written with a '.' decimal point whatever the culture, so a decimal comma
+            // never adds extra comma-separated fields.
+            string s = "MAP-UPDATE," + Tag.ToUpper() + "," + latitude.ToString(CultureInfo.InvariantCulture) + "," + longitude.ToString(CultureInfo.InvariantCulture) + "," + heading.ToString(CultureInfo.InvariantCulture) + "," + color.ToUpper();
             // Broadcast to port 65001 so any map listener on the local subnet gets it, without
             // configuring a map address.
             IPAddress outAddress = BroadcastAddress;
@@ -705,8 +706,9 @@ namespace IxvoLin
                         // Ipv6 without pv4, link local, multicast is useless for our purpose, and site local will be 
                         // stuck inside the transmitter/reciever or a local ADSL modem
                         if (info.Address.IsIPv6Teredo || info.Address.IsIPv6LinkLocal || info.Address.IsIPv6Multicast || info.Address.IsIPv6SiteLocal) continue;
-                        // IPv4-mapping lets IPv6 entries join the list; a plain IPv6 address that
-                        // isn't mapped still yields an address that may not bind for IPv4.
+                        // IPv4-mapping lets IPv4-mapped IPv6 entries join the list; any other IPv6
+                        // address has no IPv4 form to bind.
+                        if (info.Address.AddressFamily == AddressFamily.InterNetworkV6 && !info.Address.IsIPv4MappedToIPv6) continue;
                         my_ips.Add(info.Address.MapToIPv4());
                     }
                 }

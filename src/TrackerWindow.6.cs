@@ -14,6 +14,7 @@ using System.Net.NetworkInformation;
 using MathNet.Numerics.LinearAlgebra.Double;
 using static System.Collections.Specialized.BitVector32;
 using MathNet.Numerics;
+using System.Globalization;
 
 namespace IxvoLin
 {
@@ -46,7 +47,7 @@ namespace IxvoLin
                         // NMEA packs latitude as ddmm.mmmm, so the whole degrees are the hundreds
                         // part and the remainder is minutes. For example 4807.038 gives 48 degrees
                         // plus 7.038/60, which is 48.1173.
-                        double plat = double.Parse(x[3]);
+                        double plat = double.Parse(x[3], CultureInfo.InvariantCulture);
                         double pplat = Math.Floor(plat / 100d);
                         double pplatmin = plat - (pplat * 100d);
                         double platdd = pplat + pplatmin / 60;
@@ -55,7 +56,7 @@ namespace IxvoLin
                         // Longitude uses the same packing with three degree digits. For example
                         // 01131.000 gives 11 plus 31/60, which is 11.5167, and a "W" hemisphere
                         // makes it negative.
-                        double plon = double.Parse(x[5]);
+                        double plon = double.Parse(x[5], CultureInfo.InvariantCulture);
                         double pplon = Math.Floor(plon / 100d);
                         double pplonmin = plon - (pplon * 100d);
                         double plondd = pplon + pplonmin / 60;
@@ -72,7 +73,7 @@ namespace IxvoLin
                         {
                             // NMEA reports speed over ground in knots, and this converts it to
                             // metres per second.
-                            GPSSpeed = double.Parse(x[7]) * mps_per_knot;
+                            GPSSpeed = double.Parse(x[7], CultureInfo.InvariantCulture) * mps_per_knot;
                         }
                         catch
                         {
@@ -95,19 +96,20 @@ namespace IxvoLin
                         GPSFixValid = (x[6] != "0");
                         if (GPSFixValid)
                         {
-                            double plat = double.Parse(x[2]);
+                            double plat = double.Parse(x[2], CultureInfo.InvariantCulture);
                             double pplat = Math.Floor(plat / 100d);
                             double pplatmin = plat - (pplat * 100d);
                             double platdd = pplat + pplatmin / 60;
                             platdd = platdd * ((x[3] == "N") ? (1d) : (-1d));
 
-                            double plon = double.Parse(x[4]);
+                            double plon = double.Parse(x[4], CultureInfo.InvariantCulture);
                             double pplon = Math.Floor(plon / 100d);
                             double pplonmin = plon - (pplon * 100d);
                             double plondd = pplon + pplonmin / 60;
                             plondd = plondd * ((x[5] == "E") ? (1d) : (-1d));
 
                             TopsideGPSPos = new PointNE(new PointLL(platdd, plondd));
+                            dvlcmdWindow.SetGPSPosition(platdd, plondd);
 
                             // GGA carries no speed, so the speed is reset rather than keeping a
                             // stale RMC value.
@@ -255,13 +257,13 @@ namespace IxvoLin
                     {
                         if ((x[4] != "") && (x[6] != "") && (x[7] != ""))
                         {
-                            double v_SR = double.Parse(x[4]);
+                            double v_SR = double.Parse(x[4], CultureInfo.InvariantCulture);
                             // Slant range is clamped to at least 0.1 so later range-dependent
                             // maths never sees zero.
                             if (v_SR < 0.1) v_SR = 0.1;
 
-                            double v_BG = double.Parse(x[6]);
-                            double v_EL = double.Parse(x[7]);
+                            double v_BG = double.Parse(x[6], CultureInfo.InvariantCulture);
+                            double v_EL = double.Parse(x[7], CultureInfo.InvariantCulture);
                             // Horizontal range is the slant range projected by the elevation. For
                             // example 50 m at 30 degrees gives 50 × 0.866, which is 43.3 m.
                             double range = v_SR * Math.Cos(v_EL * Math.PI / 180.0);
@@ -301,10 +303,10 @@ namespace IxvoLin
                     return;
                 }
 
-                ROVSlantRange = double.Parse(x[4]);
+                ROVSlantRange = double.Parse(x[4], CultureInfo.InvariantCulture);
                 if (ROVSlantRange < 0.1) ROVSlantRange = 0.1;
-                ROVTrueBearing = double.Parse(x[6]);
-                ROVTrueElevation = double.Parse(x[7]);
+                ROVTrueBearing = double.Parse(x[6], CultureInfo.InvariantCulture);
+                ROVTrueElevation = double.Parse(x[7], CultureInfo.InvariantCulture);
                 ROVHorizontalRange = ROVSlantRange * Math.Cos(ROVTrueElevation * Math.PI / 180.0);
                 // Converting the compass bearing to a math angle (90 minus the bearing) makes the
                 // sine the north component and the cosine the east component. For example, a
@@ -337,11 +339,9 @@ namespace IxvoLin
 
                         PointNE avgPoint = new PointNE(aNorthNE, aEastNE);
 
-                        // ROVPositionValid is only ever set to true here and is never cleared by a
-                        // failed gate test in this path. A previous valid state therefore persists
-                        // until an error or a missing ping clears it.
-                        if (Distance(ROVLROVPosNE, avgPoint) <= radius)
-                            ROVPositionValid = true;
+                        // A fix outside the gate clears ROVPositionValid, so an outlier is not
+                        // taken as valid.
+                        ROVPositionValid = (Distance(ROVLROVPosNE, avgPoint) <= radius);
 
                         // Inserting the new point and then removing the last keeps the history at
                         // a fixed length, with the newest point first.
@@ -605,7 +605,7 @@ namespace IxvoLin
             // Latitude (neg "S") uses two degree digits and longitude three. Minutes are printed
             // with four decimals. For example, 48.1173 with "S"/"N" gives "48 07.0380N". Zero
             // counts as the negative hemisphere because of the strict > 0.
-            return Math.Truncate(Math.Abs(deg)).ToString(neg_fmt) + degree_separator + (((Math.Abs(deg) - Math.Floor(Math.Abs(deg))) * 60.0).ToString("00.0000") + separator + ((deg > 0.0) ? (pos) : (neg)));
+            return Math.Truncate(Math.Abs(deg)).ToString(neg_fmt) + degree_separator + (((Math.Abs(deg) - Math.Floor(Math.Abs(deg))) * 60.0).ToString("00.0000", CultureInfo.InvariantCulture) + separator + ((deg > 0.0) ? (pos) : (neg)));
         }
     }
 }

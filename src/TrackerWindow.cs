@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -269,16 +270,16 @@ namespace IxvoLin
 				// FormatException. Either is caught below, so the fields assigned before the
 				// failure keep their new values while the rest keep the old ones, and StepKalman
 				// is skipped for this sentence.
-				DVLHeading = double.Parse(items[6]);
-				DVLVelocityNorth = double.Parse(items[10]);
-				DVLVelocityEast = double.Parse(items[11]);
-				double lon = double.Parse(items[12]);
-				double lat = double.Parse(items[13]);
+				DVLHeading = double.Parse(items[6], CultureInfo.InvariantCulture);
+				DVLVelocityNorth = double.Parse(items[10], CultureInfo.InvariantCulture);
+				DVLVelocityEast = double.Parse(items[11], CultureInfo.InvariantCulture);
+				double lon = double.Parse(items[12], CultureInfo.InvariantCulture);
+				double lat = double.Parse(items[13], CultureInfo.InvariantCulture);
 				// The same lon/lat pair feeds both the DVL GPS position and the dead-reckoning
 				// position. Which one is meaningful depends on the lock flags checked below.
 				DVLGPSpos = new PointNE(new PointLL(lat, lon));
-				DVLElapsedTime = double.Parse(items[14]);
-				DVLAltitude = double.Parse(items[9]);
+				DVLElapsedTime = double.Parse(items[14], CultureInfo.InvariantCulture);
+				DVLAltitude = double.Parse(items[9], CultureInfo.InvariantCulture);
 				DVLDeadReckoningPosition = new PointNE(new PointLL(lat, lon));
 				// Dead-reckoning points are mapped only while the DVL has bottom lock and no GPS
 				// fix, and GPS points only while it has a fix, so the two map tracks never both
@@ -320,7 +321,7 @@ namespace IxvoLin
 					// Altitude is parsed a second time here; the displayed text uses the raw field
 					// string, not the parsed value. Colour bands: above 2.0 m OK, above 1.0 m up
 					// to 2.0 m warning, 1.0 m or less error, e.g. 1.5 m shows warning.
-					double dvlaltitude = double.Parse(items[9]);
+					double dvlaltitude = double.Parse(items[9], CultureInfo.InvariantCulture);
 					if (dvlaltitude > 2.0)
 						DVLBottomLockQuickLookTextbox.BackColor = ColorOK;
 					else if (dvlaltitude > 1.0)
@@ -411,6 +412,7 @@ namespace IxvoLin
 			}
 			catch
 			{
+				WriteLog("(EXC)" + s);
 			}
 		}
 

@@ -214,6 +214,10 @@ namespace IxvoLin.Tests
             F<CheckBox>(cw, "UseGPSforPositionCheckbox").Checked = true;
             Call(tw, "ProcessMessages", "(GPS)" + Nmea("GPRMC,120000.00,A,4406.0000,N,09312.0000,W,0.0,0.0,141226,,,A"), null);
             Assert.True(Until(() => Heard("-> Position set to 44.100000, -93.200000"), 8000));
+            // A receiver with GGA alone (no RMC for over 2 s) gives the position too.
+            Set(tw, "GPSLastGPRMCReceived", DateTime.MinValue);
+            Call(tw, "ProcessMessages", "(GPS)" + Nmea("GPGGA,120001.00,4312.0000,N,09306.0000,W,1,08,1.0,0.0,M,0.0,M,,"), null);
+            Assert.True(Until(() => Heard("-> Position set to 43.200000, -93.100000"), 8000));
         }
 
         [Fact]

@@ -246,16 +246,20 @@ namespace IxvoLin.Tests
         {
             Assert.NotEqual(IPAddress.Broadcast, TrackerWindow.BroadcastAddress);
             Device("gps.py", GpsPort);
-            using (var u = new UdpClient())
+            // A decimal comma culture changes neither the fix read nor the datum sent.
+            TW.InCulture("de-DE", () =>
             {
-                u.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-                u.Client.Bind(new IPEndPoint(IPAddress.Any, 65001));
-                Open();
-                TW.Get<CheckBox>(w, "MapTopsideCheckbox").Checked = true;
-                UseSpecific("GPS", GpsPort, "9600");
-                var got = new List<string>();
-                Assert.True(Until(() => { Drain(u, got); return got.Any(s => Regex.IsMatch(s, @"^MAP-UPDATE,TOPSIDE,36\.[78]\d*,-121\.(899|900)\d*,0,")); }, 10), string.Join("|", got));
-            }
+                using (var u = new UdpClient())
+                {
+                    u.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                    u.Client.Bind(new IPEndPoint(IPAddress.Any, 65001));
+                    Open();
+                    TW.Get<CheckBox>(w, "MapTopsideCheckbox").Checked = true;
+                    UseSpecific("GPS", GpsPort, "9600");
+                    var got = new List<string>();
+                    Assert.True(Until(() => { Drain(u, got); return got.Any(s => Regex.IsMatch(s, @"^MAP-UPDATE,TOPSIDE,36\.[78]\d*,-121\.(899|900)\d*,0,")); }, 10), string.Join("|", got));
+                }
+            });
         }
 
         [Fact]

@@ -86,6 +86,19 @@ namespace IxvoLin.Tests
         }
 
         /// <summary>True when the NMEA sentence ends in *hh CRLF with hh the XOR after '$'.</summary>
+        /// <summary>Runs act with this thread's and new threads' culture set to name (decimal comma in "de-DE").</summary>
+        public static void InCulture(string name, Action act)
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo(name);
+            try { act(); }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+            }
+        }
+
         public static bool ChecksumOk(string s)
         {
             int star = s.IndexOf('*');
@@ -111,6 +124,8 @@ namespace IxvoLin.Tests
                 TW.Get<Form>(w, "dvpdlWindow").Location = new Point(123, 77);
                 TW.Get<TextBox>(w, "OutOctet1Textbox").Text = "127";
                 w.Location = new Point(140, 90);
+                // No port chosen: the lines after the port's are written all the same.
+                TW.Get<ComboBox>(w, "ROVPortCombo").SelectedIndex = -1;
             }
             finally { TW.Close(w); }
             // Mono without MONO_IOMAP keeps the backslashes in the name: <data home>\SymeMex\IxvoLinSettings.
@@ -131,6 +146,12 @@ namespace IxvoLin.Tests
 
         [Fact]
         public void NmeaSentencesCarryTheirFieldsAndChecksum()
+        {
+            // With a decimal comma culture too, the fields keep their decimal points.
+            TW.InCulture("de-DE", NmeaSentences);
+        }
+
+        void NmeaSentences()
         {
             var w = (TrackerWindow)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TrackerWindow));
             string rmc = (string)TW.Call(w, "AssembleGPRMC", true, 48.1173, -11.5, true, 9.7, true, 90.0);
@@ -155,6 +176,9 @@ namespace IxvoLin.Tests
                 vn.Add(1); vn.Add(3); vn.Add(4);
                 string text = TW.MessageBoxText(() => TW.Click(w, "GetVarianceButton_Click"));
                 Assert.Contains("Vn StoS " + (5.0 / 3).ToString("G6"), text);
+                var measured = new TrackerWindow.Variance(TrackerWindow.Variance.VarianceType.MEASURED_ERROR);
+                measured.Add(1); measured.Add(3);
+                Assert.Equal(5, measured.VarianceEstimate());
                 foreach (string name in new[] { "Ve", "ROVvarNGPS", "ROVvarEGPS", "ROVvarNROVL", "ROVvarEROVL", "UVn", "UVe", "UVu", "SL" })
                     Assert.Contains(name + " StoS 0", text);
 
@@ -199,6 +223,23 @@ namespace IxvoLin.Tests
             Assert.InRange(ekf.Get_x(EKF.State.ROVNorthing) - gn - n, -1.5, 1.5);
             Assert.InRange(ekf.Get_x(EKF.State.ROVEasting) - ge - e, -1.5, 1.5);
             Assert.InRange(ekf.Get_x(EKF.State.ROVUp) - u, -2, 2);
+        }
+
+        [Fact]
+        public void AcousticFixOutsideTheGateIsBlanked()
+        {
+            TrackerWindow w = TW.Open();
+            try
+            {
+                ((ROVCommandWindow)TW.Get(w, "rovcmdWindow")).ChannelARadioButton.Checked = true;
+                Func<string, string> fix = range => "$USRTH,0,0,0," + range + ",0,0,0,0,0,0,0,0,F,F,5,0,A,3,-2*00";
+                for (int i = 0; i < 5; i++) TW.Call(w, "UnpackUSRTH", fix("10.00"), "A");
+                Assert.True(TW.Get<bool>(w, "ROVPositionValid"));
+                TW.Call(w, "UnpackUSRTH", fix("200.00"), "A");
+                Assert.False(TW.Get<bool>(w, "ROVPositionValid"));
+                Assert.Equal("Filter is blanking", TW.Get<Label>(w, "ROVSlantRangeLabel").Text);
+            }
+            finally { TW.Close(w); }
         }
 
         [Fact]
