@@ -144,15 +144,15 @@ namespace IxvoLin
         {
             Visible = true;
             firmwareSessionRunning = true;
-            portTimeout = comPort.ReadTimeout;
+            if (comPort != null) portTimeout = comPort.ReadTimeout;
         }
 
         void ExitProcessing()
         {
             if (deviceName.ToUpper().StartsWith("ROVL")) MyParent.ROVBootloaderHasSerialPort = false;
             if (deviceName.ToUpper().StartsWith("DVL")) MyParent.DVLBootloaderHasSerialPort = false;
+            if (firmwareSessionRunning && comPort != null) comPort.ReadTimeout = portTimeout;
             firmwareSessionRunning = false;
-            comPort.ReadTimeout = portTimeout;
             Close();
         }
 
@@ -952,6 +952,7 @@ namespace IxvoLin
             }
             if (DVL75RadioButton.Checked && IsSegment(filename2, DVLChannelRegex) && IsSegment(filename1, DVLMasterRegex)) matchOK = true;
             if (DVL50RadioButton.Checked && IsSegment(filename1, DVL50Regex)) matchOK = true;
+            if (DPH75RadioButton.Checked && IsSegment(filename2, DPH75ChannelRegex) && IsSegment(filename1, DPH75MasterRegex)) matchOK = true;
             if (matchOK)
             {
                 ProgresslogWriteLine(@"Filenames are compatible", true);
@@ -978,7 +979,7 @@ namespace IxvoLin
                 if (comPort.BytesToRead > 0)
                 {
                     comPort.ReadTimeout = interval;
-                    while (comPort.BytesToRead > 0)
+                    while (comPort.BytesToRead > 0 && DateTime.Now < EndTime)
                     {
                         try
                         {
@@ -1081,7 +1082,7 @@ namespace IxvoLin
                     ProgresslogWriteLine("Starting firmware write to main processor", true);
                     // Get the ELF file out
                     if (!GetBinaries(filepath1, filename1, out byte[] ELFbinary1, "Main Processor")) return;
-                    getBinaryResult = GetBinaries(filepath2, filename2, out ELFbinary, "Coprocessor");
+                    if (install2) getBinaryResult = GetBinaries(filepath2, filename2, out ELFbinary, "Coprocessor");
 
                     // Send serial port command to main processor to switch into bootload mode
                     // Note switching into bootload mode means not accepting any other serial

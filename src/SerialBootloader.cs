@@ -278,7 +278,7 @@ namespace IxvoLin
             }
         }
 
-        void CopySegment(MemoryStream f, int segment_offset, string prefix)
+        bool CopySegment(MemoryStream f, int segment_offset, string prefix)
         {
             // In a 32-bit program header, offset 4 is the file offset, 12 is the physical (load)
             // address and 16 is the size of the segment in the file.
@@ -289,7 +289,7 @@ namespace IxvoLin
             // Segments whose address lies outside the 512 KB flash window, such as RAM sections,
             // are left out of the image.
             if (segment_vaddr < 0x08000000 || segment_vaddr > 0x0807ffff)
-                return;
+                return true;
             int Pages = (segment_memsize + 255) / 256;
 
             f.Seek(segment_filepos, SeekOrigin.Begin);
@@ -299,7 +299,9 @@ namespace IxvoLin
             if (length != segment_memsize)
             {
                 ProgressLabel.Text = prefix + "ELF file read failed";
+                return false;
             }
+            return true;
         }
 
         bool WriteImage()
@@ -504,8 +506,8 @@ namespace IxvoLin
                 {
                     int timeout = 10;
                     int read_count = 0;
-                    // Up to ten Read calls are made. Each one can time out after the 200 ms
-                    // ReadTimeout set in Burn, and each returns whatever has arrived so far.
+                    // Up to ten Read calls are made. Each returns whatever has arrived so far, and
+                    // one that gets nothing within the 200 ms ReadTimeout set in Burn fails the page.
                     while (timeout-- > 0)
                     {
                         read_count += TargetSerialPort.Read(buf, read_count, buf.Length - read_count);
@@ -520,6 +522,8 @@ namespace IxvoLin
                 }
                 catch (System.TimeoutException)
                 {
+                    StatusWindowWriteline("Read count return timed out at page " + i.ToString());
+                    return 0x1F;
                 }
                 catch (System.IO.IOException)
                 {
@@ -531,8 +535,8 @@ namespace IxvoLin
                     StatusWindowWriteline("Invalid Operation Exception, retrying");
                     System.Threading.Thread.Sleep(500);
                 }
-                // Whatever the buffer holds is copied even after a caught exception, so a page may
-                // hold data left over from the previous page.
+                // Whatever the buffer holds is copied even after a caught IO or invalid-operation
+                // exception, so a page may hold data left over from the previous page.
                 for (int j = 0; j < buf.Count(); j++)
                     saved[j + i * buf.Count()] = buf[j];
             }
@@ -619,15 +623,15 @@ namespace IxvoLin
                     switch (segment)
                     {
                         case 0:
-                            CopySegment(f, segment_offset, "Downloading code: ");
+                            if (!CopySegment(f, segment_offset, "Downloading code: ")) return (false);
                             break;
 
                         case 1:
-                            CopySegment(f, segment_offset, "Downloading data: ");
+                            if (!CopySegment(f, segment_offset, "Downloading data: ")) return (false);
                             break;
 
                         case 2:
-                            CopySegment(f, segment_offset, "Downloading BSS:  ");
+                            if (!CopySegment(f, segment_offset, "Downloading BSS:  ")) return (false);
                             break;
                     }
                 }
@@ -668,6 +672,8 @@ namespace IxvoLin
                     StatusWindowWriteline("Target did not acknowledge launch request, you may need to cycle power.");
                 }
             }
+            else
+                StatusWindowWriteline("Target did not acknowledge launch command, you may need to cycle power.");
         }
 
 

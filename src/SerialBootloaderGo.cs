@@ -23,6 +23,7 @@ namespace IxvoLin
 
         int entry_baud_rate = 0;
         int entry_read_timeout = 0;
+        Parity entry_parity = Parity.None;
 
         OpenFileDialog openFileDialog1 = new OpenFileDialog();
 
@@ -163,6 +164,8 @@ namespace IxvoLin
                     StatusWindowWriteline("Target did not acknowledge launch request, you may need to cycle power.");
                 }
             }
+            else
+                StatusWindowWriteline("Target did not acknowledge launch command, you may need to cycle power.");
         }
 
         private void InstallFirmware()
@@ -174,6 +177,7 @@ namespace IxvoLin
             // what gets restored afterwards.
             entry_baud_rate = TargetSerialPort.BaudRate;
             entry_read_timeout = TargetSerialPort.ReadTimeout;
+            entry_parity = TargetSerialPort.Parity;
 
             // The bootloader link runs at 115200 baud with even parity.
             TargetSerialPort.Parity = Parity.Even;
@@ -183,6 +187,9 @@ namespace IxvoLin
             if (DoAutobaud() == -1)
             {
                 StatusWindowWriteline("Autobaud failed, exiting");
+                TargetSerialPort.Parity = entry_parity;
+                TargetSerialPort.BaudRate = entry_baud_rate;
+                TargetSerialPort.ReadTimeout = entry_read_timeout;
                 return;
             }
             StatusWindowWriteline("Autobaud OK, attempting launch now");
@@ -190,7 +197,7 @@ namespace IxvoLin
 
             StatusWindowWriteline("Launch Completed");
             // Restore Original port settings
-            TargetSerialPort.Parity = Parity.None;
+            TargetSerialPort.Parity = entry_parity;
             TargetSerialPort.BaudRate = entry_baud_rate;
             TargetSerialPort.ReadTimeout = entry_read_timeout;
         }

@@ -155,7 +155,7 @@ is required for this to work properly.");
         {
             Visible = true;
             firmwareSessionRunning = true;
-            portTimeout = comPort.ReadTimeout;
+            if (comPort != null) portTimeout = comPort.ReadTimeout;
         }
 
         private void ExitProcessing()
@@ -163,8 +163,8 @@ is required for this to work properly.");
             Visible = false;
             if (deviceName.ToUpper().StartsWith("ROVL")) MyParent.ROVBootloaderHasSerialPort = false;
             if (deviceName.ToUpper().StartsWith("DVL")) MyParent.DVLBootloaderHasSerialPort = false;
+            if (firmwareSessionRunning && comPort != null) comPort.ReadTimeout = portTimeout;
             firmwareSessionRunning = false;
-            comPort.ReadTimeout = portTimeout;
         }
 
         private void AutoFirmwareWindow_LocationChanged(object sender, EventArgs e)
@@ -1003,7 +1003,7 @@ is required for this to work properly.");
                 if (comPort.BytesToRead > 0)
                 {
                     comPort.ReadTimeout = interval; // So we don't hang too long on a ReadLine, so we keep up with reality, because the "bytes to read" can be delayed
-                    while (comPort.BytesToRead > 0)
+                    while (comPort.BytesToRead > 0 && DateTime.Now < stopAt)
                     {
                         try
                         {

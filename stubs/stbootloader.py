@@ -7,7 +7,7 @@ Erase 0x44 (extended; 0xFFFF = mass erase), addresses big-endian with an XOR che
 ACK 0x79 / NACK 0x1F. It keeps a 512 KB flash at 0x08000000; after Go it stops, `booted` is set
 and `rest` holds the bytes that came after the Go command (the device's own traffic).
 
-    bl = RomBootloader(nack_write=False, dump=None)
+    bl = RomBootloader(nack_write=False, dump=None, short_read=False)
     out = bl.feed(data)          # bytes to send back to the host
 """
 import re
@@ -25,10 +25,11 @@ def xor(data, seed=0):
 
 
 class RomBootloader:
-    def __init__(self, flash=None, nack_write=False, dump=None):
+    def __init__(self, flash=None, nack_write=False, dump=None, short_read=False):
         self.flash = bytearray(flash) if flash else bytearray(b"\xff" * FLASH_SIZE)
         self.nack_write = nack_write    # NACK every write: the failure job
         self.dump = dump                # file the flash is saved to on Go
+        self.short_read = short_read    # answer each read one byte short: the NV RAM read failure job
         self.booted = False
         self.go_address = None
         self.rest = b""
@@ -98,7 +99,7 @@ class RomBootloader:
                     out.append(NACK)
                     continue
                 out.append(ACK)
-                out += self.flash[o:o + n[0] + 1]
+                out += self.flash[o:o + n[0] + 1 - self.short_read]
                 self.log.append("read %d at 0x%08X" % (n[0] + 1, o + FLASH_BASE))
             elif c == 0x31:
                 o = yield from self._address()
@@ -145,7 +146,7 @@ class RomBootloader:
 
 if __name__ == "__main__":
     # A bricked device on its own: silent, already in the bootloader, on a new pty whose path (or link) it
-    # prints; after Go it writes its ready line.  stbootloader.py [--nack-write] [--dump FILE] [--link /dev/ttyUSB9x]
+    # prints; after Go it writes its ready line.  stbootloader.py [--nack-write] [--short-read] [--dump FILE] [--link /dev/ttyUSB9x]
     import os, signal, sys, tty
     args = sys.argv[1:]
     master, slave = os.openpty()
@@ -155,7 +156,7 @@ if __name__ == "__main__":
         if os.path.lexists(link):
             os.unlink(link)
         os.symlink(os.ttyname(slave), link)
-    bl = RomBootloader(nack_write="--nack-write" in args, dump=args[args.index("--dump") + 1] if "--dump" in args else None)
+    bl = RomBootloader(nack_write="--nack-write" in args, short_read="--short-read" in args, dump=args[args.index("--dump") + 1] if "--dump" in args else None)
     settings = b"SETTINGS channel=A mark=2 sos=1500\0"   # the device's NV RAM block, kept over an update
     bl.flash[0x7F800:0x7F800 + len(settings)] = settings
     signal.signal(signal.SIGTERM, lambda *a: sys.exit(0))

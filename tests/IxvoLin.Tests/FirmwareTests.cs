@@ -363,6 +363,23 @@ namespace IxvoLin.Tests
                 Assert.True(VerifyDump(elf, dump));
                 byte[] flash = File.ReadAllBytes(dump);
                 Assert.StartsWith("SETTINGS channel=A", System.Text.Encoding.ASCII.GetString(flash, 0x7F800, 32));
+                // An ELF cut short inside its code segment, or NV RAM pages read back a byte short, fail the burn.
+                byte[] whole = File.ReadAllBytes(elf);
+                foreach (var job in new[] { Tuple.Create("", whole.Take(0x1800).ToArray()), Tuple.Create(" --short-read", whole) })
+                {
+                    Process bl = StartStub("stbootloader.py" + job.Item1, out string tty);
+                    try
+                    {
+                        using (var port = new SerialPort(tty, 115200))
+                        {
+                            port.Open();
+                            string log = null;
+                            DismissingDialogs(() => log = RunSerialBootloader(port, "ROVL-RX", job.Item2));
+                            Assert.DoesNotContain("Firmware was installed successfully!", log);
+                        }
+                    }
+                    finally { Stop(bl); }
+                }
             }
             finally { Stop(dev); Directory.Delete(dir, true); }
         }
