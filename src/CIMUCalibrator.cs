@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using MathNet.Numerics;
@@ -177,20 +178,20 @@ namespace IxvoLin
             Vector3 acc, mag, gyr;
             float delta_t = 0.0f;
             // A short or unparsable message throws here (IndexOutOfRange or FormatException), and
-            // the whole sample is dropped. No offset or collection list changes. float.Parse
-            // follows the current culture's decimal separator.
+            // the whole sample is dropped. No offset or collection list changes. The numbers use
+            // a '.' decimal point whatever the current culture.
             try
             {
-                delta_t = float.Parse(split_string[1]);
-                acc.X = float.Parse(split_string[2]);
-                acc.Y = float.Parse(split_string[3]);
-                acc.Z = float.Parse(split_string[4]);
-                mag.X = float.Parse(split_string[5]);
-                mag.Y = float.Parse(split_string[6]);
-                mag.Z = float.Parse(split_string[7]);
-                gyr.X = float.Parse(split_string[8]);
-                gyr.Y = float.Parse(split_string[9]);
-                gyr.Z = float.Parse(split_string[10]);
+                delta_t = float.Parse(split_string[1], CultureInfo.InvariantCulture);
+                acc.X = float.Parse(split_string[2], CultureInfo.InvariantCulture);
+                acc.Y = float.Parse(split_string[3], CultureInfo.InvariantCulture);
+                acc.Z = float.Parse(split_string[4], CultureInfo.InvariantCulture);
+                mag.X = float.Parse(split_string[5], CultureInfo.InvariantCulture);
+                mag.Y = float.Parse(split_string[6], CultureInfo.InvariantCulture);
+                mag.Z = float.Parse(split_string[7], CultureInfo.InvariantCulture);
+                gyr.X = float.Parse(split_string[8], CultureInfo.InvariantCulture);
+                gyr.Y = float.Parse(split_string[9], CultureInfo.InvariantCulture);
+                gyr.Z = float.Parse(split_string[10], CultureInfo.InvariantCulture);
             }
             catch (Exception ex) { ex.ToString(); return; }
 
@@ -481,10 +482,11 @@ namespace IxvoLin
         {
             float pi = (float)Math.PI;
 
-            // Rounding can push the value just past ±1. It is clamped to ±pi/2 so Asin is never
-            // given an out-of-domain argument and never returns NaN.
+            // Rounding can push the value just past ±1. It is clamped to ±pi/2, with the same sign
+            // as the Asin branch, so Asin is never given an out-of-domain argument and never
+            // returns NaN.
             float Senp = 2 * (q.W * q.Y - q.Z * q.X);
-            if (Math.Abs(Senp) >= 1) return Senp < 0 ? pi / -2 : pi / 2;
+            if (Math.Abs(Senp) >= 1) return Senp < 0 ? pi / 2 : pi / -2;
             return -(float)Math.Asin(Senp);
         }
 
@@ -597,6 +599,7 @@ namespace IxvoLin
 
             g.DrawString(S, font, brush, rect, format);
             g.ResetTransform();
+            format.Dispose();
         }
 
         /// <summary>
@@ -651,6 +654,7 @@ namespace IxvoLin
             g.DrawLine(pen4, new Point(scr_center.X - delt, scr_center.Y), new Point(scr_center.X - delt, (int)(scr_center.Y - rotation.Y * one_g)));
             g.DrawLine(pen4, new Point(scr_center.X, scr_center.Y), new Point(scr_center.X, (int)(scr_center.Y - rotation.X * one_g)));
             g.DrawLine(pen4, new Point(scr_center.X + delt, scr_center.Y), new Point(scr_center.X + delt, (int)(scr_center.Y + rotation.Z * one_g)));
+            pen.Dispose(); pen2.Dispose(); pen3.Dispose(); pen4.Dispose(); pen5.Dispose(); fnt.Dispose(); brush.Dispose();
         }
 
         /// <summary>
@@ -721,6 +725,7 @@ namespace IxvoLin
             for (int i = 0; i < cube.Length; i++)
                 new_cube[i] = Vector3.Transform(cube[i], quat);
             DrawPolygon3D(g, center, new_cube, window_dist, center_z_offset, red);
+            red.Dispose();
         }
 
         void DrawSphere(Quaternion rotation, Vector3 radial)
@@ -749,20 +754,25 @@ namespace IxvoLin
             if (MagCalCalculated==false)
                 g.DrawLine(blue, ViewPoint(new Vector3(), center, window_dist, center_z_offset),
                              ViewPoint(Vector3.Transform(radial + MagOffset, quat) * MagSphereScale, center, window_dist, center_z_offset));
+            dark.Dispose(); light.Dispose(); blue.Dispose();
         }
 
         /// <summary>
-        /// Allocates a new bitmap sized to the picture box for every message. center sits a button
-        /// height above the middle to leave room for the controls.
+        /// Allocates a new bitmap sized to the picture box for every message and disposes the
+        /// previous bitmap and its Graphics. center sits a button height above the middle to leave
+        /// room for the controls.
         /// </summary>
         void EraseImage()
         {
             System.GC.Collect();
+            g?.Dispose();
+            Bitmap old = pictImage;
             pictImage = new Bitmap(pict.Width, pict.Height);
             g = Graphics.FromImage(pictImage);
             g.Clear(CloseButton.BackColor);
             center = new Point(pictImage.Width / 2, pictImage.Height / 2 - CloseButton.Height);
             pict.Image = pictImage;
+            old?.Dispose();
         }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace IxvoLin
 			if (typeis == "UINT16") typesize = 2;
 			else if (typeis == "FLOAT") typesize = 4;
 			else if (typeis == "INT16") typesize = 2;
+			else { DVLCommandWindowWriteLine("Unknown type " + typeis + " when trying to chart"); return; }
 			if ((datacount / typesize) % columns != 0) {
 				DVLCommandWindowWriteLine("all columns must be the same length");
 				return;
@@ -142,7 +143,9 @@ namespace IxvoLin
 		private void DownlinkCSVFile(string path) {
 			DVLCommandWindowWriteLine("Downlinking " + path);
 			try {
-				DVLCSVfile = new StreamReader(new FileStream(path, FileMode.Open));
+				StreamReader next = new StreamReader(new FileStream(path, FileMode.Open));
+				if (DVLCSVfile != null) DVLCSVfile.Close();
+				DVLCSVfile = next;
 			} catch (Exception e) {
 				DVLCommandWindowWriteLine("Failed opening downlink file: " + e.ToString());
 				return;
@@ -170,8 +173,9 @@ namespace IxvoLin
 						DVLCSVfile.Close();
 						DVLCSVfile = null;
 						DVLCommandWindowWriteLine("Sim download completed");
-						// When the file ends normally, RESUME is not sent. The exception path
-						// below and the End button both send it.
+						// The device is resumed here, as on the exception path below and by the
+						// End button.
+						parent.DVLWriteLine("RESUME");
 						parent.WriteLog("(DVL)$DVSIM,DVL simulation ended normally");
 						return;
 					}

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace IxvoLin
@@ -85,21 +86,22 @@ namespace IxvoLin
                 position_delta_y_label.Text = ss[7];
                 position_delta_z_label.Text = ss[8];
                 confidence_label.Text = ss[9];
-                // Post-increment shows the count before this message, so the first message
-                // displays 0.
-                message_count_label.Text = message_count++.ToString();
+                // Pre-increment counts this message, so the first message displays 1.
+                message_count_label.Text = (++message_count).ToString();
 
-                // Any failed parse here stops the remaining sums and the bar for this message, but
-                // sums already added stay, so one bad field can leave the sums partly updated.
+                // All six deltas are parsed (with a '.' decimal point, whatever the culture) before
+                // any is added, so a bad field leaves every sum as it was; it also skips the bar.
                 try
                 {
                     // update integral
-                    int_roll += float.Parse(ss[3]);
-                    int_pitch += float.Parse(ss[4]);
-                    int_yaw += float.Parse(ss[5]);
-                    int_x += float.Parse(ss[6]);
-                    int_y += float.Parse(ss[7]);
-                    int_z += float.Parse(ss[8]);
+                    float[] d = new float[6];
+                    for (int i = 0; i < 6; i++) d[i] = float.Parse(ss[3 + i], CultureInfo.InvariantCulture);
+                    int_roll += d[0];
+                    int_pitch += d[1];
+                    int_yaw += d[2];
+                    int_x += d[3];
+                    int_y += d[4];
+                    int_z += d[5];
 
                     IntegratedRollLabel.Text = String.Format("{0:0.00}", int_roll);
                     IntegratedPitchLabel.Text = String.Format("{0:0.00}", int_pitch);
@@ -153,8 +155,7 @@ namespace IxvoLin
         }
 
         /// <summary>
-        /// Only the stored sums are zeroed; the integral labels keep their old text until the next
-        /// message redraws them.
+        /// Zeroes the stored sums and shows the zeroed integrals at once.
         /// </summary>
         private void ResetIntegralButton_Click(object sender, EventArgs e)
         {
@@ -164,6 +165,7 @@ namespace IxvoLin
             int_x = 0;
             int_y = 0;
             int_z = 0;
+            IntegratedRollLabel.Text = IntegratedPitchLabel.Text = IntegratedYawLabel.Text = IntegratedXLabel.Text = IntegratedYLabel.Text = IntegratedZLabel.Text = String.Format("{0:0.00}", 0f);
         }
 
         protected override void Dispose(bool disposing)

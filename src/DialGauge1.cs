@@ -214,9 +214,8 @@ namespace IxvoLin
 
         void DrawDial()
         {
-            // The bitmap is created only once, at the size the control has at the first draw.
-            // Later resizes reuse it even though ResizeRedraw triggers a repaint.
-            if (dialImage == null) dialImage = new Bitmap(this.Width, this.Height);
+            // The bitmap is made again whenever the control's size has changed since the last draw.
+            if (dialImage == null || dialImage.Size != this.Size) dialImage = new Bitmap(this.Width, this.Height);
 
             Graphics g = Graphics.FromImage(dialImage);
 
@@ -316,6 +315,7 @@ namespace IxvoLin
 
             // ограничение значения диапазоном
             if (dvalue > maxAngle + 10) dvalue = maxAngle + 10;
+            if (dvalue < minAngle - 10) dvalue = minAngle - 10;
 
             //подготовка к повороту
             float temp_sin = this.Sin(0 + dvalue);
@@ -372,7 +372,7 @@ namespace IxvoLin
                 float outdent_y = cy - y_cos * needle_start_radius;
                 float indent_y = cy - y_cos * (needle_start_radius - tick_size);
 
-                g.DrawLine(new Pen(new SolidBrush(Color.Black), 1), outdent_x, outdent_y, indent_x, indent_y);
+                g.DrawLine(Pens.Black, outdent_x, outdent_y, indent_x, indent_y);
 
 
             }
@@ -387,7 +387,7 @@ namespace IxvoLin
                 float outdent_y = cy - y_cos * needle_end_radius;
                 float indent_y = cy - y_cos * (needle_end_radius - tick_size_major);
 
-                g.DrawLine(new Pen(new SolidBrush(Color.Black), 4), outdent_x, outdent_y, indent_x, indent_y); //outer
+                using (Pen major = new Pen(Color.Black, 4)) g.DrawLine(major, outdent_x, outdent_y, indent_x, indent_y); //outer
             }
 
             //подписываем деления шкалы
@@ -406,7 +406,7 @@ namespace IxvoLin
                 // With Min_value at 0 the bias is zero.
                 float numeral = Min_value + mtt * (tmax / MajorTicks) + Math.Abs(Min_value / 1000);
 
-                CenterText(g, LabelFont, new SolidBrush(Color.Black), new Point((int)x, (int)y), numeral.ToString(digitalFormat), 0);
+                CenterText(g, LabelFont, Brushes.Black, new Point((int)x, (int)y), numeral.ToString(digitalFormat), 0);
                 mtt++;
             }
 
@@ -423,10 +423,10 @@ namespace IxvoLin
                 text_brick_height);
 
             CenterText(g, DigitalFont, new SolidBrush(Color.FromArgb(255, 32, 32, 32)), new Point(cx, (cy - (radius / 3))), Value.ToString(digitalFormat), 0, Width);
-            CenterText(g, DigitalFont, new SolidBrush(Color.Black), new Point(cx, (cy + (radius / 3))), Legend, 0, Width);
-            CenterText(g, smallfont, new SolidBrush(Color.Blue), new Point(cx, (cy + (radius / 2))), "IxvoLin Industries", 0, Width);
-            CenterText(g, smallfont, new SolidBrush(Color.Blue), new Point(cx, (cy + (radius / 2)) + 9), "(C) 2020", 0, Width);
-            CenterText(g, smallfont, new SolidBrush(Color.Blue), new Point(cx, (cy + (radius / 2)) + 18), "All Rights Reserved", 0, Width);
+            CenterText(g, DigitalFont, Brushes.Black, new Point(cx, (cy + (radius / 3))), Legend, 0, Width);
+            CenterText(g, smallfont, Brushes.Blue, new Point(cx, (cy + (radius / 2))), "IxvoLin Industries", 0, Width);
+            CenterText(g, smallfont, Brushes.Blue, new Point(cx, (cy + (radius / 2)) + 9), "(C) 2020", 0, Width);
+            CenterText(g, smallfont, Brushes.Blue, new Point(cx, (cy + (radius / 2)) + 18), "All Rights Reserved", 0, Width);
 
             //Needle shadow
             g.FillPolygon(new SolidBrush(shadow), NeedleBasePoints);
@@ -517,7 +517,9 @@ namespace IxvoLin
                          -135 - j, j * 2);
 
                 g.DrawArc(pn, cx - outer_radius + pen_size * 0.75f, cy - outer_radius + pen_size * 0.75f, outer_radius * 2 - pen_size * 1.5f, outer_radius * 2 - pen_size * 1.5f, 45 - j, j * 2);
+                pn.Dispose();
             }
+            LabelFont.Dispose(); DigitalFont.Dispose(); smallfont.Dispose(); g.Dispose();
             dialPicturebox.Image = dialImage;
         } //END OF DRAW
 
@@ -622,6 +624,7 @@ namespace IxvoLin
                 CenterText(g, new Font(FontFamily.GenericSansSerif, (float)(Height / 25)), new SolidBrush(Color.Black),
                     new Point((int)myClearButton.Width / 2 + myClearButton.Left, (int)myClearButton.Height / 2 + myClearButton.Top), "CLR", 0, 199);
             }
+            g.Dispose();
         }
 
         private void GaugeControl_Paint(object sender, PaintEventArgs e)
@@ -655,13 +658,14 @@ namespace IxvoLin
 
         public void ResizeGauge(int Width, int Height)
         {
+            this.Size = new Size(Width, Height);
             AdjustSizex();
             Size MaxSize = MaximumSize;
             Size dialPictureboxMaxSize = dialPicturebox.MaximumSize;
             dialPicturebox.Left = 0;
             dialPicturebox.Top = 0;
-            dialPicturebox.Width = Width;
-            dialPicturebox.Height = Height;
+            dialPicturebox.Width = this.Width;
+            dialPicturebox.Height = this.Height;
 
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -140,13 +141,13 @@ namespace IxvoLin
                     }
                     else if (pairs[0] == "POSACT")
                     {
-                        positionDial.Value = float.Parse(pairs[1]) * 1.0f;
+                        positionDial.Value = float.Parse(pairs[1], CultureInfo.InvariantCulture) * 1.0f;
                         this.SlidePosition = pairs[1];
                     }
                     else if (pairs[0] == "POSCMD")
                     {
-                        positionDial.Setpoint = float.Parse(pairs[1]) * 1.0f;
-                        this.PositionLabel.Text = "Pos: " + float.Parse(pairs[1]);
+                        positionDial.Setpoint = float.Parse(pairs[1], CultureInfo.InvariantCulture) * 1.0f;
+                        this.PositionLabel.Text = "Pos: " + float.Parse(pairs[1], CultureInfo.InvariantCulture);
                     }
                     else if (pairs[0] == "VELCMD")
                     {
@@ -639,10 +640,11 @@ namespace IxvoLin
             if (owned_by == null) loc = new Point(-1, -1);
             else loc = owned_by.Location;
 
-            // With Modal set, the constructor blocks in ShowDialog, so the window is added to the
-            // list only after it has closed.
+            // With Modal set, the constructor blocks in ShowDialog, so the window has closed when
+            // it returns and is disposed; a modeless one stays in the list until it closes.
             NotificationWindow window = new NotificationWindow(Text, Caption, loc, TimeoutSec, Modal);
-            windows.Add(window);
+            if (Modal) window.Dispose();
+            else { windows.Add(window); window.FormClosed += (s, e) => windows.Remove(window); }
         }
 
         private Label TextLabel;
@@ -682,6 +684,7 @@ namespace IxvoLin
 
             // The 80 px below the button covers its height plus the title bar and borders.
             this.Size = new Size(width*2, DismissButton.Location.Y + 80);
+            this.Owner = owned_by;
             this.BringToFront();
             if (modal) this.ShowDialog();
             else this.Show();
@@ -693,9 +696,9 @@ namespace IxvoLin
 
             if (owned_by != null && StartPosition == FormStartPosition.Manual)
             {
-                // Cascades 38 px per form the owner already owns, so stacked notices don't hide
+                // Cascades 38 px per other form the owner owns, so stacked notices don't hide
                 // each other.
-                int offset = owned_by.OwnedForms.Length*38;
+                int offset = (owned_by.OwnedForms.Length - 1)*38;
                 Point loc = new Point(owned_by.Left + owned_by.Width / 2 - this.Width / 2+ offset, owned_by.Top + owned_by.Height / 2 - this.Height / 2+ offset);
                 this.Location = loc;
             }

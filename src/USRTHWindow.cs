@@ -206,7 +206,7 @@ namespace IxvoLin
                     }
                     else
                     {
-                        DeviceIDLabel.Text = "Prg Error";
+                        IDRequestedLabel.Text = "Prg Error";
                     }
                 }
 
@@ -232,10 +232,9 @@ namespace IxvoLin
                 // Post-increment, so the first message received displays 0.
                 CountLabel.Text = (count++).ToString();
 
-                // The IMU status is passed to the main window before the length check below. A
-                // message shorter than 17 elements throws here, and the default resets that follow
-                // are skipped.
-                parent.InvokeLabel(parent.ROVIMUStatusLabel, substrings[IMU_STATUS]);
+                // The IMU status is passed to the main window only when the message has one, so a
+                // message of older firmware still reaches the default resets that follow.
+                if (substrings.Count() > IMU_STATUS) parent.InvokeLabel(parent.ROVIMUStatusLabel, substrings[IMU_STATUS]);
 
                 // Every message first resets the autosync and misc labels to defaults. A shorter
                 // message from older firmware then cannot leave stale values from a longer one.

@@ -228,6 +228,18 @@ namespace IxvoLin.Tests
             Type("SEND-DVKFB ON");
             Assert.True(Until(() => L(tw.dvextWindow, "LatitudeLabel").StartsWith("44.97") && int.Parse("0" + L(tw.dvextWindow, "MessageCountLabel")) > 1, 3000));
             Assert.True(Until(() => int.Parse("0" + L(Get(tw, "dvpdlWindow"), "message_count_label")) > 1, 3000));
+            // Under a comma-decimal culture the '.' deltas are still summed.
+            var pdl = F<DVPDLWindow>(tw, "dvpdlWindow");
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Click(pdl, "ResetIntegralButton_Click");
+                pdl.Update("$DVPDL,100,50,0.25,0,0,1.5,0,0,80*00");
+                Assert.Equal("0,25", L(pdl, "IntegratedRollLabel"));
+                Assert.Equal("1,50", L(pdl, "IntegratedXLabel"));
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             Assert.True(Until(() => L(tw.dvkfabWindow, "DVKFATextbox").StartsWith("1: ") && L(tw.dvkfabWindow, "BinaryLengthLabel").EndsWith(" 32 after the text line"), 4000));
             Assert.StartsWith("$DVKFB,", L(tw.dvkfabWindow, "BinaryHeaderLabel"));
         }
@@ -305,6 +317,25 @@ namespace IxvoLin.Tests
                 string stopped = m.SlidePosition;
                 Until(() => false, 600);
                 Assert.Equal(stopped, m.SlidePosition);
+
+                // Under a comma-decimal culture the '.' report still moves the dial.
+                var dial = F<DialGauge1>(m, "positionDial");
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try { Call(m, "ProcessRemote", "POSACT=1.25,POSCMD=1.5"); }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
+                Assert.Equal(1.25f, dial.Value);
+                Assert.Equal(1.5f, dial.Setpoint);
+                // ResizeGauge squares the gauge itself; the next draw fills the new size.
+                dial.ResizeGauge(301, 320);
+                Assert.Equal(new System.Drawing.Size(301, 301), dial.Size);
+                Assert.Equal(dial.Size, F<PictureBox>(dial, "dialPicturebox").Size);
+                // A reading below the scale stops the needle 10 degrees past its start (-150).
+                dial.Value = -1.2f;
+                var drawn = (System.Drawing.Bitmap)F<PictureBox>(dial, "dialPicturebox").Image;
+                Assert.Equal(dial.Size, drawn.Size);
+                double a = -160 * Math.PI / 180;
+                Assert.Equal(System.Drawing.Color.Crimson.ToArgb(), drawn.GetPixel(151 + (int)(60 * Math.Sin(a)), 151 - (int)(60 * Math.Cos(a))).ToArgb());
             }
             finally
             {
