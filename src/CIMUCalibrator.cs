@@ -820,7 +820,7 @@ namespace IxvoLin
 
             // The device takes the offset as the text "YMAG x, y, z". Clearing MagCalCalculated
             // after sending allows another mag collection to start later.
-            parent.SendROV(string.Format("YMAG {0}, {1}, {2}", MagOffset.X, MagOffset.Y, MagOffset.Z));
+            parent.SendROV(string.Format(CultureInfo.InvariantCulture, "YMAG {0}, {1}, {2}", MagOffset.X, MagOffset.Y, MagOffset.Z));
             MagCalInfoLabel.Text = "Magnetometer Calibration\nSent";
             MagCalCalculated = false;       // So we can do more if we want
             MagCalCommitted = true;
@@ -837,7 +837,7 @@ namespace IxvoLin
             GyroCalCommitted = true;
             // The flag is set before the send, so the label switches to "committed" on the next
             // gyro sample.
-            parent.SendROV(string.Format("YGYR {0}, {1}, {2}", GyrOffset.X, GyrOffset.Y, GyrOffset.Z));
+            parent.SendROV(string.Format(CultureInfo.InvariantCulture, "YGYR {0}, {1}, {2}", GyrOffset.X, GyrOffset.Y, GyrOffset.Z));
         }
 
         /// <summary>
@@ -938,7 +938,7 @@ namespace IxvoLin
             CalcGyroButton.Enabled = true;
             // The accelerometer offset is sent as "YACC x, y, z", using whatever AccOffset holds
             // at the moment of the click.
-            parent.SendROV(string.Format("YACC {0}, {1}, {2}", AccOffset.X, AccOffset.Y, AccOffset.Z));
+            parent.SendROV(string.Format(CultureInfo.InvariantCulture, "YACC {0}, {1}, {2}", AccOffset.X, AccOffset.Y, AccOffset.Z));
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -277,13 +278,13 @@ namespace IxvoLin
 			string commstring = "MANUAL-MODE ";
 			float param;
 			if (valid_value(APHPingLengthBox.Text, 0.0001f, 0.003f, out param, "Ping Length")) {
-				commstring = commstring + param.ToString("0.000000") + ",";
+				commstring = commstring + param.ToString("0.000000", CultureInfo.InvariantCulture) + ",";
 			} else return;
 			if (valid_value(APHCaptureLengthBox.Text, 3, 25, out param, "Capture Length")) {
-				commstring = commstring + param.ToString("0.0") + ",";
+				commstring = commstring + param.ToString("0.0", CultureInfo.InvariantCulture) + ",";
 			} else return;
 			if (valid_value(APHSigmaLimitTextbox.Text, 0, 4, out param, "Sigma Limit")) {
-				commstring = commstring + param.ToString("0.00") + ",";
+				commstring = commstring + param.ToString("0.00", CultureInfo.InvariantCulture) + ",";
 			} else return;
 			if (valid_value(APHVmodeTextbox.Text, 0, 3, out param, "Velocity Mode")) {
 				commstring = commstring + param.ToString("0") + ",";

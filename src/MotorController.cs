@@ -207,13 +207,13 @@ namespace IxvoLin
             float positionF;
             if (float.TryParse(PositionUpDown.Text, out positionF))
             {
-                SendCommandToRemote("POS=" + PositionUpDown.Value.ToString());
+                SendCommandToRemote("POS=" + PositionUpDown.Value.ToString(CultureInfo.InvariantCulture));
             }
         }
 
         private void SpeedUpDown_ValueChanged(object sender, EventArgs e)
         {
-            SendCommandToRemote("VEL=" + SpeedUpDown.Value.ToString());
+            SendCommandToRemote("VEL=" + SpeedUpDown.Value.ToString(CultureInfo.InvariantCulture));
         }
 
         private void AccelUpDown_ValueChanged(object sender, EventArgs e)
@@ -238,8 +238,8 @@ namespace IxvoLin
             }
             // Both limits go out before PONG so the remote has them when the back-and-forth
             // starts.
-            SendCommandToRemote("LLIM=" + lowLimit.Value.ToString());
-            SendCommandToRemote("HLIM=" + HighLimit.Value.ToString());
+            SendCommandToRemote("LLIM=" + lowLimit.Value.ToString(CultureInfo.InvariantCulture));
+            SendCommandToRemote("HLIM=" + HighLimit.Value.ToString(CultureInfo.InvariantCulture));
             SendCommandToRemote("PONG");
 
         }

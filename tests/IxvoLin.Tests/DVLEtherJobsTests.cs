@@ -318,11 +318,17 @@ namespace IxvoLin.Tests
                 Until(() => false, 600);
                 Assert.Equal(stopped, m.SlidePosition);
 
-                // Under a comma-decimal culture the '.' report still moves the dial.
+                // Under a comma-decimal culture the position goes out with a '.' and the '.'
+                // report still moves the dial.
                 var dial = F<DialGauge1>(m, "positionDial");
                 var culture = Thread.CurrentThread.CurrentCulture;
                 Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-                try { Call(m, "ProcessRemote", "POSACT=1.25,POSCMD=1.5"); }
+                try
+                {
+                    F<NumericUpDown>(m, "PositionUpDown").Value = 1.0m;
+                    Assert.True(Until(() => pos() == 1.0, 6000), m.SlidePosition);
+                    Call(m, "ProcessRemote", "POSACT=1.25,POSCMD=1.5");
+                }
                 finally { Thread.CurrentThread.CurrentCulture = culture; }
                 Assert.Equal(1.25f, dial.Value);
                 Assert.Equal(1.5f, dial.Setpoint);
