@@ -230,16 +230,13 @@ namespace IxvoLin.Tests
             Assert.True(Until(() => int.Parse("0" + L(Get(tw, "dvpdlWindow"), "message_count_label")) > 1, 3000));
             // Under a comma-decimal culture the '.' deltas are still summed.
             var pdl = F<DVPDLWindow>(tw, "dvpdlWindow");
-            var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            TW.InCulture("de-DE", () =>
             {
                 Click(pdl, "ResetIntegralButton_Click");
                 pdl.Update("$DVPDL,100,50,0.25,0,0,1.5,0,0,80*00");
                 Assert.Equal("0,25", L(pdl, "IntegratedRollLabel"));
                 Assert.Equal("1,50", L(pdl, "IntegratedXLabel"));
-            }
-            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            });
             Assert.True(Until(() => L(tw.dvkfabWindow, "DVKFATextbox").StartsWith("1: ") && L(tw.dvkfabWindow, "BinaryLengthLabel").EndsWith(" 32 after the text line"), 4000));
             Assert.StartsWith("$DVKFB,", L(tw.dvkfabWindow, "BinaryHeaderLabel"));
         }
@@ -321,15 +318,12 @@ namespace IxvoLin.Tests
                 // Under a comma-decimal culture the position goes out with a '.' and the '.'
                 // report still moves the dial.
                 var dial = F<DialGauge1>(m, "positionDial");
-                var culture = Thread.CurrentThread.CurrentCulture;
-                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-                try
+                TW.InCulture("de-DE", () =>
                 {
                     F<NumericUpDown>(m, "PositionUpDown").Value = 1.0m;
                     Assert.True(Until(() => pos() == 1.0, 6000), m.SlidePosition);
                     Call(m, "ProcessRemote", "POSACT=1.25,POSCMD=1.5");
-                }
-                finally { Thread.CurrentThread.CurrentCulture = culture; }
+                });
                 Assert.Equal(1.25f, dial.Value);
                 Assert.Equal(1.5f, dial.Setpoint);
                 // ResizeGauge squares the gauge itself; the next draw fills the new size.

@@ -154,16 +154,13 @@ namespace IxvoLin.Tests
                 Assert.NotNull(parent.CIMUCalibratorWindow);
                 // Under a comma-decimal culture the '.' numbers of $USIMU are still read: the gyro
                 // cube turns by gyr.X * delta_t = 0.25 * 0.5.
-                var culture = Thread.CurrentThread.CurrentCulture;
-                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-                try
+                TW.InCulture("de-DE", () =>
                 {
                     Call(parent.CIMUCalibratorWindow, "CalGyroButton_Click", null, EventArgs.Empty);
                     parent.CIMUCalibratorWindow.Update("$USIMU,0.5,0,0,1000,300,0,0,0.25,0,0");
                     object turned = TW.Get(parent.CIMUCalibratorWindow, "GyrPosition");
                     Assert.Equal(0.125f, turned.GetType().GetField("X").GetValue(turned));
-                }
-                finally { Thread.CurrentThread.CurrentCulture = culture; }
+                });
                 parent.CIMUCalibratorWindow.Close();
                 Assert.Null(parent.CIMUCalibratorWindow);
             }
