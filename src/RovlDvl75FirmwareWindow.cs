@@ -15,8 +15,7 @@ using System.Threading;
 
 namespace IxvoLin
 {
-    // ReSharper disable once IdentifierTypo
-    public class autoFirmwareWindow : Form
+    public class RovlDvl75FirmwareWindow : Form
     {
         private static readonly string RepoPrefix = Environment.GetEnvironmentVariable("IXVOLIN_FIRMWARE_API_PREFIX") ?? "https://api.github.com/repos/SymeMex/AutoFirmware/";
         private static readonly string RepoRawPrefix = Environment.GetEnvironmentVariable("IXVOLIN_FIRMWARE_RAW_PREFIX") ?? "https://raw.githubusercontent.com/SymeMex/AutoFirmware/master/";
@@ -63,7 +62,7 @@ namespace IxvoLin
 
         private readonly TrackerWindow MyParent = null;
 
-        public autoFirmwareWindow(TrackerWindow myParent)
+        public RovlDvl75FirmwareWindow(TrackerWindow myParent)
         {
             InitializeComponent();
             MyParent = myParent;
@@ -247,7 +246,7 @@ is required for this to work properly.");
             if (ComPort!=null && PortName!="Ethernet") Portlabel.Text += @" @ " + ComPort.BaudRate + @" baud";
 
 
-            int nn;
+            int newest;
 
             if (!GitDirectoryDecoded)
             {
@@ -268,24 +267,24 @@ is required for this to work properly.");
                 ProgresslogWriteLine("Cannot use web firmware files, you must browse for local firmware files.", true);
             }
 
-            nn = NewestFirmware("ROVLTX", "1");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL TX Mk I is " + git_directory[nn].name, false); 
-            nn = NewestFirmware("ROVLTX", "2");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL TX Mk II is " + git_directory[nn].name, false);
-            nn = NewestFirmware("ROVLTX", "3");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL TX Mk III is " + git_directory[nn].name, false);
-            nn = NewestFirmware("ROVLRX", "1");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL RX Mk I is " + git_directory[nn].name, false);
-            nn = NewestFirmware("ROVLRX", "2");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL RX Mk II is " + git_directory[nn].name, false);
-            nn = NewestFirmware("ROVLRX", "3");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL RX Mk III is " + git_directory[nn].name, false);
-            nn = NewestFirmware("ROVLTP", "3");
-            if (nn >= 0) ProgresslogWriteLine("Newest ROVL TP Mk III is " + git_directory[nn].name, false);
-            nn = NewestFirmware("DVLMASTER", "");
-            if (nn >= 0) ProgresslogWriteLine("Newest DVL Master is " + git_directory[nn].name, false);
-            nn = NewestFirmware("DVLCHANNEL", "");
-            if (nn >= 0) ProgresslogWriteLine("Newest DVL Channel is " + git_directory[nn].name, false);
+            newest = NewestFirmware("ROVLTX", "1");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL TX Mk I is " + git_directory[newest].name, false); 
+            newest = NewestFirmware("ROVLTX", "2");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL TX Mk II is " + git_directory[newest].name, false);
+            newest = NewestFirmware("ROVLTX", "3");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL TX Mk III is " + git_directory[newest].name, false);
+            newest = NewestFirmware("ROVLRX", "1");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL RX Mk I is " + git_directory[newest].name, false);
+            newest = NewestFirmware("ROVLRX", "2");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL RX Mk II is " + git_directory[newest].name, false);
+            newest = NewestFirmware("ROVLRX", "3");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL RX Mk III is " + git_directory[newest].name, false);
+            newest = NewestFirmware("ROVLTP", "3");
+            if (newest >= 0) ProgresslogWriteLine("Newest ROVL TP Mk III is " + git_directory[newest].name, false);
+            newest = NewestFirmware("DVLMASTER", "");
+            if (newest >= 0) ProgresslogWriteLine("Newest DVL Master is " + git_directory[newest].name, false);
+            newest = NewestFirmware("DVLCHANNEL", "");
+            if (newest >= 0) ProgresslogWriteLine("Newest DVL Channel is " + git_directory[newest].name, false);
 
             DetectDevice();
 
@@ -302,7 +301,7 @@ is required for this to work properly.");
             public string path = "";
             public string sha = "";
             public string size = "";
-            public string utl = "";
+            public string url = "";
             public string html_url = "";
             public string git_url = "";
             public string type = "";
@@ -549,18 +548,18 @@ is required for this to work properly.");
             // Also, a command has to have at least three characters in order to allow it to ever be executed, or it just gets echoed
             NotificationWindow.ShowWindow("Checking for coprocessor ID", "Device Autodetect", 4, this, false);
             Application.DoEvents();
-            var junk = comPort.ReadExisting();
+            comPort.ReadExisting();
             comPort.Write("---\n");
             Thread.Sleep(1000);
             Application.DoEvents();
             Thread.Sleep(100);          // Note we have to wait MORE than the main execution loop timeout, which is 25 and I measured main execution loop at about 50 (that's the main loop)
             comPort.Write("?\n");
             Thread.Sleep(100);
-            var junk1 = comPort.ReadExisting();
+            comPort.ReadExisting();
             Application.DoEvents();
             comPort.Write("?\n");
             Thread.Sleep(1000);
-            var junk2 = comPort.ReadExisting();
+            comPort.ReadExisting();
             comPort.Write("?\n");
             Thread.Sleep(1000);
             var coProcessorID = comPort.ReadExisting();
@@ -686,7 +685,7 @@ is required for this to work properly.");
         private string NewestFile(string pattern)
         {
             var winner = "0000-00-00";
-            var lowest = -1;
+            var newest = -1;
 
             if (git_directory == null) return "";
 
@@ -697,18 +696,18 @@ is required for this to work properly.");
                     if (git_directory[ndx].date.CompareTo(winner) > 0)
                     {
                         winner = git_directory[ndx].date;
-                        lowest = ndx;
+                        newest = ndx;
                     }
                 }
             }
-            return lowest < 0 ? "" : git_directory[lowest].name;
+            return newest < 0 ? "" : git_directory[newest].name;
         }
 
         /// <summary> Gets index of newest firmware file of described type</summary>
         private int NewestFirmware(string device,string Mk)
         {
             var winner = "0000-00-00";
-            var lowest = -1;
+            var newest = -1;
 
             if (git_directory == null) return -1;
 
@@ -722,11 +721,11 @@ is required for this to work properly.");
                     if (git_directory[ndx].date.CompareTo(winner) > 0)
                     {
                         winner = git_directory[ndx].date;
-                        lowest = ndx;
+                        newest = ndx;
                     }
                 }
             }
-            return lowest;
+            return newest;
         }
 
         private void Cancel_Click(object sender, EventArgs e)
@@ -853,13 +852,13 @@ is required for this to work properly.");
             Installed1DateLabel.Text = @"Installed revision: " + installed1version + Update_recommended(installed1version, GetSegment(FirmwareFile1Label.Text,DateRegex), File1ForceRadio, File1DenyRadio);
             if (has_coprocessor) Installed2DateLabel.Text = @"Installed revision: " + installed2version + Update_recommended(installed2version, GetSegment(FirmwareFile2Label.Text, DateRegex), File2ForceRadio, File2DenyRadio);
 
-            string t = GetSegment(FirmwareFile1Label.Text, DateRegex);
-            if (t == "") t = UnknownVersion;
-            string t2 = GetSegment(FirmwareFile2Label.Text, DateRegex);
-            if (t2 == "") t2 = UnknownVersion;
+            string file1Date = GetSegment(FirmwareFile1Label.Text, DateRegex);
+            if (file1Date == "") file1Date = UnknownVersion;
+            string file2Date = GetSegment(FirmwareFile2Label.Text, DateRegex);
+            if (file2Date == "") file2Date = UnknownVersion;
 
-            File1DateLabel.Text = @"Firmware file revision: " + t;
-            File2DateLabel.Text = @"Firmware file revision: " + t2;
+            File1DateLabel.Text = @"Firmware file revision: " + file1Date;
+            File2DateLabel.Text = @"Firmware file revision: " + file2Date;
             if (bricked_mode)
             {
                 File1ForceRadio.Checked = true;
@@ -1117,7 +1116,7 @@ is required for this to work properly.");
                         comPort.DiscardInBuffer();
                     }
 
-                    var rw = new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", ROVLRXRadioButton.Checked ? "ROVL-RX" : "ROVL-TX", true, OutputWindow, ProgressText, downloadBar, ELFbinary);
+                    new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", ROVLRXRadioButton.Checked ? "ROVL-RX" : "ROVL-TX", true, OutputWindow, ProgressText, downloadBar, ELFbinary);
                     var good = OutputWindow.Text.Contains("Firmware was installed successfully!");
                     if (!good)
                     {
@@ -1231,7 +1230,7 @@ is required for this to work properly.");
                     Thread.Sleep(1000);
                     comPort.DiscardInBuffer();  // dump the uber data stream from the main processor pings
 
-                    var rw = new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", $"ROVL Coprocessor", true, OutputWindow, ProgressText, downloadBar, ELFbinary2);
+                    new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", "ROVL Coprocessor", true, OutputWindow, ProgressText, downloadBar, ELFbinary2);
                     var good = OutputWindow.Text.Contains("Firmware was installed successfully!");
 
                     ProgresslogWriteLine("Closing bootload protocol tunnel to coprocessor", true);
@@ -1334,7 +1333,7 @@ is required for this to work properly.");
                 ProgresslogWriteLine("Starting firmware write to DVL main processor", true);
 
                 comPort.DiscardInBuffer();  // Flush out the ping stream, as the box will restart
-                var rw = new SerialBootloader(MyParent.DVLSerialPort, "\nBOOT\n", "DVL-Master", true, OutputWindow, ProgressText, downloadBar, masterELF);
+                new SerialBootloader(MyParent.DVLSerialPort, "\nBOOT\n", "DVL-Master", true, OutputWindow, ProgressText, downloadBar, masterELF);
                 var good = OutputWindow.Text.Contains("Firmware was installed successfully!");
                 if (!good)
                 {
@@ -1402,23 +1401,23 @@ is required for this to work properly.");
         private TextReader readme;
         private void ReadmeButton_Click(object sender, EventArgs e)
         {
-            string stuff;
+            string readmeKey;
 
-            if (DVLRadioButton.Checked) stuff = DVLReadme; else stuff = ROVLReadme;
+            if (DVLRadioButton.Checked) readmeKey = DVLReadme; else readmeKey = ROVLReadme;
 
-            var filename = NewestFile(stuff);
+            var filename = NewestFile(readmeKey);
             if (filename != null)
             {
                 try { 
                     var responseTask = httpClient.GetStringAsync(RepoRawPrefix + filename);
-                    readme = new TextReader(stuff, responseTask.Result);
+                    readme = new TextReader(readmeKey, responseTask.Result);
                 }
                 catch {
-                    readme = new TextReader(stuff, "No readme file available -- do you have an internet connection?");
+                    readme = new TextReader(readmeKey, "No readme file available -- do you have an internet connection?");
                 }
             } else
             {
-                readme = new TextReader(stuff, "No readme file available -- do you have an internet connection?");
+                readme = new TextReader(readmeKey, "No readme file available -- do you have an internet connection?");
             }
         }
 
@@ -1847,7 +1846,7 @@ is required for this to work properly.");
             this.ReadmeButton.UseVisualStyleBackColor = true;
             this.ReadmeButton.Click += new System.EventHandler(this.ReadmeButton_Click);
             // 
-            // autoFirmwareWindow
+            // RovlDvl75FirmwareWindow
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -1873,7 +1872,7 @@ is required for this to work properly.");
             this.MaximumSize = new System.Drawing.Size(809, 527);
             this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(809, 527);
-            this.Name = "autoFirmwareWindow";
+            this.Name = "RovlDvl75FirmwareWindow";
             this.Text = "AutoFirmware";
             this.LocationChanged += new System.EventHandler(this.AutoFirmwareWindow_LocationChanged);
             this.MouseEnter += new System.EventHandler(this.AutoFirmwareWindow_MouseEnter);
@@ -1932,5 +1931,3 @@ is required for this to work properly.");
 
     }
 }
-
-#pragma warning restore IDE1006 // Naming Styles
