@@ -60,7 +60,7 @@ namespace IxvoLin
             public string path = "";
             public string sha = "";
             public string size = "";
-            public string utl = "";
+            public string url = "";
             public string html_url = "";
             public string git_url = "";
             public string type = "";
@@ -73,7 +73,7 @@ namespace IxvoLin
             public bool isDVL75Master = false;
             public bool isDVL75Channel = false;
             public bool isDPH75Master = false;
-            public bool isDPH75CHannel = false;
+            public bool isDPH75Channel = false;
             public bool isDVL50 = false;
             public string date = "";
             public string device = "";
@@ -549,7 +549,7 @@ namespace IxvoLin
                     s.isDVL75Master = IsSegment(s.name, DVLMasterRegex);
                     s.isDVL75Channel = IsSegment(s.name, DVLChannelRegex);
                     s.isDPH75Master = IsSegment(s.name, DPH75MasterRegex);
-                    s.isDPH75CHannel = IsSegment(s.name, DPH75ChannelRegex);
+                    s.isDPH75Channel = IsSegment(s.name, DPH75ChannelRegex);
                     s.isDVL50 = IsSegment(s.name, DVL50Regex);
                     if (s.isROVLTX) s.device = "ROVLTX";
                     if (s.isROVLRX) s.device = "ROVLRX";
@@ -557,7 +557,7 @@ namespace IxvoLin
                     if (s.isDVL75Master) s.device = "DVLMASTER";
                     if (s.isDVL75Channel) s.device = "DVLCHANNEL";
                     if (s.isDVL50) s.device = "DVL50";
-                    if (s.isDPH75CHannel) s.device = "DPH75CHANNEL";
+                    if (s.isDPH75Channel) s.device = "DPH75CHANNEL";
                     if (s.isDPH75Master) s.device = "DPH75MASTER";
                     if (s.isMkI) s.mark = s.mark + "1";
                     if (s.isMkII) s.mark = s.mark + "2";
@@ -852,12 +852,12 @@ namespace IxvoLin
             Installed2DateLabel.Text = "";
             Installed1DateLabel.Text = "Installed revision: " + installed1version + Update_recommended(installed1version, GetSegment(FirmwareFile1Label.Text, DateRegex), File1ForceRadio, File1DenyRadio);
             if (has_coprocessor) Installed2DateLabel.Text = "Installed revision: " + installed2version + Update_recommended(installed2version, GetSegment(FirmwareFile2Label.Text, DateRegex), File2ForceRadio, File2DenyRadio);
-            string temp1 = GetSegment(FirmwareFile1Label.Text, DateRegex);
-            if (temp1 == "") temp1 = UnknownVersion;
-            string temp2 = GetSegment(FirmwareFile2Label.Text, DateRegex);
-            if (temp2 == "") temp2 = UnknownVersion;
-            File1DateLabel.Text = "Firmware file revision: " + temp1;
-            File2DateLabel.Text = "Firmware file revision: " + temp2;
+            string file1Date = GetSegment(FirmwareFile1Label.Text, DateRegex);
+            if (file1Date == "") file1Date = UnknownVersion;
+            string file2Date = GetSegment(FirmwareFile2Label.Text, DateRegex);
+            if (file2Date == "") file2Date = UnknownVersion;
+            File1DateLabel.Text = "Firmware file revision: " + file1Date;
+            File2DateLabel.Text = "Firmware file revision: " + file2Date;
 
             // If we are in bricked mode, then you get to reflash no matter what, and we
             // make sure you are doing it
@@ -1003,8 +1003,8 @@ namespace IxvoLin
             {
                 try
                 {
-                    Task<byte[]> testresult = httpClient.GetByteArrayAsync(RepoRawPrefix + filename);
-                    ELFbinary = testresult.Result;
+                    Task<byte[]> responseTask = httpClient.GetByteArrayAsync(RepoRawPrefix + filename);
+                    ELFbinary = responseTask.Result;
                     return true;
                 }
                 catch(Exception Ex) 
@@ -1097,8 +1097,8 @@ namespace IxvoLin
 
                     // Serial download process takes place here, it will block as long as
                     // the download takes place
-                    string BEVariant = ROVLRXRadioButton.Checked ? "ROVL-RX" : "ROVL-TX";
-                    SerialBootloader BinaryDownload = new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", BEVariant, true, OutputWindow, ProgressText, downloadBar, ELFbinary1);
+                    string filenameKey = ROVLRXRadioButton.Checked ? "ROVL-RX" : "ROVL-TX";
+                    new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", filenameKey, true, OutputWindow, ProgressText, downloadBar, ELFbinary1);
                     bool goodResult = OutputWindow.Text.Contains("Firmware was installed successfully!");
                     if (!goodResult)
                     {
@@ -1181,7 +1181,7 @@ namespace IxvoLin
                     // A note here: we end up using the Main Processor serial port not the Coprocessor, the
                     // serial page for this class of ROVL devices has the main port, the Tunnel command
                     // and the Transmitter Boot command to make this work
-                    SerialBootloader BinaryDownload = new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", "ROVL Coprocessor", true, OutputWindow, ProgressText, downloadBar, ELFbinary);
+                    new SerialBootloader(MyParent.ROVSerialPort, "\nBOOT\n", "ROVL Coprocessor", true, OutputWindow, ProgressText, downloadBar, ELFbinary);
                     bool goodResult = OutputWindow.Text.Contains("Firmware was installed successfully!");
                     // Restore serial port to command/control mode
                     ProgresslogWriteLine("Closing bootload protocol tunnel to coprocessor", true);
@@ -1275,7 +1275,7 @@ namespace IxvoLin
                 can_cancel = true;
                 return;
             }
-            catch (Exception Ex) when (Ex is System.InvalidOperationException)
+            catch (InvalidOperationException)
             {
                 NotificationWindow.ShowWindow("There may be a problem with the COM port, did you unplug it?\n\n" + "Unfortunately, there is not much that can be done to\n" + "fix this. Dismiss this notification, cancel the firmware\n" + "window, and resolve the COM port problem.", "Invalid Operation", 0, this, true);
                 can_cancel = true;
@@ -1298,9 +1298,9 @@ namespace IxvoLin
             {
                 ProgresslogWriteLine("Starting firmware write to DVL main processor", true);
                 comPort.DiscardInBuffer();
-                SerialBootloader DVLMaster = new SerialBootloader(MyParent.DVLSerialPort, "\nBOOT\n", "DVL-Master", true, OutputWindow, ProgressText, downloadBar, ELFbinary);
-                bool mastertest = OutputWindow.Text.Contains("Firmware was installed successfully!");
-                if (!mastertest)
+                new SerialBootloader(MyParent.DVLSerialPort, "\nBOOT\n", "DVL-Master", true, OutputWindow, ProgressText, downloadBar, ELFbinary);
+                bool goodResult = OutputWindow.Text.Contains("Firmware was installed successfully!");
+                if (!goodResult)
                 {
                     NotificationWindow.ShowWindow("Firmware download to main processor has failed.\n\n" + "We recommend you examine the log window to determine the\n" + "problem, close the firmware window, correct the problem,\n" + "cycle power on the device, and try again.\n\n" + "If you can't figure out the problem, get a screen capture to\n" + "show to Northwind support.", "Download Failed", 0, this, true);
                     can_cancel = true;
@@ -1354,8 +1354,8 @@ namespace IxvoLin
             {
                 try
                 {
-                    var testresult = httpClient.GetStringAsync(RepoRawPrefix + ReadmeSite);
-                    readme = new TextReader(TypeReadme, testresult.Result);
+                    var responseTask = httpClient.GetStringAsync(RepoRawPrefix + ReadmeSite);
+                    readme = new TextReader(TypeReadme, responseTask.Result);
                 }
                 catch
                 {
