@@ -90,27 +90,24 @@ namespace IxvoLin
         private int Get32(MemoryStream f, long offset)
         {
             byte[] buff = new byte[4];
-            int offs = 0;
             f.Seek(offset, SeekOrigin.Begin);
-            int length = f.Read(buff, offs, 4);
+            f.Read(buff, 0, 4);
             return (buff[0] | (buff[1] << 8) | (buff[2] << 16) | (buff[3] << 24));
         }
 
         private int Get16(MemoryStream f, long offset)
         {
             byte[] buff = new byte[2];
-            int offs = 0;
             f.Seek(offset, SeekOrigin.Begin);
-            int length = f.Read(buff, offs, 2);
+            f.Read(buff, 0, 2);
             return (buff[0] | (buff[1] << 8));
         }
 
         private int Get8(MemoryStream f, long offset)
         {
             byte[] buff = new byte[1];
-            int offs = 0;
             f.Seek(offset, SeekOrigin.Begin);
-            int length = f.Read(buff, offs, 1);
+            f.Read(buff, 0, 1);
             return buff[0];
         }
 
@@ -191,20 +188,19 @@ namespace IxvoLin
             while (TargetSerialPort.BytesToWrite > 0)
                 System.Threading.Thread.Sleep(2);
             System.Threading.Thread.Sleep(10);
-            DateTime t321 = DateTime.Now.AddMilliseconds(timeout);
-            while (DateTime.Now < t321)
+            DateTime deadline = DateTime.Now.AddMilliseconds(timeout);
+            while (DateTime.Now < deadline)
             {
                 try
                 {
                     if (TargetSerialPort.BytesToRead > 0)
                     {
-                        byte c = (byte)TargetSerialPort.ReadByte();
-                        return c;
+                        return (byte)TargetSerialPort.ReadByte();
                     }
                 }
                 catch (TimeoutException)
                 {//this should be a normal occurrence of it doesn't get a (n)ack back in time
-                    StatusWindowWriteline(String.Format("GetAck: Timeout!"));
+                    StatusWindowWriteline("GetAck: Timeout!");
                     System.Threading.Thread.Sleep(1);
                 }
                 catch (System.IO.IOException)
@@ -269,12 +265,12 @@ namespace IxvoLin
             if (GetAck(20000) == ACK)
             {
                 StatusWindowWriteline("CPU erased");
-                return 0x79;
+                return ACK;
             }
             else
             {
                 StatusWindowWriteline("Erase attempt failed");
-                return 0x1F;
+                return NACK;
             }
         }
 
@@ -282,21 +278,20 @@ namespace IxvoLin
         {
             // In a 32-bit program header, offset 4 is the file offset, 12 is the physical (load)
             // address and 16 is the size of the segment in the file.
-            int segment_memsize = Get32(f, segment_offset + 16);
+            int segment_filesize = Get32(f, segment_offset + 16);
             int segment_filepos = Get32(f, segment_offset + 4);
-            int segment_vaddr = Get32(f, segment_offset + 12);
+            int segment_paddr = Get32(f, segment_offset + 12);
 
             // Segments whose address lies outside the 512 KB flash window, such as RAM sections,
             // are left out of the image.
-            if (segment_vaddr < 0x08000000 || segment_vaddr > 0x0807ffff)
+            if (segment_paddr < 0x08000000 || segment_paddr > 0x0807ffff)
                 return true;
-            int Pages = (segment_memsize + 255) / 256;
 
             f.Seek(segment_filepos, SeekOrigin.Begin);
             // The load address minus the flash base gives the position in memory_image. For
             // example, 0x08000400 lands at index 1024.
-            int length = f.Read(memory_image, segment_vaddr - 0x08000000, segment_memsize);
-            if (length != segment_memsize)
+            int length = f.Read(memory_image, segment_paddr - 0x08000000, segment_filesize);
+            if (length != segment_filesize)
             {
                 ProgressLabel.Text = prefix + "ELF file read failed";
                 return false;
@@ -423,7 +418,7 @@ namespace IxvoLin
                 if (Acknowledge != ACK)
                 {
                     StatusWindowWriteline("NV RAM write command failed at page " + i.ToString());
-                    return 0x1F;
+                    return NACK;
                 }
 
                 //address
@@ -440,7 +435,7 @@ namespace IxvoLin
                 if (GetAck(100) != ACK)
                 {
                     StatusWindowWriteline("NV RAM write address failed at page " + i.ToString());
-                    return 0x1F;
+                    return NACK;
                 }
                 //get one chunk of data block
                 for (int b = 0; b < buf.Count(); b++)
@@ -452,15 +447,15 @@ namespace IxvoLin
                 WriteArray(buf);
                 WriteChecksum(buf, (byte)(buf.Count() - 1));
 
-                if (GetAck(100) != 0x79)
+                if (GetAck(100) != ACK)
                 {
                     StatusWindowWriteline("NV RAM write data failed at page " + i.ToString());
-                    return 0x1F;
+                    return NACK;
                 }
             }
             StatusWindowWriteline(count.ToString() + " NV RAM pages successfully written");
 
-            return 0x79;
+            return ACK;
         }
 
         private byte ReadFlash(byte[] saved)
@@ -476,7 +471,7 @@ namespace IxvoLin
                 if (ackread != ACK)
                 {
                     StatusWindowWriteline("Target refused read command.");
-                    return 0x1F;
+                    return NACK;
                 }
 
                 // Page i is read from 0x0807F800 + i * 256 into saved[i * 256].
@@ -492,7 +487,7 @@ namespace IxvoLin
                 if (GetAck(100) != ACK)
                 {
                     StatusWindowWriteline("Read address failed at page " + i.ToString());
-                    return 0x1F;
+                    return NACK;
                 }
                 // This asks for 256 bytes by sending the count minus one (0xFF) followed by its
                 // complement (0x00).
@@ -500,15 +495,15 @@ namespace IxvoLin
                 if (GetAck(100) != ACK)
                 {
                     StatusWindowWriteline("Read count request failed at page " + i.ToString());
-                    return 0x1F;
+                    return NACK;
                 }
                 try
                 {
-                    int timeout = 10;
+                    int reads_left = 10;
                     int read_count = 0;
                     // Up to ten Read calls are made. Each returns whatever has arrived so far, and
                     // one that gets nothing within the 200 ms ReadTimeout set in Burn fails the page.
-                    while (timeout-- > 0)
+                    while (reads_left-- > 0)
                     {
                         read_count += TargetSerialPort.Read(buf, read_count, buf.Length - read_count);
                         if (read_count == buf.Count())
@@ -517,13 +512,13 @@ namespace IxvoLin
                     if (read_count != buf.Count())
                     {//this happens normally, spuriously - sometimes the whole block gets read fine, other times not.
                         StatusWindowWriteline("Read count return failed at page " + i.ToString() + "(count=" + read_count.ToString() + ")");
-                        return 0x1F;
+                        return NACK;
                     }
                 }
                 catch (System.TimeoutException)
                 {
                     StatusWindowWriteline("Read count return timed out at page " + i.ToString());
-                    return 0x1F;
+                    return NACK;
                 }
                 catch (System.IO.IOException)
                 {
@@ -541,7 +536,7 @@ namespace IxvoLin
                     saved[j + i * buf.Count()] = buf[j];
             }
             StatusWindowWriteline("Copied " + (saved.Count() / buf.Count()).ToString() + " pages of NV RAM");
-            return 0x79;
+            return ACK;
         }
 
         private bool Burn(int first)
@@ -571,7 +566,7 @@ namespace IxvoLin
             if (FilenameKey.ToUpper().Contains("ROVL-RX"))
             {
                 var readresult = ReadFlash(saved);
-                if (readresult == 0x1F)
+                if (readresult == NACK)
                 {
                     return (false);
                 }
@@ -581,7 +576,7 @@ namespace IxvoLin
             ProgressLabel.Text = "Starting Erase... May take a few seconds";
             System.Threading.Thread.Sleep(100);
             var eresult = EraseFlash();
-            if (eresult == 0x1f)
+            if (eresult == NACK)
             {
                 return (false);
             }
@@ -649,7 +644,7 @@ namespace IxvoLin
             if (FilenameKey.ToUpper().Contains("ROVL-RX"))
             {
                 var wresult = WriteFlash(saved);
-                if (wresult == 0x1F)
+                if (wresult == NACK)
                 {
                     return (false);
                 }

@@ -70,7 +70,7 @@ namespace IxvoLin
         {
             try
             {
-                TargetSerialPort.Write(array, 0, (int)array.Count());
+                TargetSerialPort.Write(array, 0, array.Count());
             }
             catch (Exception e)
             {
@@ -134,7 +134,7 @@ namespace IxvoLin
                 // Sends 0x7F up to ten times, waiting 10 ms for an ACK after each, with 50 ms
                 // between tries.
                 WriteArray(new byte[] { 0x7f });
-                if (GetAck(10) == 0x79)
+                if (GetAck(10) == ACK)
                 {
                     StatusWindowWriteline("Autobaud successful; CPU responded");
                     return 0;
@@ -148,18 +148,18 @@ namespace IxvoLin
         private void Launch()
         {
             // The command byte is followed by its bitwise complement: 0x21 ^ 0xFF = 0xDE.
-            WriteArray(new byte[] { (byte)0x21, (byte)0xde});
-            if (GetAck() == 0x79)
+            WriteArray(new byte[] { 0x21, 0xde });
+            if (GetAck() == ACK)
             {
                 // The second acknowledgement gets 1000 ms, ten times the default wait for the
                 // command acknowledgement.
-                byte[] command = new byte[] { (byte)(4 + 4), (byte)0, 0, 0 };
-                WriteArray(command);
+                byte[] address = new byte[] { 0x08, 0x00, 0x00, 0x00 };
+                WriteArray(address);
                 // The checksum is the XOR of the four address bytes, so for { 0x08, 0x00, 0x00,
                 // 0x00 } the single byte sent after them is 0x08.
-                WriteChecksum(command);
+                WriteChecksum(address);
 
-                if (!(GetAck(1000) == 0x79))
+                if (GetAck(1000) != ACK)
                 {
                     StatusWindowWriteline("Target did not acknowledge launch request, you may need to cycle power.");
                 }
