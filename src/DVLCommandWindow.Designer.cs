@@ -43,9 +43,9 @@ namespace IxvoLin
             this.SetDVLPositionButton = new System.Windows.Forms.Button();
             this.GrabIMUCalButton = new System.Windows.Forms.Button();
             this.UnicastToMeButton = new System.Windows.Forms.Button();
-            this.RebootDVLBUtton = new System.Windows.Forms.Button();
+            this.RebootDVLButton = new System.Windows.Forms.Button();
             this.ResetIMUButton = new System.Windows.Forms.Button();
-            this.NonvolSettingdGroupBox1 = new System.Windows.Forms.GroupBox();
+            this.NonvolSettingsGroupBox = new System.Windows.Forms.GroupBox();
             this.DVLCommandsGroupBox = new System.Windows.Forms.GroupBox();
             this.DVLPositionTextbox = new System.Windows.Forms.TextBox();
             this.SendFreeformLabel = new System.Windows.Forms.Label();
@@ -168,7 +168,7 @@ namespace IxvoLin
             this.DVLSimPauseButton = new System.Windows.Forms.Button();
             this.DVLSimResumeButton = new System.Windows.Forms.Button();
             this.DVLSimCountLabel = new System.Windows.Forms.Label();
-            this.button11 = new System.Windows.Forms.Button();
+            this.DVLSimEndButton = new System.Windows.Forms.Button();
             this.SendDVPDXLabel = new System.Windows.Forms.Label();
             this.ToggleDVPDXButton = new System.Windows.Forms.Button();
             this.ModelLabel = new System.Windows.Forms.Label();
@@ -180,7 +180,7 @@ namespace IxvoLin
             this.TogglePoolModeButton = new System.Windows.Forms.Button();
             this.PoolModeLabel = new System.Windows.Forms.Label();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.NonvolSettingdGroupBox1.SuspendLayout();
+            this.NonvolSettingsGroupBox.SuspendLayout();
             this.DVLCommandsGroupBox.SuspendLayout();
             this.InstallFirmware.SuspendLayout();
             this.RetweetDisplayGroupBox4.SuspendLayout();
@@ -196,7 +196,7 @@ namespace IxvoLin
             this.RefreshSettingButton.TabIndex = 0;
             this.RefreshSettingButton.Text = "Refresh Settings";
             this.RefreshSettingButton.UseVisualStyleBackColor = true;
-            this.RefreshSettingButton.Click += new System.EventHandler(this.ResetSettingsButton_Click);
+            this.RefreshSettingButton.Click += new System.EventHandler(this.RefreshSettingButton_Click);
             // 
             // InputWindow
             // 
@@ -536,15 +536,15 @@ namespace IxvoLin
             this.UnicastToMeButton.UseVisualStyleBackColor = true;
             this.UnicastToMeButton.Click += new System.EventHandler(this.UnicastToMeButton_Click);
             // 
-            // RebootDVLBUtton
+            // RebootDVLButton
             // 
-            this.RebootDVLBUtton.Location = new System.Drawing.Point(8, 234);
-            this.RebootDVLBUtton.Name = "RebootDVLBUtton";
-            this.RebootDVLBUtton.Size = new System.Drawing.Size(100, 23);
-            this.RebootDVLBUtton.TabIndex = 38;
-            this.RebootDVLBUtton.Text = "Reboot";
-            this.RebootDVLBUtton.UseVisualStyleBackColor = true;
-            this.RebootDVLBUtton.Click += new System.EventHandler(this.RebootDVLButton_Click);
+            this.RebootDVLButton.Location = new System.Drawing.Point(8, 234);
+            this.RebootDVLButton.Name = "RebootDVLButton";
+            this.RebootDVLButton.Size = new System.Drawing.Size(100, 23);
+            this.RebootDVLButton.TabIndex = 38;
+            this.RebootDVLButton.Text = "Reboot";
+            this.RebootDVLButton.UseVisualStyleBackColor = true;
+            this.RebootDVLButton.Click += new System.EventHandler(this.RebootDVLButton_Click);
             // 
             // ResetIMUButton
             // 
@@ -556,72 +556,72 @@ namespace IxvoLin
             this.ResetIMUButton.UseVisualStyleBackColor = true;
             this.ResetIMUButton.Click += new System.EventHandler(this.ResetIMUButton_Click);
             // 
-            // NonvolSettingdGroupBox1
+            // NonvolSettingsGroupBox
             // 
-            this.NonvolSettingdGroupBox1.Controls.Add(this.RefreshSettingButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.StaticIPoctet4);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.StaticIPoctet3);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.StaticIPoctet2);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.StaticIPoctet1);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label13);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label12);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label11);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.FallbackIPoctet4);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.FallbackIPoctet3);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.FallbackIPoctet2);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.FallbackIPoctet1);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label4);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label6);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label7);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.HostIPPort);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.HostIPoctet4);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.HostIPoctet3);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.HostIPoctet2);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.HostIPoctet1);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label8);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label9);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label10);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label15);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetStaticAddressButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetFallbackAddressButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetHostAddressButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetMagDeclinationButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.MagDeclinationTextbox);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.VelocityAdjustmentTextbox);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SpeedOfSoundTextbox);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetVelocityAdjustmentButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetSpeedOfSoundButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label23);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label24);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label25);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SensorHeadingTextbox);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SensorPitchTextbox);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SensorRollTextbox);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetSensorOrientationButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.SetMavlinkIPAddressButton);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.mavIPport);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.mavIPoctet4);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.mavIPoctet3);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.mavIPoctet2);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.mavIPoctet1);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label34);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.labelxx);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label44);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.label45);
-            this.NonvolSettingdGroupBox1.Controls.Add(this.ModelLabel);
-            this.NonvolSettingdGroupBox1.Location = new System.Drawing.Point(6, 4);
-            this.NonvolSettingdGroupBox1.Name = "NonvolSettingdGroupBox1";
-            this.NonvolSettingdGroupBox1.Size = new System.Drawing.Size(335, 296);
-            this.NonvolSettingdGroupBox1.TabIndex = 40;
-            this.NonvolSettingdGroupBox1.TabStop = false;
-            this.NonvolSettingdGroupBox1.Text = "Non-volatile Settings";
+            this.NonvolSettingsGroupBox.Controls.Add(this.RefreshSettingButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.StaticIPoctet4);
+            this.NonvolSettingsGroupBox.Controls.Add(this.StaticIPoctet3);
+            this.NonvolSettingsGroupBox.Controls.Add(this.StaticIPoctet2);
+            this.NonvolSettingsGroupBox.Controls.Add(this.StaticIPoctet1);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label13);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label12);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label11);
+            this.NonvolSettingsGroupBox.Controls.Add(this.FallbackIPoctet4);
+            this.NonvolSettingsGroupBox.Controls.Add(this.FallbackIPoctet3);
+            this.NonvolSettingsGroupBox.Controls.Add(this.FallbackIPoctet2);
+            this.NonvolSettingsGroupBox.Controls.Add(this.FallbackIPoctet1);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label4);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label6);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label7);
+            this.NonvolSettingsGroupBox.Controls.Add(this.HostIPPort);
+            this.NonvolSettingsGroupBox.Controls.Add(this.HostIPoctet4);
+            this.NonvolSettingsGroupBox.Controls.Add(this.HostIPoctet3);
+            this.NonvolSettingsGroupBox.Controls.Add(this.HostIPoctet2);
+            this.NonvolSettingsGroupBox.Controls.Add(this.HostIPoctet1);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label8);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label9);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label10);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label15);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetStaticAddressButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetFallbackAddressButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetHostAddressButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetMagDeclinationButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.MagDeclinationTextbox);
+            this.NonvolSettingsGroupBox.Controls.Add(this.VelocityAdjustmentTextbox);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SpeedOfSoundTextbox);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetVelocityAdjustmentButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetSpeedOfSoundButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label23);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label24);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label25);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SensorHeadingTextbox);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SensorPitchTextbox);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SensorRollTextbox);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetSensorOrientationButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.SetMavlinkIPAddressButton);
+            this.NonvolSettingsGroupBox.Controls.Add(this.mavIPport);
+            this.NonvolSettingsGroupBox.Controls.Add(this.mavIPoctet4);
+            this.NonvolSettingsGroupBox.Controls.Add(this.mavIPoctet3);
+            this.NonvolSettingsGroupBox.Controls.Add(this.mavIPoctet2);
+            this.NonvolSettingsGroupBox.Controls.Add(this.mavIPoctet1);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label34);
+            this.NonvolSettingsGroupBox.Controls.Add(this.labelxx);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label44);
+            this.NonvolSettingsGroupBox.Controls.Add(this.label45);
+            this.NonvolSettingsGroupBox.Controls.Add(this.ModelLabel);
+            this.NonvolSettingsGroupBox.Location = new System.Drawing.Point(6, 4);
+            this.NonvolSettingsGroupBox.Name = "NonvolSettingsGroupBox";
+            this.NonvolSettingsGroupBox.Size = new System.Drawing.Size(335, 296);
+            this.NonvolSettingsGroupBox.TabIndex = 40;
+            this.NonvolSettingsGroupBox.TabStop = false;
+            this.NonvolSettingsGroupBox.Text = "Non-volatile Settings";
             // 
             // DVLCommandsGroupBox
             // 
             this.DVLCommandsGroupBox.Controls.Add(this.SendDiscoverButton);
             this.DVLCommandsGroupBox.Controls.Add(this.GrabIMUCalButton);
             this.DVLCommandsGroupBox.Controls.Add(this.UnicastToMeButton);
-            this.DVLCommandsGroupBox.Controls.Add(this.RebootDVLBUtton);
+            this.DVLCommandsGroupBox.Controls.Add(this.RebootDVLButton);
             this.DVLCommandsGroupBox.Controls.Add(this.ResetIMUButton);
             this.DVLCommandsGroupBox.Controls.Add(this.SendFreeformLabel);
             this.DVLCommandsGroupBox.Controls.Add(this.SendDVEXTLabel);
@@ -864,7 +864,7 @@ namespace IxvoLin
             this.SetSpeedOfSoundButton.TabIndex = 63;
             this.SetSpeedOfSoundButton.Text = "Set Speed of Sound";
             this.SetSpeedOfSoundButton.UseVisualStyleBackColor = true;
-            this.SetSpeedOfSoundButton.Click += new System.EventHandler(this.SetSPeedOfSoundButton_Click);
+            this.SetSpeedOfSoundButton.Click += new System.EventHandler(this.SetSpeedOfSoundButton_Click);
             // 
             // ChartKillButton
             // 
@@ -1212,7 +1212,7 @@ namespace IxvoLin
             this.ResumeButton.TabIndex = 103;
             this.ResumeButton.Text = "Resume";
             this.ResumeButton.UseVisualStyleBackColor = true;
-            this.ResumeButton.Click += new System.EventHandler(this.ResumeButtom_Click);
+            this.ResumeButton.Click += new System.EventHandler(this.ResumeButton_Click);
             // 
             // SuggestedBlankingLabel
             // 
@@ -1702,7 +1702,7 @@ namespace IxvoLin
             this.ToggleMAVlinkDistanceButton.TabIndex = 155;
             this.ToggleMAVlinkDistanceButton.Text = "MAV Distance";
             this.ToggleMAVlinkDistanceButton.UseVisualStyleBackColor = true;
-            this.ToggleMAVlinkDistanceButton.Click += new System.EventHandler(this.ToggleMAVlinkPositionButton_Click);
+            this.ToggleMAVlinkDistanceButton.Click += new System.EventHandler(this.ToggleMAVlinkDistanceButton_Click);
             // 
             // DVLSimPauseButton
             // 
@@ -1732,15 +1732,15 @@ namespace IxvoLin
             this.DVLSimCountLabel.TabIndex = 158;
             this.DVLSimCountLabel.Text = "--";
             // 
-            // button11
+            // DVLSimEndButton
             // 
-            this.button11.Location = new System.Drawing.Point(505, 720);
-            this.button11.Name = "button11";
-            this.button11.Size = new System.Drawing.Size(75, 23);
-            this.button11.TabIndex = 159;
-            this.button11.Text = "End";
-            this.button11.UseVisualStyleBackColor = true;
-            this.button11.Click += new System.EventHandler(this.DVLSIMEndButton_click);
+            this.DVLSimEndButton.Location = new System.Drawing.Point(505, 720);
+            this.DVLSimEndButton.Name = "DVLSimEndButton";
+            this.DVLSimEndButton.Size = new System.Drawing.Size(75, 23);
+            this.DVLSimEndButton.TabIndex = 159;
+            this.DVLSimEndButton.Text = "End";
+            this.DVLSimEndButton.UseVisualStyleBackColor = true;
+            this.DVLSimEndButton.Click += new System.EventHandler(this.DVLSimEndButton_Click);
             // 
             // SendDVPDXLabel
             // 
@@ -1849,7 +1849,7 @@ namespace IxvoLin
             this.ClientSize = new System.Drawing.Size(682, 510);
             this.ControlBox = false;
             this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.button11);
+            this.Controls.Add(this.DVLSimEndButton);
             this.Controls.Add(this.DVLSimCountLabel);
             this.Controls.Add(this.DVLSimResumeButton);
             this.Controls.Add(this.DVLSimPauseButton);
@@ -1901,7 +1901,7 @@ namespace IxvoLin
             this.Controls.Add(this.RetweetDisplayGroupBox4);
             this.Controls.Add(this.InstallFirmware);
             this.Controls.Add(this.DVLCommandsGroupBox);
-            this.Controls.Add(this.NonvolSettingdGroupBox1);
+            this.Controls.Add(this.NonvolSettingsGroupBox);
             this.Controls.Add(this.CommandResultLabelCaption);
             this.Controls.Add(this.label5);
             this.Controls.Add(this.CommandResultLabel);
@@ -1913,8 +1913,8 @@ namespace IxvoLin
             this.Text = "DVL/DPH Command Window";
             this.LocationChanged += new System.EventHandler(this.DVLCommandWindow_LocationChanged);
             this.MouseEnter += new System.EventHandler(this.DVLCommandWindow_MouseEnter);
-            this.NonvolSettingdGroupBox1.ResumeLayout(false);
-            this.NonvolSettingdGroupBox1.PerformLayout();
+            this.NonvolSettingsGroupBox.ResumeLayout(false);
+            this.NonvolSettingsGroupBox.PerformLayout();
             this.DVLCommandsGroupBox.ResumeLayout(false);
             this.DVLCommandsGroupBox.PerformLayout();
             this.InstallFirmware.ResumeLayout(false);

@@ -165,9 +165,9 @@ namespace IxvoLin {
         private Button SetDVLPositionButton;
         private Button GrabIMUCalButton;
         private Button UnicastToMeButton;
-        private Button RebootDVLBUtton;
+        private Button RebootDVLButton;
         private Button ResetIMUButton;
-        private GroupBox NonvolSettingdGroupBox1;
+        private GroupBox NonvolSettingsGroupBox;
         private GroupBox DVLCommandsGroupBox;
         private TextBox DVLPositionTextbox;
         private Label SendFreeformLabel;
@@ -290,7 +290,7 @@ namespace IxvoLin {
         private Button DVLSimPauseButton;
         private Button DVLSimResumeButton;
         private Label DVLSimCountLabel;
-        private Button button11;
+        private Button DVLSimEndButton;
         private Label SendDVPDXLabel;
         private Button ToggleDVPDXButton;
         public Label ModelLabel;
@@ -361,7 +361,7 @@ namespace IxvoLin {
                 "and only send to this PC. Useful if the broadcast is interfering\n" +
                 "with other network operations or if your IT guys tells you to.";
             DVLCommandWindowtoolTip.SetToolTip(UnicastToMeButton, ToolTipUnicastToMeButton);
-            DVLCommandWindowtoolTip.SetToolTip(RebootDVLBUtton, "Reboots the system. Not generally necessary. Best to use only as directed\n" +
+            DVLCommandWindowtoolTip.SetToolTip(RebootDVLButton, "Reboots the system. Not generally necessary. Best to use only as directed\n" +
                 "if you are on a call with Northwind tech support.");
             DVLCommandWindowtoolTip.SetToolTip(ResetIMUButton, "Reboots the IMU. Not generally necessary. Best to use only as directed\n" +
                 "if you are on a call with Northwind tech support.");
@@ -384,7 +384,7 @@ namespace IxvoLin {
                 "power to the device. In total, this can take as long as four minutes.");
             DVLCommandWindowtoolTip.SetToolTip(DownloadCount, "This is a progress indicator for when firmware is being downloaded.");
             DVLCommandWindowtoolTip.SetToolTip(downloadBar, "This is a progress indicator for when firmware is being downloaded.");
-            DVLCommandWindowtoolTip.SetToolTip(NonvolSettingdGroupBox1, "This panel sets and displays the values the device keeps in non-volatile\n" +
+            DVLCommandWindowtoolTip.SetToolTip(NonvolSettingsGroupBox, "This panel sets and displays the values the device keeps in non-volatile\n" +
                 "memory. These are important configuration parameters that control how\n" +
                 "the device operates. Values are updated when the device boots and when you\n" +
                 "ask for a refresh. Generally, you should click 'refresh settings' each\n" +

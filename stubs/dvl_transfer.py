@@ -1,5 +1,5 @@
 """Shared part of the DVL stand-ins dvl_ether.py (UDP) and dvl_serial.py (serial line), used to run IxvoLin here; not
-the real device. The binary transfers of src/DVLCommandWindow.4.cs (README, "DVL wire formats"):
+the real device. The binary transfers of src/DVLCommandWindow.PositionAndTransfers.cs (README, "DVL wire formats"):
   downlink  DOWNLINK-BINARY n | DOWNLINK-FIRMWARE MASTER|CHANNEL n, then BINARY-CHUNK offset,count:<count bytes> (one
             datagram, or raw bytes on the line), each answered with BINARY-HANDSHAKE <bytes received>; DOWNLINK-END
             reports the length and CRC32 received, and hands a complete firmware image's version to the device

@@ -172,12 +172,12 @@ namespace IxvoLin.Tests
             Type("reset-imu");
             Assert.Equal("OK/Ethernet: RESET-IMU\n", L(cw, "CommandResultLabel"));
             Assert.True(Until(() => L(cw, "OutputWindow").Contains("IMU reset"), 3000));
-            Click(cw, "ResetSettingsButton_Click");
+            Click(cw, "RefreshSettingButton_Click");
             Assert.True(Until(() => L(cw, "ModelLabel") == "Model is DVL-75" && L(cw, "SpeedOfSoundTextbox") == "1484", 3000));
             // the DVL sends to where the tracker's data socket is bound
             Assert.Equal(((Socket)Get(tw, "DataSocket")).LocalEndPoint.ToString(), L(cw, "HostIPoctet1") + "." + L(cw, "HostIPoctet2") + "." + L(cw, "HostIPoctet3") + "." + L(cw, "HostIPoctet4") + ":" + L(cw, "HostIPPort"));
             F<TextBox>(cw, "SpeedOfSoundTextbox").Text = "1500";
-            Click(cw, "SetSPeedOfSoundButton_Click");
+            Click(cw, "SetSpeedOfSoundButton_Click");
             Assert.True(Until(() => L(cw, "SpeedOfSoundTextbox") == "1500", 3000));
             // a bad octet is wiped; the address is refused with the written message and not sent
             F<TextBox>(cw, "HostIPoctet4").Text = "300";
@@ -284,7 +284,7 @@ namespace IxvoLin.Tests
             Assert.True(Until(() => Heard("$DVSIM record 2: 0.40,0.10,0.00,20.0,45.0") && L(cw, "DVLSimCountLabel") == "BREAKPOINT", 4000));
             Click(cw, "DVLSimResumeButton_Click");
             Assert.True(Until(() => L(cw, "OutputWindow").Contains("Sim download completed"), 4000));
-            Click(cw, "DVLSIMEndButton_click");
+            Click(cw, "DVLSimEndButton_Click");
             Assert.True(Until(() => Heard("-> Resumed after 3 DVSIM records"), 3000));
         }
 

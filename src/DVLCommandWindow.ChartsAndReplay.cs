@@ -213,7 +213,7 @@ namespace IxvoLin
 			DVLCSVPaused = false;
 			SendNextCSVValue();
 		}
-		private void DVLSIMEndButton_click(object sender, EventArgs e) {
+		private void DVLSimEndButton_Click(object sender, EventArgs e) {
 			parent.DVLWriteLine("RESUME");
 			if (DVLCSVfile == null) return;
 			DVLCSVfile.Close();

@@ -449,7 +449,7 @@ namespace IxvoLin
             PoolModeLabel.Text = "--";
         }
 
-        private void ResetSettingsButton_Click(object sender, EventArgs e)
+        private void RefreshSettingButton_Click(object sender, EventArgs e)
         {
             RefreshNVM();
         }
@@ -464,7 +464,7 @@ namespace IxvoLin
             SendDVL("PAUSE");
         }
 
-        private void ResumeButtom_Click(object sender, EventArgs e)
+        private void ResumeButton_Click(object sender, EventArgs e)
         {
             SendDVL("RESUME");
         }
@@ -733,7 +733,7 @@ namespace IxvoLin
             parent.SavePersistence();
         }
 
-        private void SetSPeedOfSoundButton_Click(object sender, EventArgs e)
+        private void SetSpeedOfSoundButton_Click(object sender, EventArgs e)
         {
             SendDVL("SET-SPEED-OF-SOUND " + SpeedOfSoundTextbox.Text);
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
@@ -894,7 +894,7 @@ namespace IxvoLin
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 
-        private void ToggleMAVlinkPositionButton_Click(object sender, EventArgs e)
+        private void ToggleMAVlinkDistanceButton_Click(object sender, EventArgs e)
         {
             if (!CheckRefresh(SendMavlinkDistanceLabel, new string[] { "ON", "OFF" }))
                 return;
