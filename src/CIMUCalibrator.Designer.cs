@@ -36,7 +36,7 @@ namespace IxvoLin {
             this.CalcAccelButton = new System.Windows.Forms.Button();
             this.CommitAccelButton = new System.Windows.Forms.Button();
             this.AccCalInfoLabel = new System.Windows.Forms.Label();
-            this.OrientationTextbox = new System.Windows.Forms.Label();
+            this.OrientationLabel = new System.Windows.Forms.Label();
             this.CancelCalculationButton = new System.Windows.Forms.Button();
             this.EnoughPointsButton = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.pict)).BeginInit();
@@ -165,16 +165,16 @@ namespace IxvoLin {
             this.AccCalInfoLabel.TabIndex = 12;
             this.AccCalInfoLabel.Text = "Acc cal not calculated";
             // 
-            // OrientationTextbox
+            // OrientationLabel
             // 
-            this.OrientationTextbox.AutoSize = true;
-            this.OrientationTextbox.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.OrientationTextbox.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.OrientationTextbox.Location = new System.Drawing.Point(628, 680);
-            this.OrientationTextbox.Name = "OrientationTextbox";
-            this.OrientationTextbox.Size = new System.Drawing.Size(18, 18);
-            this.OrientationTextbox.TabIndex = 13;
-            this.OrientationTextbox.Text = "--";
+            this.OrientationLabel.AutoSize = true;
+            this.OrientationLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.OrientationLabel.ForeColor = System.Drawing.SystemColors.Highlight;
+            this.OrientationLabel.Location = new System.Drawing.Point(628, 680);
+            this.OrientationLabel.Name = "OrientationLabel";
+            this.OrientationLabel.Size = new System.Drawing.Size(18, 18);
+            this.OrientationLabel.TabIndex = 13;
+            this.OrientationLabel.Text = "--";
             // 
             // CancelCalculationButton
             // 
@@ -206,7 +206,7 @@ namespace IxvoLin {
             this.ClientSize = new System.Drawing.Size(817, 779);
             this.Controls.Add(this.EnoughPointsButton);
             this.Controls.Add(this.CancelCalculationButton);
-            this.Controls.Add(this.OrientationTextbox);
+            this.Controls.Add(this.OrientationLabel);
             this.Controls.Add(this.AccCalInfoLabel);
             this.Controls.Add(this.CalcAccelButton);
             this.Controls.Add(this.CommitAccelButton);

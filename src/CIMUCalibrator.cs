@@ -45,14 +45,14 @@ namespace IxvoLin
         private Button CalcAccelButton;
         private Button CommitAccelButton;
         private Label AccCalInfoLabel;
-        private Label OrientationTextbox;
+        private Label OrientationLabel;
         private Button CancelCalculationButton;
         private Button EnoughPointsButton;
 
         float Radians(float degrees) { return degrees * (float)Math.PI / 180.0f; }
 
         readonly ROVCommandWindow parent = null;
-        readonly TrackerWindow parentparent;
+        readonly TrackerWindow tracker;
         StablePosition[] stablePositions = {
            new StablePosition("+Z", new Vector3( 0.0f,  0.0f,  1.0f), false, false),
            new StablePosition("-Z", new Vector3( 0.0f,  0.0f, -1.0f), false, false),
@@ -107,8 +107,8 @@ namespace IxvoLin
           public Vector3 position;
           public bool satisfied;
           public bool axis_aligned;
-          public StablePosition(string position_name, Vector3 position, bool satisfied, bool stable)
-          { this.position_name = position_name; this.position = position; this.satisfied = satisfied; this.axis_aligned = stable;  }
+          public StablePosition(string position_name, Vector3 position, bool satisfied, bool axis_aligned)
+          { this.position_name = position_name; this.position = position; this.satisfied = satisfied; this.axis_aligned = axis_aligned;  }
         }
 
         class Plane
@@ -138,10 +138,10 @@ namespace IxvoLin
         string AccelCalTooltip = "The axes show the six principal gravity axes. The goal is to move\nthe device to align the device axes with gravity axes. The device\nneeds to be held stable for about a second at each axis.\nThe red lines show the device signal at each device axis. To align\nthe device axis with a world axis, move the device until one axis signal\nis at maximum and the other two are at minumum. When you are close\nenough, the world axis background will turn orange. You then need to\nhold the device steady for about one second while remaining aligned.\nWhen you have satisfied this, the world axis backgraound will turn green.\n\nIf a world axis is shown in gray, that means it still needs to be\ncompleted. When all six axes are completed, you will be able to\ncommit the data.";
         string DefaultTooltip = "This window is for visualization of the CIMU calibration\nprocess. CIMU = Compact Inertial Masurement Unit system.\n\nYou can calibrate just the gyros, just the magnetometers,\njust the accels, or any combination including none.\n\nYou need to have a stable platform to calibrate the gyros\nor accelerometers. These seldom need calibration. See manual\n\nMagnetometers need to be calibrated when moving to a\ndifferent geographic area than the last calibration, or when\nyou change any fixed soft iron or ferrous objects that are\nclose to the receiver/transceiver. See manual.\n\nRemember calculated calibration data does not take effect until\ncommitted.";
 
-        public CIMUCalibrator(ROVCommandWindow Parent, TrackerWindow Parentparent)
+        public CIMUCalibrator(ROVCommandWindow Parent, TrackerWindow Tracker)
         {
             parent = Parent;
-            parentparent = Parentparent;
+            tracker = Tracker;
             // CIMU messages are turned on before the controls exist. Update must not run before
             // InitializeComponent, because EraseImage needs pict.
             parent.SendROV("YON");      // Turn on CIMU messages
@@ -157,7 +157,7 @@ namespace IxvoLin
             // Turns the stream off again and clears the owner's reference, so no further Update
             // calls reach this closed form through it.
             parent.SendROV("YOFF");     // Turn off CIMU messages
-            parentparent.CIMUCalibratorWindow = null;
+            tracker.CIMUCalibratorWindow = null;
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace IxvoLin
                     gyro_position_offset = Math.Max(dif, gyro_position_offset);
                 }
                 // Check for excess rotation
-                bool gyro_pross_still = gyro_position_offset < 0.03f;
+                bool gyro_still = gyro_position_offset < 0.03f;
 
                 // Check for excess acceleration
                 bool motion_free = false;
@@ -445,12 +445,12 @@ namespace IxvoLin
                     // If we are approaching we change color
                     if (stablePositions[index_closest].satisfied || !motion_free)
                         AccCalInfoLabel.Text = "Seeking axes: "+remain+ "\nAlready have axes "+done;
-                    else if(motion_free && !gyro_pross_still)
+                    else if(motion_free && !gyro_still)
                     {
                         AccCalInfoLabel.Text = "Approaching "+ stablePositions[index_closest].position_name + " axis\nbut not yet stable";
                         stablePositions[index_closest].axis_aligned = motion_free;  // Show as orange
                     }
-                    else if(motion_free & gyro_pross_still)
+                    else if(motion_free & gyro_still)
                     {
                         // This is good, add these values to the sphere
                         stablePositions[index_closest].satisfied = true;
@@ -485,9 +485,9 @@ namespace IxvoLin
             // Rounding can push the value just past ±1. It is clamped to ±pi/2, with the same sign
             // as the Asin branch, so Asin is never given an out-of-domain argument and never
             // returns NaN.
-            float Senp = 2 * (q.W * q.Y - q.Z * q.X);
-            if (Math.Abs(Senp) >= 1) return Senp < 0 ? pi / 2 : pi / -2;
-            return -(float)Math.Asin(Senp);
+            float sinp = 2 * (q.W * q.Y - q.Z * q.X);
+            if (Math.Abs(sinp) >= 1) return sinp < 0 ? pi / 2 : pi / -2;
+            return -(float)Math.Asin(sinp);
         }
 
         /// <summary>
@@ -527,42 +527,42 @@ namespace IxvoLin
             float m22 = z_axis.Z;
 
 
-            float num8 = (m00 + m11) + m22;
-            if (num8 > 0f)
+            float trace = (m00 + m11) + m22;
+            if (trace > 0f)
             {
-                float num = (float)Math.Sqrt((double)(num8 + 1f));
-                q.W = num * 0.5f;
-                num = 0.5f / num;
-                q.X = (m12 - m21) * num;
-                q.Y = (m20 - m02) * num;
-                q.Z = (m01 - m10) * num;
+                float s = (float)Math.Sqrt(trace + 1f);
+                q.W = s * 0.5f;
+                s = 0.5f / s;
+                q.X = (m12 - m21) * s;
+                q.Y = (m20 - m02) * s;
+                q.Z = (m01 - m10) * s;
             }
             else if ((m00 > m11) && (m00 > m22))
             {
-                float num7 = (float)Math.Sqrt((double)(((1f + m00) - m11) - m22));
-                float num4 = 0.5f / num7;
-                q.X = 0.5f * num7;
-                q.Y = (m01 + m10) * num4;
-                q.Z = (m02 + m20) * num4;
-                q.W = (m12 - m21) * num4;
+                float s = (float)Math.Sqrt(((1f + m00) - m11) - m22);
+                float invS = 0.5f / s;
+                q.X = 0.5f * s;
+                q.Y = (m01 + m10) * invS;
+                q.Z = (m02 + m20) * invS;
+                q.W = (m12 - m21) * invS;
             }
             else if (m11 > m22)
             {
-                float num6 = (float)Math.Sqrt((double)(((1f + m11) - m00) - m22));
-                float num3 = 0.5f / num6;
-                q.X = (m10 + m01) * num3;
-                q.Y = 0.5f * num6;
-                q.Z = (m21 + m12) * num3;
-                q.W = (m20 - m02) * num3;
+                float s = (float)Math.Sqrt(((1f + m11) - m00) - m22);
+                float invS = 0.5f / s;
+                q.X = (m10 + m01) * invS;
+                q.Y = 0.5f * s;
+                q.Z = (m21 + m12) * invS;
+                q.W = (m20 - m02) * invS;
             }
             else
             {
-                float num5 = (float)Math.Sqrt((double)(((1f + m22) - m00) - m11));
-                float num2 = 0.5f / num5;
-                q.X = (m20 + m02) * num2;
-                q.Y = (m21 + m12) * num2;
-                q.Z = 0.5f * num5;
-                q.W = (m01 - m10) * num2;
+                float s = (float)Math.Sqrt(((1f + m22) - m00) - m11);
+                float invS = 0.5f / s;
+                q.X = (m20 + m02) * invS;
+                q.Y = (m21 + m12) * invS;
+                q.Z = 0.5f * s;
+                q.W = (m01 - m10) * invS;
             }
             return q;
         }
@@ -606,7 +606,7 @@ namespace IxvoLin
         /// one_g is 45% of the center height, so a full 1 g bar stays inside the picture. Green
         /// overrides orange because satisfied is tested after axis_aligned.
         /// </summary>
-        void DrawAccelAxes(Vector3 rotation, Point scr_center, StablePosition []stablePositions)
+        void DrawAccelAxes(Vector3 acc, Point scr_center, StablePosition []stablePositions)
         {
             int one_g = (int)(scr_center.Y*0.45f);
             int delt = 100;
@@ -646,14 +646,14 @@ namespace IxvoLin
             CenterText(g, fnt, brush, new Point(scr_center.X + delt, scr_center.Y - one_g - AccBoxcarSize), "+Z", 0, 199);
 
             // Only the direction of acc is drawn. A zero vector here would give NaN coordinates.
-            rotation /= rotation.Length();
+            acc /= acc.Length();
 
             // Negative Z could be a problem. If Magnetometer data is OK we don't need Mag values from Acc
             g.DrawLine(pen5, new Point(scr_center.X - span, scr_center.Y), new Point(scr_center.X + span, scr_center.Y));
 
-            g.DrawLine(pen4, new Point(scr_center.X - delt, scr_center.Y), new Point(scr_center.X - delt, (int)(scr_center.Y - rotation.Y * one_g)));
-            g.DrawLine(pen4, new Point(scr_center.X, scr_center.Y), new Point(scr_center.X, (int)(scr_center.Y - rotation.X * one_g)));
-            g.DrawLine(pen4, new Point(scr_center.X + delt, scr_center.Y), new Point(scr_center.X + delt, (int)(scr_center.Y + rotation.Z * one_g)));
+            g.DrawLine(pen4, new Point(scr_center.X - delt, scr_center.Y), new Point(scr_center.X - delt, (int)(scr_center.Y - acc.Y * one_g)));
+            g.DrawLine(pen4, new Point(scr_center.X, scr_center.Y), new Point(scr_center.X, (int)(scr_center.Y - acc.X * one_g)));
+            g.DrawLine(pen4, new Point(scr_center.X + delt, scr_center.Y), new Point(scr_center.X + delt, (int)(scr_center.Y + acc.Z * one_g)));
             pen.Dispose(); pen2.Dispose(); pen3.Dispose(); pen4.Dispose(); pen5.Dispose(); fnt.Dispose(); brush.Dispose();
         }
 
@@ -986,8 +986,6 @@ namespace IxvoLin
             try
             {
                 int n = Values.Count;
-                float[,] xx = new float[n, 4];
-                float[] yy = new float[n];
 
                 var M = MathNet.Numerics.LinearAlgebra.Matrix<float>.Build.Dense(n, 4);
                 var v = MathNet.Numerics.LinearAlgebra.Vector<float>.Build.Dense(n);
@@ -1003,7 +1001,7 @@ namespace IxvoLin
                 }
                 var B = MathNet.Numerics.LinearRegression.MultipleRegression.NormalEquations(M, v);
                 float radius_squared = B[0] * B[0] + B[1] * B[1] + B[2] * B[2] + B[3];
-                SphereRadius = (float)Math.Sqrt((double)radius_squared);
+                SphereRadius = (float)Math.Sqrt(radius_squared);
 
                 // The scale maps the fitted radius to 80% of half the picture width, so the
                 // displayed sphere keeps a fixed on-screen size whatever the field strength.
