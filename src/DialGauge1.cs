@@ -236,7 +236,7 @@ namespace IxvoLin
 
 
             // The +1 offsets and the -3 margin are chosen for the odd, square sizes that
-            // AdjustSizex produces. Only Width sets the radius.
+            // AdjustSize produces. Only Width sets the radius.
             int cx = (Width / 2) + 1;    // center x
             int cy = (Height / 2) + 1;   // center y
             int radius = (Width / 2) - 3;  // radius
@@ -288,10 +288,10 @@ namespace IxvoLin
             // is an eighth of this radius; for example, a radius of 80 gives 10-point labels.
             radius = radius - tick_size_major - tick_size * 2;
             int font_radius = radius;
-            int ffng = font_radius / 8;
-            Font LabelFont = new Font(FontFamily.GenericSansSerif, ffng);
-            radius -= ffng / 2;
-            Font DigitalFont = new Font(FontFamily.GenericSansSerif, (float)ffng * 1.5f);
+            int font_size = font_radius / 8;
+            Font LabelFont = new Font(FontFamily.GenericSansSerif, font_size);
+            radius -= font_size / 2;
+            Font DigitalFont = new Font(FontFamily.GenericSansSerif, font_size * 1.5f);
             Font smallfont = new Font(FontFamily.GenericSansSerif, 6f);
             int NeedleBasePointsRadius = radius;
 
@@ -338,23 +338,23 @@ namespace IxvoLin
             }
 
             Point[] Arrow_follower = new Point[9];
-            float max_value = (max_follower - Min_value) / (Max_value - Min_value);
+            float peak_angle = (max_follower - Min_value) / (Max_value - Min_value);
             // Maps the held peak onto an angle with the same linear rule as the needle. Unlike the
             // needle, this angle is never clamped.
-            max_value = minAngle + range * max_value;
+            peak_angle = minAngle + range * peak_angle;
 
             Arrow_follower[0].X =
-            Arrow_follower[Arrow_follower.Count() - 1].X = (int)(Sin(max_value) * big_gap_inside) + cx + shadow_offset;
+            Arrow_follower[Arrow_follower.Count() - 1].X = (int)(Sin(peak_angle) * big_gap_inside) + cx + shadow_offset;
             Arrow_follower[0].Y =
-            Arrow_follower[Arrow_follower.Count() - 1].Y = (int)(Cos(max_value) * -big_gap_inside) + cy + shadow_offset;
+            Arrow_follower[Arrow_follower.Count() - 1].Y = (int)(Cos(peak_angle) * -big_gap_inside) + cy + shadow_offset;
             // The first and last points form the inner tip. The seven middle points follow an arc
             // on white_radius, one degree apart and centred on the peak angle (from -3 to +3
             // degrees), which gives a wedge about 6 degrees wide.
             int midpoint = Arrow_follower.Count() / 2;
             for (int i = 1; i < Arrow_follower.Count() - 1; ++i)
             {
-                Arrow_follower[i].X = (int)(Sin(max_value + i - midpoint) * white_radius) + cx + shadow_offset;
-                Arrow_follower[i].Y = (int)(Cos(max_value + i - midpoint) * -white_radius) + cy + shadow_offset;
+                Arrow_follower[i].X = (int)(Sin(peak_angle + i - midpoint) * white_radius) + cx + shadow_offset;
+                Arrow_follower[i].Y = (int)(Cos(peak_angle + i - midpoint) * -white_radius) + cy + shadow_offset;
             }
             g.DrawEllipse(new Pen(shadow, inner_radius1 * 4), (cx - gray_radius) + shadow_offset, (cy - gray_radius) + shadow_offset, (gray_radius * 2) - shadow_offset, (gray_radius * 2) - shadow_offset);
 
@@ -391,9 +391,9 @@ namespace IxvoLin
             }
 
             //подписываем деления шкалы
-            float tmax = Max_value - Min_value;
-            int mtt = 0;
-            // Labels share the same angular step as the major ticks, and mtt counts the steps.
+            float value_span = Max_value - Min_value;
+            int label_index = 0;
+            // Labels share the same angular step as the major ticks, and label_index counts the steps.
             // With the defaults, step 3 sits at -60 degrees and reads 0 + 3 * 100 = 300.
             for (float j = minAngle; j <= maxAngle + 0.001; j += range / (MajorTicks))
             {
@@ -404,15 +404,15 @@ namespace IxvoLin
 
                 // The term Math.Abs(Min_value / 1000) adds a small positive bias to every label.
                 // With Min_value at 0 the bias is zero.
-                float numeral = Min_value + mtt * (tmax / MajorTicks) + Math.Abs(Min_value / 1000);
+                float numeral = Min_value + label_index * (value_span / MajorTicks) + Math.Abs(Min_value / 1000);
 
                 CenterText(g, LabelFont, Brushes.Black, new Point((int)x, (int)y), numeral.ToString(digitalFormat), 0);
-                mtt++;
+                label_index++;
             }
 
             int needle_center_radius = radius;
 
-            float text_brick_height = ((float)ffng) * 2.25f;
+            float text_brick_height = font_size * 2.25f;
             g.FillRectangle(new SolidBrush(digi_backcolor), cx - radius / 2,
                 (cy - radius / 3 - (text_brick_height / 2) - 2),
                 radius,
@@ -510,10 +510,10 @@ namespace IxvoLin
                 Pen pn = new Pen(Color.FromArgb(255, grp, grp, grp + 32), pen_size / 2);
                 g.DrawArc(pn,
 
-                    (cx - outer_radius) + (int)((float)pen_size / 4),
-                    (cy - outer_radius) + (int)((float)pen_size / 4),
-                       (outer_radius * 2) - (int)((float)pen_size / 2),
-                          (outer_radius * 2) - (int)((float)pen_size / 2),
+                    (cx - outer_radius) + pen_size / 4,
+                    (cy - outer_radius) + pen_size / 4,
+                       (outer_radius * 2) - pen_size / 2,
+                          (outer_radius * 2) - pen_size / 2,
                          -135 - j, j * 2);
 
                 g.DrawArc(pn, cx - outer_radius + pen_size * 0.75f, cy - outer_radius + pen_size * 0.75f, outer_radius * 2 - pen_size * 1.5f, outer_radius * 2 - pen_size * 1.5f, 45 - j, j * 2);
@@ -591,7 +591,7 @@ namespace IxvoLin
             // The button sits just below the needle hub at needle_center_radius, overlapping it by
             // a quarter of its height. Its size is one seventh of Width, for example 35 pixels at
             // 251.
-            myClearButton.Top = cy + clearbutton_radius - ((int)myClearButton.Height / 4);
+            myClearButton.Top = cy + clearbutton_radius - (myClearButton.Height / 4);
             myClearButton.Left = cx - (myClearButton.Width / 2) - 1;
 
 
@@ -605,24 +605,24 @@ namespace IxvoLin
                 g.DrawEllipse(new Pen(Color.FromArgb(255, 32, 32, 32), 4), 3 + myClearButton.Left, 3 + myClearButton.Top, myClearButton.Width - 7, myClearButton.Height - 7);
 
                 if (Width > 350)
-                    CenterText(g, new Font(FontFamily.GenericSansSerif, (float)(Height / 25)), new SolidBrush(Color.FromArgb(255, 160, 160, 192)),
-                    new Point((int)myClearButton.Width / 2 + 1 + myClearButton.Left, (int)myClearButton.Height / 2 + 1 + myClearButton.Top - 0), "CLR", 0, 199);
+                    CenterText(g, new Font(FontFamily.GenericSansSerif, Height / 25), new SolidBrush(Color.FromArgb(255, 160, 160, 192)),
+                    new Point(myClearButton.Width / 2 + 1 + myClearButton.Left, myClearButton.Height / 2 + 1 + myClearButton.Top - 0), "CLR", 0, 199);
 
-                CenterText(g, new Font(FontFamily.GenericSansSerif, (float)(Height / 25)), new SolidBrush(Color.Black),
-                new Point((int)myClearButton.Width / 2 - 1 + myClearButton.Left, (int)myClearButton.Height / 2 - 1 + myClearButton.Top - 0), "CLR", 0, 199);
+                CenterText(g, new Font(FontFamily.GenericSansSerif, Height / 25), new SolidBrush(Color.Black),
+                new Point(myClearButton.Width / 2 - 1 + myClearButton.Left, myClearButton.Height / 2 - 1 + myClearButton.Top - 0), "CLR", 0, 199);
 
             }
             else
             {
                 g.FillEllipse(new SolidBrush(shadow), 1 + myClearButton.Left + (shadow_offset * 0.75f), 1 + myClearButton.Top + (shadow_offset * 0.75f), myClearButton.Width - 4, myClearButton.Height - 4);
 
-                g.FillEllipse(new SolidBrush(Color.FromArgb(255, 80, 80, 80)), 2 + myClearButton.Left, 2 + myClearButton.Top, (int)myClearButton.Width - 2, myClearButton.Height - 2);
+                g.FillEllipse(new SolidBrush(Color.FromArgb(255, 80, 80, 80)), 2 + myClearButton.Left, 2 + myClearButton.Top, myClearButton.Width - 2, myClearButton.Height - 2);
                 g.DrawEllipse(new Pen(Color.FromArgb(255, 0, 0, 0), 4), 4 + myClearButton.Left, 4 + myClearButton.Top, myClearButton.Width - 7, myClearButton.Height - 7);
-                CenterText(g, new Font(FontFamily.GenericSansSerif, (float)(Height / 25)), new SolidBrush(Color.FromArgb(255, 160, 160, 192)),
-                    new Point((int)myClearButton.Width / 2 + 2 + myClearButton.Left, (int)myClearButton.Height / 2 + 2 + myClearButton.Top), "CLR", 0, 199);
+                CenterText(g, new Font(FontFamily.GenericSansSerif, Height / 25), new SolidBrush(Color.FromArgb(255, 160, 160, 192)),
+                    new Point(myClearButton.Width / 2 + 2 + myClearButton.Left, myClearButton.Height / 2 + 2 + myClearButton.Top), "CLR", 0, 199);
 
-                CenterText(g, new Font(FontFamily.GenericSansSerif, (float)(Height / 25)), new SolidBrush(Color.Black),
-                    new Point((int)myClearButton.Width / 2 + myClearButton.Left, (int)myClearButton.Height / 2 + myClearButton.Top), "CLR", 0, 199);
+                CenterText(g, new Font(FontFamily.GenericSansSerif, Height / 25), new SolidBrush(Color.Black),
+                    new Point(myClearButton.Width / 2 + myClearButton.Left, myClearButton.Height / 2 + myClearButton.Top), "CLR", 0, 199);
             }
             g.Dispose();
         }
@@ -637,7 +637,7 @@ namespace IxvoLin
             DrawDial();
         }
 
-        private void AdjustSizex()
+        private void AdjustSize()
         {
             if (Height > Width)
             {
@@ -659,9 +659,7 @@ namespace IxvoLin
         public void ResizeGauge(int Width, int Height)
         {
             this.Size = new Size(Width, Height);
-            AdjustSizex();
-            Size MaxSize = MaximumSize;
-            Size dialPictureboxMaxSize = dialPicturebox.MaximumSize;
+            AdjustSize();
             dialPicturebox.Left = 0;
             dialPicturebox.Top = 0;
             dialPicturebox.Width = this.Width;
