@@ -130,40 +130,40 @@ namespace IxvoLin
             // the remaining pairs in that message.
             try
             {
-                String[] splits = remoteMessage.Split(',');
-                foreach (String kv in splits)
+                String[] pairs = remoteMessage.Split(',');
+                foreach (String pair in pairs)
                 {
-                    String[] pairs = kv.Split('=');
-                    if (pairs.Count() != 2) continue;
-                    if (pairs[0] == "MOVING")
+                    String[] key_value = pair.Split('=');
+                    if (key_value.Count() != 2) continue;
+                    if (key_value[0] == "MOVING")
                     {
-                        this.remoteCmdPos.Text = pairs[1].ToString();
+                        this.remoteCmdPos.Text = key_value[1];
                     }
-                    else if (pairs[0] == "POSACT")
+                    else if (key_value[0] == "POSACT")
                     {
-                        positionDial.Value = float.Parse(pairs[1], CultureInfo.InvariantCulture) * 1.0f;
-                        this.SlidePosition = pairs[1];
+                        positionDial.Value = float.Parse(key_value[1], CultureInfo.InvariantCulture);
+                        this.SlidePosition = key_value[1];
                     }
-                    else if (pairs[0] == "POSCMD")
+                    else if (key_value[0] == "POSCMD")
                     {
-                        positionDial.Setpoint = float.Parse(pairs[1], CultureInfo.InvariantCulture) * 1.0f;
-                        this.PositionLabel.Text = "Pos: " + float.Parse(pairs[1], CultureInfo.InvariantCulture);
+                        positionDial.Setpoint = float.Parse(key_value[1], CultureInfo.InvariantCulture);
+                        this.PositionLabel.Text = "Pos: " + float.Parse(key_value[1], CultureInfo.InvariantCulture);
                     }
-                    else if (pairs[0] == "VELCMD")
+                    else if (key_value[0] == "VELCMD")
                     {
-                        this.remoteCmdVel.Text = pairs[1].ToString();
+                        this.remoteCmdVel.Text = key_value[1];
                     }
-                    else if (pairs[0] == "ACCCMD")
+                    else if (key_value[0] == "ACCCMD")
                     {
-                        this.remoteCmdAccel.Text = pairs[1].ToString();
+                        this.remoteCmdAccel.Text = key_value[1];
                     }
-                    else if (pairs[0] == "PONGL")
+                    else if (key_value[0] == "PONGL")
                     {
-                        this.remotePongLeft.Text = pairs[1].ToString();
+                        this.remotePongLeft.Text = key_value[1];
                     }
-                    else if (pairs[0] == "PONGR")
+                    else if (key_value[0] == "PONGR")
                     {
-                        this.remotePongRight.Text = pairs[1].ToString();
+                        this.remotePongRight.Text = key_value[1];
                     }
                 }
             }
@@ -199,7 +199,7 @@ namespace IxvoLin
             CloseItDown();
         }
 
-        private void PositionUpDown_ValueChanged_1(object sender, EventArgs e)
+        private void PositionUpDown_ValueChanged(object sender, EventArgs e)
         {
             // When false, position edits are not sent.
             if (!updown_enabled) return;
@@ -541,7 +541,7 @@ namespace IxvoLin
             this.PositionUpDown.Size = new System.Drawing.Size(66, 20);
             this.PositionUpDown.TabIndex = 58;
             this.PositionUpDown.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.PositionUpDown.ValueChanged += new System.EventHandler(this.PositionUpDown_ValueChanged_1);
+            this.PositionUpDown.ValueChanged += new System.EventHandler(this.PositionUpDown_ValueChanged);
             // 
             // CloseButton
             // 
@@ -672,18 +672,18 @@ namespace IxvoLin
                 DismissButton.Text = "Dismiss";
                 DismissTimer.Enabled = false;
             }
-            // width is half the form width: the wider label's half plus 50 px margin. With
-            // DismissLabel at 252 px, width is 176 and the form 352 px wide. Each control is
+            // center_x is half the form width: the wider label's half plus 50 px margin. With
+            // DismissLabel at 252 px, center_x is 176 and the form 352 px wide. Each control is
             // centred on that line.
-            int width = DismissLabel.Size.Width/ 2 + 50;
-            if (TextLabel.Size.Width > DismissLabel.Size.Width) width = TextLabel.Size.Width/2 + 50;
+            int center_x = DismissLabel.Size.Width/ 2 + 50;
+            if (TextLabel.Size.Width > DismissLabel.Size.Width) center_x = TextLabel.Size.Width/2 + 50;
 
-            TextLabel.Location = new Point(width-TextLabel.Size.Width/ 2, 25);
-            DismissLabel.Location = new Point(width - DismissLabel.Size.Width / 2, TextLabel.Location.Y + TextLabel.Size.Height + 17);
-            DismissButton.Location = new Point(width - DismissButton.Size.Width / 2, DismissLabel.Location.Y + 25);
+            TextLabel.Location = new Point(center_x-TextLabel.Size.Width/ 2, 25);
+            DismissLabel.Location = new Point(center_x - DismissLabel.Size.Width / 2, TextLabel.Location.Y + TextLabel.Size.Height + 17);
+            DismissButton.Location = new Point(center_x - DismissButton.Size.Width / 2, DismissLabel.Location.Y + 25);
 
             // The 80 px below the button covers its height plus the title bar and borders.
-            this.Size = new Size(width*2, DismissButton.Location.Y + 80);
+            this.Size = new Size(center_x*2, DismissButton.Location.Y + 80);
             this.Owner = owned_by;
             this.BringToFront();
             if (modal) this.ShowDialog();
