@@ -64,9 +64,9 @@ namespace IxvoLin
 					int column = i / col_length;
 					int location = i - (column * col_length);
 					if ((location >= low_limit) && (location < high_limit)) {
-						if (typeis == "UINT16") colSample[column].Add((float)BitConverter.ToUInt16(dataset, i * typesize));
+						if (typeis == "UINT16") colSample[column].Add(BitConverter.ToUInt16(dataset, i * typesize));
 						else if (typeis == "FLOAT") colSample[column].Add(BitConverter.ToSingle(dataset, i * typesize));
-						else if (typeis == "INT16") colSample[column].Add((float)BitConverter.ToInt16(dataset, i * typesize));
+						else if (typeis == "INT16") colSample[column].Add(BitConverter.ToInt16(dataset, i * typesize));
 						else {
 							DVLCommandWindowWriteLine("Unknown type " + typeis + " when trying to chart");
 							return;
@@ -128,8 +128,8 @@ namespace IxvoLin
 			// Names run from nameis000 to nameis099. CreateNew fails when the file already exists,
 			// so the first free name is used. If all 100 names are taken, nothing is saved and no
 			// message is shown.
-			for (int num = 0; num < 100; num++) {
-				string filename = parent.StorePath + @"\" + nameis + num.ToString("00#") + ".bin";
+			for (int file_number = 0; file_number < 100; file_number++) {
+				string filename = parent.StorePath + @"\" + nameis + file_number.ToString("00#") + ".bin";
 				Console.WriteLine(filename);
 				try {
 					var fs = new FileStream(filename, FileMode.CreateNew);

@@ -85,8 +85,7 @@ namespace IxvoLin {
         private double GPSLat = 0.0;
         private double GPSLon = 0.0;
         /// <summary>
-        /// Fixed wait constant for non-volatile writes. It is const, so changing it means
-        /// recompiling.
+        /// Wait in ms after a non-volatile write before the settings are read again.
         /// </summary>
         private const int NVWriteWaitTime = 4000;
         /// <summary>
@@ -356,7 +355,6 @@ namespace IxvoLin {
                 "changing the magnetic environment near the DVL head. Not recommended to\n" +
                 "try 'just to see if it helps'.";
             DVLCommandWindowtoolTip.SetToolTip(GrabIMUCalButton, ToolTipGrabIMUCal);
-            // Stored in a local string first, then assigned on the next line.
             string ToolTipUnicastToMeButton = "Tells the device to stop broadcasting its messages to a general audience\n" +
                 "and only send to this PC. Useful if the broadcast is interfering\n" +
                 "with other network operations or if your IT guys tells you to.";

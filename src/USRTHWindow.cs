@@ -170,7 +170,7 @@ namespace IxvoLin
                     if (int.TryParse(substrings[DEVICE_ID], out id_or_id_error_code))
                     {
                         // Successfully parsed, display the values
-                        if (substrings[4] == "")
+                        if (substrings[SLANT_RANGE] == "")
                             DeviceIDLabel.Text = "(no ping)";
                         else if (id_or_id_error_code == -2)
                             DeviceIDLabel.Text = "no ID found";

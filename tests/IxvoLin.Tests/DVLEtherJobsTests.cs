@@ -12,7 +12,7 @@ using Xunit;
 
 namespace IxvoLin.Tests
 {
-    // The DVL-on-Ethernet jobs (issue 7) run against the stand-ins in stubs/ (python3). They need
+    // The DVL-on-Ethernet jobs run against the stand-ins in stubs/ (python3). They need
     // what stubs/start.sh and .ci/run set up: a network namespace with the veth pair v0 10.77.0.1/24
     // <-> v1 10.77.0.2/24 and IXVOLIN_BROADCAST_ADDRESS=10.77.0.255 (discovery skips loopback).
     public class DVLEtherJobsTests : IDisposable

@@ -16,7 +16,7 @@ using Xunit;
 namespace IxvoLin.Tests
 {
     /// <summary>
-    /// The serial device jobs (issue 6) against the stand-ins of stubs/, started as python3 children on ptys linked
+    /// The serial device jobs against the stand-ins of stubs/, started as python3 children on ptys linked
     /// as /dev/ttyUSB93..95. Needs root (the links) and the pty shim in the test host: .ci/run exports
     /// LD_PRELOAD=stubs/build/libptyshim.so and MONO_IOMAP=all.
     /// </summary>
