@@ -118,8 +118,8 @@ namespace IxvoLin
                 Lat = (value.Northing * 8.983120716174309e-06) + LLOffsetLat;
                 // Longitude degrees per metre grow with the cosine of the reference latitude. That
                 // value has no finite limit at the poles.
-                double correlationCos = 8.983120716174309e-06 / Math.Cos(LLOffsetLat * Math.PI / 180);
-                Lon = (value.Easting * correlationCos) + LLOffsetLon;
+                double lonDegreesPerMeter = 8.983120716174309e-06 / Math.Cos(LLOffsetLat * Math.PI / 180);
+                Lon = (value.Easting * lonDegreesPerMeter) + LLOffsetLon;
             }
         }
 
@@ -145,9 +145,9 @@ namespace IxvoLin
                 // The reference point is set from the input before the offsets below are taken.
                 SetLLOffset(value.Lat, value.Lon);
 
-                double correlationCos = 8.983120716174309e-06 / Math.Cos(LLOffsetLat * Math.PI / 180);
+                double lonDegreesPerMeter = 8.983120716174309e-06 / Math.Cos(LLOffsetLat * Math.PI / 180);
                 Northing = (value.Lat - LLOffsetLat) / 8.983120716174309e-06;
-                Easting = (value.Lon - LLOffsetLon) / correlationCos;
+                Easting = (value.Lon - LLOffsetLon) / lonDegreesPerMeter;
             }
         }
     }

@@ -97,7 +97,7 @@ namespace IxvoLin
                 Set_H(Obs.ROVVnDVL, State.ROVVn, 1.0);
                 Set_H(Obs.ROVVeDVL, State.ROVVe, 1.0);
 
-                Obs[] Unitvector_obersevations = new[] { Obs.ROVLUnitVectorEast, Obs.ROVLUnitVectorNorth, Obs.ROVLUnitVectorUp };
+                Obs[] UnitVectorObservations = new[] { Obs.ROVLUnitVectorEast, Obs.ROVLUnitVectorNorth, Obs.ROVLUnitVectorUp };
                 State[] ROVStatesMap = new[] { State.ROVEasting, State.ROVNorthing, State.ROVUp };
                 State[] TopsideStatesMap = new[] { State.TopsideEasting, State.TopsideNorthing, State.TopsideUp };
                 // diff is the ROV position minus the topside position, ordered East, North, Up to
@@ -112,7 +112,7 @@ namespace IxvoLin
                 Vector<double> uUV = diff / r;
 
                 for (int i = 0; i < 3; i++)
-                    Set_hx(Unitvector_obersevations[i], uUV[i]);
+                    Set_hx(UnitVectorObservations[i], uUV[i]);
                 Vector<double> gRL = uUV;
                 Vector<double> gRL_bar = -uUV;
 
@@ -128,8 +128,8 @@ namespace IxvoLin
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        Set_H(Unitvector_obersevations[i], ROVStatesMap[j], H_UV_Position[i, j]);
-                        Set_H(Unitvector_obersevations[i], TopsideStatesMap[j], H_RL_Position[i, j]);
+                        Set_H(UnitVectorObservations[i], ROVStatesMap[j], H_UV_Position[i, j]);
+                        Set_H(UnitVectorObservations[i], TopsideStatesMap[j], H_RL_Position[i, j]);
                     }
                 }
 
@@ -327,13 +327,13 @@ namespace IxvoLin
             {
                 // Predicted covariance F·P·Fᵀ + Q. The state prediction fx was already computed in
                 // Model.
-                Matrix<double> IMUROV2 = F * P * F.Transpose() + Q;
+                Matrix<double> P_predicted = F * P * F.Transpose() + Q;
                 Matrix<double> HT = H.Transpose();
                 // Kalman gain. The inverse requires H·P·Hᵀ + R to be non-singular, which the
                 // positive diagonal R normally ensures.
-                Matrix<double> Kk = IMUROV2 * HT * (H * IMUROV2 * HT + R).Inverse();
+                Matrix<double> Kk = P_predicted * HT * (H * P_predicted * HT + R).Inverse();
                 (fx + Kk * (z - hx)).CopyTo(x);
-                (IMUROV2 - Kk * H * IMUROV2).CopyTo(P);
+                (P_predicted - Kk * H * P_predicted).CopyTo(P);
                 // Always returns 0.
                 return 0;
             }

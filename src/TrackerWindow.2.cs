@@ -63,7 +63,7 @@ namespace IxvoLin
             ekf.Set_z(EKF.Obs.TopsideGPSEasting, TopsideGPSPos.Easting);
             // The topside up observation is always 0. The surface receiver is taken to sit at zero
             // height.
-            ekf.Set_z(EKF.Obs.TopsideGPSUp, 0);
+            ekf.Set_z(EKF.Obs.TopsideGPSUp, MeasurementVarianceTrusted);
 
             //set "fake" variance as effectively infinite to eliminate any weight of this measurement.
             //Will set to the correct variance shortly before Step() if there is a measurement of the "real" value to use for the step.
@@ -172,10 +172,10 @@ namespace IxvoLin
                     ekf.Set_x(EKF.State.TopsideEasting, ROVLROVPosNE.Easting + 1);   //position vector east (m)
                 }
                 // These bearing and range variances turn on only for a fresh, valid ROV fix.
-                ekf.Set_mmt_variance(EKF.Obs.ROVLUnitVectorNorth, 0.0001);  //unit vector 1-sigma standard deviation 0.01
-                ekf.Set_mmt_variance(EKF.Obs.ROVLUnitVectorEast, 0.0001);  //unit vector 1-sigma standard deviation 0.01
-                ekf.Set_mmt_variance(EKF.Obs.ROVLUnitVectorUp, 0.0001);  //unit vector 1-sigma standard deviation 0.01
-                ekf.Set_mmt_variance(EKF.Obs.ROVLSlantRange, 1);  //range measurement variance (m^2)
+                ekf.Set_mmt_variance(EKF.Obs.ROVLUnitVectorNorth, MeasurementVarianceROVLHorizontal);  //unit vector 1-sigma standard deviation 0.01
+                ekf.Set_mmt_variance(EKF.Obs.ROVLUnitVectorEast, MeasurementVarianceROVLHorizontal);  //unit vector 1-sigma standard deviation 0.01
+                ekf.Set_mmt_variance(EKF.Obs.ROVLUnitVectorUp, MeasurementVarianceROVLElevation);  //unit vector 1-sigma standard deviation 0.01
+                ekf.Set_mmt_variance(EKF.Obs.ROVLSlantRange, MeasurementVarianceROVLSlantRange);  //range measurement variance (m^2)
 
                 // Clearing the flag makes the same acoustic fix count in only one step. The next
                 // step waits for a new reading.
@@ -194,7 +194,7 @@ namespace IxvoLin
                 ekf.Set_mmt_variance(EKF.Obs.TopsideGPSNorthing, MeasurementVarianceGPSMeters);  //starting variance in meters
                 ekf.Set_mmt_variance(EKF.Obs.TopsideGPSEasting, MeasurementVarianceGPSMeters);   //starting variance in meters
                 // Up gets variance 0, which treats the zero-height assumption as exact.
-                ekf.Set_mmt_variance(EKF.Obs.TopsideGPSUp, 0);
+                ekf.Set_mmt_variance(EKF.Obs.TopsideGPSUp, MeasurementVarianceTrusted);
             }
 
             // With a DVL, the step length is the DVL elapsed time. Otherwise each step counts as

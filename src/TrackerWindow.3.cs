@@ -122,7 +122,7 @@ namespace IxvoLin
 		private bool ROVCommandWindowChecked = false;
 		private bool USRTHWindowChecked = false;
 		private bool DVLCommandWindowChecked = false;
-		private bool DVKFCWindowChecked = false;
+		private bool DVKFABWindowChecked = false;
 		private bool DVPDLWindowChecked = false;
 		private bool DVEXTWindowChecked = false;
 		private bool NeedToRestoreChildWindowVisibility = false;
@@ -650,7 +650,7 @@ namespace IxvoLin
 			settingsloaded = true;
 		}
 
-		private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+		private void TrackerWindow_FormClosing(object sender, FormClosingEventArgs e)
 		{
 		    Hide();
 		    kill_threads = true;

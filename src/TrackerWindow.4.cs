@@ -28,7 +28,7 @@ namespace IxvoLin
                 USRTHWindowChecked = ROVUSRTHWindowCheckbox.Checked;
                 DVLCommandWindowChecked = DVLCommandWindowCheckbox.Checked;
                 DVEXTWindowChecked = DVLDVEXTWindowCheckbox.Checked;
-                DVKFCWindowChecked = DVLDVKFABWindowCheckbox.Checked;
+                DVKFABWindowChecked = DVLDVKFABWindowCheckbox.Checked;
                 DVPDLWindowChecked = DVLDVPDLWindowCheckbox.Checked;
 
                 // Each of these assignments fires its CheckedChanged handler, which hides the
@@ -62,7 +62,7 @@ namespace IxvoLin
                     DVLCommandWindowCheckbox.Checked = DVLCommandWindowChecked;
                     DVLDVEXTWindowCheckbox.Checked = DVEXTWindowChecked;
                     DVLDVPDLWindowCheckbox.Checked = DVPDLWindowChecked;
-                    DVLDVKFABWindowCheckbox.Checked = DVKFCWindowChecked;
+                    DVLDVKFABWindowCheckbox.Checked = DVKFABWindowChecked;
                     if (autoFirmwareWindow != null && !autoFirmwareWindow.IsDisposed)
                         autoFirmwareWindow.Visible = true;
                     NeedToRestoreChildWindowVisibility = false;
@@ -549,7 +549,7 @@ namespace IxvoLin
                             // Each port and baud pair gets at most about 2 s of listening, plus
                             // the final read timeout. For example, 3 ports and 4 baud rates take
                             // up to about 24 s per sweep.
-                            if (((TimeSpan)(DateTime.Now - now)).TotalMilliseconds > 2000) // it's timeout here because we are probing rather than using the port for real work
+                            if ((DateTime.Now - now).TotalMilliseconds > 2000) // it's timeout here because we are probing rather than using the port for real work
                             {
                                 break;
                             }
@@ -650,9 +650,9 @@ namespace IxvoLin
                 {
                     e.ToString();
                 }
-                string[] per_port_params = unique_text.Split(',');
-                foreach (string s3 in per_port_params)
-                    if (linebuf.Contains(s3))
+                string[] signatures = unique_text.Split(',');
+                foreach (string signature in signatures)
+                    if (linebuf.Contains(signature))
                     {
                         // The working read timeout becomes max_period + 100. For example, ROV 2000
                         // gives 2100 ms and DVL 400 gives 500 ms, so normal reads wait a little
@@ -662,7 +662,7 @@ namespace IxvoLin
                     }
                 // The deadline is checked only after each 100 ms read, so the real wait can exceed
                 // max_period by up to one read timeout.
-                if (((TimeSpan)(DateTime.Now - now)).TotalMilliseconds > max_period)
+                if ((DateTime.Now - now).TotalMilliseconds > max_period)
                 {
                     sp.Close();
                     return false;
@@ -910,7 +910,6 @@ namespace IxvoLin
         }
         public void DVLSendBytesToDeviceEthernetOnly(byte[] b)
         {
-            byte[] header = new byte[4];
             // Without a known DVL address, a discovery broadcast is sent instead and these bytes
             // are dropped; the caller must resend after discovery.
             if (DVLIPAddress == null)

@@ -125,9 +125,7 @@ namespace IxvoLin
 
                 if (OutputSourceCombinedCheckbox.Checked == true)
                 {
-                    PointNE temppoint = new PointNE(ekf.Get_x(TrackerWindow.EKF.State.ROVNorthing), ekf.Get_x(TrackerWindow.EKF.State.ROVEasting)); ;
-                    PointLL converted_point = new PointLL(temppoint);
-                    p1 = converted_point;
+                    p1 = new PointLL(new PointNE(ekf.Get_x(TrackerWindow.EKF.State.ROVNorthing), ekf.Get_x(TrackerWindow.EKF.State.ROVEasting)));
                     if (DVLPresent | SimulationInProgress) heading = DVLHeading; else heading = -1;
                     speed = 0;
                     OutputOutcomeTextbox.Text = "Output attempt outcome:\r\nSending combined output";
@@ -258,8 +256,7 @@ namespace IxvoLin
                 try
                 {
                     byte[] buffer = UTF8Encoding.UTF8.GetBytes(message);
-                    IPEndPoint temp = new IPEndPoint(ip_address, int.Parse(OutPortTextbox.Text));
-                    EndPoint serverEndPoint = temp;
+                    EndPoint serverEndPoint = new IPEndPoint(ip_address, int.Parse(OutPortTextbox.Text));
 
                     DataSocket.EnableBroadcast = true;
                     DataSocket.SendTo(buffer, serverEndPoint);
@@ -295,8 +292,7 @@ namespace IxvoLin
                 ip[3] = byte.Parse(GPSEtherOutTextbox4.Text);
                 IPAddress ip_address = new IPAddress(ip);
                 byte[] buffer = UTF8Encoding.UTF8.GetBytes(message);
-                IPEndPoint temp = new IPEndPoint(ip_address, int.Parse(GPSEtherPortTextbox.Text));
-                EndPoint serverEndPoint = temp;
+                EndPoint serverEndPoint = new IPEndPoint(ip_address, int.Parse(GPSEtherPortTextbox.Text));
 
                 DataSocket.EnableBroadcast = true;
                 DataSocket.SendTo(buffer, serverEndPoint);
@@ -759,8 +755,7 @@ namespace IxvoLin
                 DataSocket.Bind(myDataEndpoint);
 
                 byte[] DVLBuffer = UTF8Encoding.UTF8.GetBytes(whatkind);
-                IPEndPoint temp = new IPEndPoint(BroadcastAddress, 30303);
-                EndPoint broadcastDataEndpoint = temp;
+                EndPoint broadcastDataEndpoint = new IPEndPoint(BroadcastAddress, 30303);
 
                 DataSocket.SendTo(DVLBuffer, broadcastDataEndpoint);
                 InvokeLabel(DVLConnectionLabel, "Discovery " + (discovery_counter++).ToString() + " (" + interf.ToString() + ")");
@@ -809,7 +804,7 @@ namespace IxvoLin
             if ((sender as RadioButton).Checked == true) SavePersistence();
         }
 
-        private void OutOctet1Testbox_TextChanged(object sender, EventArgs e)
+        private void OctetTextbox_TextChanged(object sender, EventArgs e)
         {
             TextBox tb = (sender as TextBox);
             if (tb.Text == "")
@@ -861,7 +856,7 @@ namespace IxvoLin
 					{
                         if (File.Exists(filename))
                         {
-                            InitializeSimlation(filename);
+                            InitializeSimulation(filename);
                         }
                     }
                     else
@@ -881,7 +876,7 @@ namespace IxvoLin
             else e.Effect = DragDropEffects.None;
         }
 
-        private void InitializeSimlation(string path)
+        private void InitializeSimulation(string path)
         {
             if (SimulationInProgress) return;
             // Set before opening the file, so a second drop is refused even while loading. It is

@@ -268,11 +268,11 @@ namespace IxvoLin
                             // example 50 m at 30 degrees gives 50 × 0.866, which is 43.3 m.
                             double range = v_SR * Math.Cos(v_EL * Math.PI / 180.0);
 
-                            PointNE pInelastic = new PointNE(TopsideGPSPos.Northing + Math.Cos(v_BG * Math.PI / 180.0) * range,
+                            PointNE secondaryNE = new PointNE(TopsideGPSPos.Northing + Math.Cos(v_BG * Math.PI / 180.0) * range,
                                                              TopsideGPSPos.Easting + Math.Sin(v_BG * Math.PI / 180.0) * range);
-                            PointLL lInelastic = new PointLL(pInelastic);
+                            PointLL secondaryLL = new PointLL(secondaryNE);
 
-                            SendDatumToMap("SEC", lInelastic.Lat, lInelastic.Lon, -1, MapColorSecondary);
+                            SendDatumToMap("SEC", secondaryLL.Lat, secondaryLL.Lon, -1, MapColorSecondary);
                         }
                     }
                 }
@@ -600,12 +600,12 @@ namespace IxvoLin
          <summary>Formats a Lat or Long coordinate with hemisphere sign</summary>
          */
         public string FormatLatLong(double deg, string neg, string pos, string separator = "", string degree_separator = " ") {
-            string neg_fmt = "000";
-            if (neg == "S") neg_fmt = "00";
+            string degree_fmt = "000";
+            if (neg == "S") degree_fmt = "00";
             // Latitude (neg "S") uses two degree digits and longitude three. Minutes are printed
             // with four decimals. For example, 48.1173 with "S"/"N" gives "48 07.0380N". Zero
             // counts as the negative hemisphere because of the strict > 0.
-            return Math.Truncate(Math.Abs(deg)).ToString(neg_fmt) + degree_separator + (((Math.Abs(deg) - Math.Floor(Math.Abs(deg))) * 60.0).ToString("00.0000", CultureInfo.InvariantCulture) + separator + ((deg > 0.0) ? (pos) : (neg)));
+            return Math.Truncate(Math.Abs(deg)).ToString(degree_fmt) + degree_separator + (((Math.Abs(deg) - Math.Floor(Math.Abs(deg))) * 60.0).ToString("00.0000", CultureInfo.InvariantCulture) + separator + ((deg > 0.0) ? (pos) : (neg)));
         }
     }
 }

@@ -1843,7 +1843,7 @@ namespace IxvoLin
             this.OutOctet1Textbox.Name = "OutOctet1Textbox";
             this.OutOctet1Textbox.Size = new System.Drawing.Size(32, 20);
             this.OutOctet1Textbox.TabIndex = 2;
-            this.OutOctet1Textbox.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.OutOctet1Textbox.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label11
             // 
@@ -1859,7 +1859,7 @@ namespace IxvoLin
             this.OutOctet2Textbox.Name = "OutOctet2Textbox";
             this.OutOctet2Textbox.Size = new System.Drawing.Size(32, 20);
             this.OutOctet2Textbox.TabIndex = 4;
-            this.OutOctet2Textbox.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.OutOctet2Textbox.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label12
             // 
@@ -1875,7 +1875,7 @@ namespace IxvoLin
             this.OutOctet3Textbox.Name = "OutOctet3Textbox";
             this.OutOctet3Textbox.Size = new System.Drawing.Size(32, 20);
             this.OutOctet3Textbox.TabIndex = 6;
-            this.OutOctet3Textbox.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.OutOctet3Textbox.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label13
             // 
@@ -1891,7 +1891,7 @@ namespace IxvoLin
             this.OutOctet4Textbox.Name = "OutOctet4Textbox";
             this.OutOctet4Textbox.Size = new System.Drawing.Size(32, 20);
             this.OutOctet4Textbox.TabIndex = 8;
-            this.OutOctet4Textbox.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.OutOctet4Textbox.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label14
             // 
@@ -1969,7 +1969,7 @@ namespace IxvoLin
             this.GPSEtherOutTextbox1.Name = "GPSEtherOutTextbox1";
             this.GPSEtherOutTextbox1.Size = new System.Drawing.Size(32, 20);
             this.GPSEtherOutTextbox1.TabIndex = 2;
-            this.GPSEtherOutTextbox1.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.GPSEtherOutTextbox1.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label25
             // 
@@ -1985,7 +1985,7 @@ namespace IxvoLin
             this.GPSEtherOutTextbox2.Name = "GPSEtherOutTextbox2";
             this.GPSEtherOutTextbox2.Size = new System.Drawing.Size(32, 20);
             this.GPSEtherOutTextbox2.TabIndex = 4;
-            this.GPSEtherOutTextbox2.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.GPSEtherOutTextbox2.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label26
             // 
@@ -2001,7 +2001,7 @@ namespace IxvoLin
             this.GPSEtherOutTextbox3.Name = "GPSEtherOutTextbox3";
             this.GPSEtherOutTextbox3.Size = new System.Drawing.Size(32, 20);
             this.GPSEtherOutTextbox3.TabIndex = 6;
-            this.GPSEtherOutTextbox3.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.GPSEtherOutTextbox3.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label27
             // 
@@ -2017,7 +2017,7 @@ namespace IxvoLin
             this.GPSEtherOutTextbox4.Name = "GPSEtherOutTextbox4";
             this.GPSEtherOutTextbox4.Size = new System.Drawing.Size(32, 20);
             this.GPSEtherOutTextbox4.TabIndex = 8;
-            this.GPSEtherOutTextbox4.TextChanged += new System.EventHandler(this.OutOctet1Testbox_TextChanged);
+            this.GPSEtherOutTextbox4.TextChanged += new System.EventHandler(this.OctetTextbox_TextChanged);
             // 
             // label28
             // 
@@ -2381,7 +2381,7 @@ namespace IxvoLin
             this.Controls.Add(this.TabControl);
             this.Name = "TrackerWindow";
             this.Text = "IxvoLin";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TrackerWindow_FormClosing);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.TrackerWindow_DragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.TrackerWindow_DragEnter);
             this.LocationChanged += new System.EventHandler(this.PersistedControl_Changed);

@@ -55,7 +55,7 @@ namespace IxvoLin.Tests
         /// </summary>
         public static void Close(TrackerWindow w)
         {
-            Call(w, "Form1_FormClosing", w, new FormClosingEventArgs(CloseReason.UserClosing, false));
+            Call(w, "TrackerWindow_FormClosing", w, new FormClosingEventArgs(CloseReason.UserClosing, false));
             foreach (string t in new[] { "GPSSerialWatcherThread", "ROVSerialWatcherThread", "DVLSerialWatcherThread", "ScanComPortsThread" })
                 Get<System.Threading.Thread>(w, t)?.Join(5000);
             Get<Socket>(w, "DataSocket").Close();
